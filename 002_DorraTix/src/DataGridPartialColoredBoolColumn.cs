@@ -1,0 +1,106 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Data;
+
+namespace DorraTix
+{
+   /// <summary>
+   /// Shows CommissionEaches as a bool and greys saved rows whose order is not OPEN.
+   /// </summary>
+   public class DataGridPartialColoredBoolColumn : DataGridBoolColumn
+   {
+      protected override void Paint(System.Drawing.Graphics g, 
+         System.Drawing.Rectangle bounds,
+         CurrencyManager source,
+         int rowNum,
+         System.Drawing.Brush backBrush, 
+         System.Drawing.Brush foreBrush,
+         bool alignToRight)
+      {
+         try
+         {
+            if (this.DataGridTableStyle.DataGrid.IsSelected(rowNum))
+            {
+            }
+            else 
+            {
+               DataView oDataView = (DataView)source.List;
+               if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
+                  && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+               {
+                  // Unsaved rows with a null Id keep their normal colours. A saved row must have a
+                  // non-null OrderStatus, because Convert.ToInt32 throws on DBNull.
+                  if (rowNum != oDataView.Table.Rows.Count && !oDataView.Table.Rows[rowNum].IsNull("Id")
+                     && Convert.ToInt32(oDataView.Table.Rows[rowNum]["OrderStatus"]) != (int)OrderTO.OrderStatus.OPEN)
+                  {
+                     backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
+                     // White text is drawn on the grid line colour here, not black.
+                     foreBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White);   
+                  }
+               }
+            }
+         }// end of try
+         catch( Exception )
+         {
+            MessageBox.Show("DataGridPartialColoredBool");
+            throw;
+         }// end of catch
+         finally
+         {
+            base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
+         }// end of fianlly                  
+      }
+
+      /// <summary>
+      /// The new-row slot and deleted or detached rows always show false.
+      /// </summary>
+      protected override object GetColumnValueAtRow(CurrencyManager source,
+         int rowNum)
+      {
+         DataView oDataView = (DataView)source.List;
+         try
+         {
+            if (rowNum == oDataView.Table.Rows.Count)
+            {
+               return false;
+            }
+
+            if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
+               && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+            {
+               // DBNull, "0" and "False" read as false; any other value reads as true.
+               object oValue = oDataView.Table.Rows[rowNum]["CommissionEaches"];
+               if (oValue.Equals(System.DBNull.Value)
+                  || oValue.ToString().Equals("0") 
+                  || oValue.ToString().Equals("False"))
+               {
+                  return false;
+               }
+               string sValue = oValue.ToString();
+               if (sValue.Equals("1") || sValue.Equals("True"))
+               {
+                  return true;
+               }
+               if(!oValue.ToString().Equals("0") || sValue.Equals("True"))
+               {
+                  return true;
+               }
+               return base.GetColumnValueAtRow(source, rowNum);
+            }
+            else
+            {
+               return false;
+            }
+         }
+         catch
+         {
+            MessageBox.Show("column value of status based bool");
+            throw;
+         }
+         finally
+         {
+         }
+      }
+   }
+}

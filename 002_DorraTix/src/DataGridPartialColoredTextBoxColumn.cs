@@ -1,0 +1,68 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Data;
+namespace DorraTix
+{
+    /// <summary>
+    /// Column style that greys out saved rows. A row whose Id is set is painted with the grid-line
+    /// colour and black text and never enters edit. Rows with a null Id, deleted or detached rows,
+    /// and the append slot at index Rows.Count edit normally.
+    /// </summary>
+    public class DataGridPartialColoredTextBoxColumn : DataGridTextBoxColumn
+    {
+      
+
+        protected override void Edit(CurrencyManager source, int rowNum, Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
+        {
+            try
+            {
+                DataView dv = (DataView)source.List;
+
+                // The rowNum == Count test comes first so that Rows[rowNum] is never read for the
+                // append slot at the bottom of the grid.
+                if (dv.Table.Rows.Count == rowNum || dv.Table.Rows[rowNum].RowState == DataRowState.Deleted || dv.Table.Rows[rowNum].RowState == DataRowState.Detached || rowNum == dv.Table.Rows.Count || dv.Table.Rows[rowNum].IsNull("Id"))
+                    base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
+            }
+            catch (Exception )
+            {
+                MessageBox.Show("PartialColoredTextBox Edit");
+                throw;
+            }
+            finally
+            {
+  
+            }
+        }
+
+        protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
+        {
+            try
+            {
+                // Selected rows keep the grid's own selection brushes.
+                if (!this.DataGridTableStyle.DataGrid.IsSelected(rowNum))
+                {
+                    DataView dv = (DataView)source.List;
+
+                    if (dv.Table.Rows.Count != rowNum && dv.Table.Rows[rowNum].RowState != DataRowState.Deleted && dv.Table.Rows[rowNum].RowState != DataRowState.Detached && rowNum != dv.Table.Rows.Count && !dv.Table.Rows[rowNum].IsNull("Id"))
+                    {
+                        backBrush = new SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
+                        foreBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
+                    }
+                }
+            }
+
+            catch (Exception )
+            {
+                MessageBox.Show("PartialColoredTextBox");
+                throw;
+            }
+            finally
+            {
+                // Painting happens in finally, so the cell is still drawn with whichever brushes
+                // were chosen, even when the check above throws and is rethrown.
+                base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
+            }
+        }
+    }
+}
