@@ -51,6 +51,68 @@ namespace DorraTix
 		public const int StandAlone = 30;
 	}
 
+	public class clsBase
+	{
+		public enum OrderStatus
+		{
+			InProgress = 10,
+			// Inferred: Commission refuses it beside InProgress; the next order status after it.
+			Commissioned = 15
+		}
+
+		public enum OrderLineStatus
+		{
+			Commissioned = 10
+		}
+	}
+
+	public class OrderTO
+	{
+		public enum OrderStatus
+		{
+			OPEN = 5,
+			COMMITED = 15,
+			CLOSED = 20
+		}
+
+		public enum LineStatus
+		{
+			PARTIAL = 10,
+			PICKED = 15
+		}
+
+		public enum PickStatus
+		{
+			OPEN = 5
+		}
+	}
+
+	public class Container
+	{
+		public enum ContainerStatus
+		{
+			NEW = 5
+		}
+	}
+
+	public enum OrderStatus
+	{
+		UnDirected = 5,
+		Suspended = 15,
+		Closed = 20
+	}
+
+	public enum ORDERSTATUS
+	{
+		CANCELED = 15,
+		SHIPPED = 20
+	}
+
+	public enum CONTAINERTYPE
+	{
+		PALLET = 5
+	}
+
 	public interface IPagingAction
 	{
 		void GetFirstPage();

@@ -6,7 +6,6 @@ using System.Net;
 using System.Data;
 using System.Text.RegularExpressions;
 using System.Web.Services.Protocols;
-using SSAWMS;
 
 namespace DorraTix
 {
@@ -2927,6 +2926,16 @@ namespace DorraTix
 
 		private void mnuCaseZoom_Click(object sender, System.EventArgs e)
 		{
+		}
+
+		private void dgCase_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			m_oClickPt = new System.Drawing.Point(e.X, e.Y);
+		}
+
+		private void dgEach_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			m_oClickPt = new System.Drawing.Point(e.X, e.Y);
 		}
 		
 		private void NumericTextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)

@@ -2040,6 +2040,11 @@ namespace DorraTix
 
         #region Events
 
+        private void dgPallet_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            m_oClickPoint = new Point(e.X, e.Y);
+        }
+
         /// <summary>
         /// Styles go to the active tab's grid while the resize uses the sender. These are the same
         /// grid because data is only loaded into the selected tab's grid.

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;                      // For DataSet
 using System.Configuration;             // For app.config loading
-using DorraTix.SSARPltBuilder;            
 
 namespace DorraTix
 {

@@ -12,62 +12,14 @@ namespace DorraTix
     using System.Web.Services.Protocols;
     using System.Windows.Forms;
 
-    using DorraTix.DorraTixWebService;
+    using global::DorraTix.DorraTixWebService;
 
     /// <summary>
     /// Main form
     /// </summary>
     public partial class DorraTix : Form
     {
-        private ToolBar toolBar1;
-
-        private MenuItem mnuActions;
-
-        private RenroRel m_oDataController;
-
-        private OrderDetail m_oOrderDetail;
-
-        private Order m_oOrder;
-
-        private long m_lOrderId;
-
-        private long m_lOrderLineId;
-
-        private long m_lPalletId;
-
-        private long m_lCaseId;
-
-        private long m_lParentId;
-
-        private Panel pnlMain;
-
-        private Panel pnlOrderPaging;
-
-        private TextBox txtFindOrdr;
-
-        private DataGrid dgOrders;
-        private Splitter splitter1;
-        private Panel pnlDetails;
-
-        private ContainerDetails m_oContainerDtl;
-
-        private PalletDetail m_oPalletDetail;
-
-        private CaseDetail m_oCaseDetail;
-
-        private EachDetail m_oEachDetail;
-
-        private int m_iPackSize;
-
-        private bool m_bPalletLeve;
-
         #region Public Methods
-
-        public int OrderStatus
-        {
-            get;
-            set;
-        }
 
         /// <summary>
         /// Delete the order on the order screen.Called when delete menu item is clicked in the menu context

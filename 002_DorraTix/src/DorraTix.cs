@@ -83,6 +83,20 @@ namespace DorraTix {
         }
         #endregion
 
+        #region Enums
+        /// <summary>
+        /// VOICECLAM's own value is not in the code; it is none of the HostType codes compared.
+        /// </summary>
+        public enum e_HostType {
+            HostType_VOICECLAM
+        }
+        // Inferred from Constants.OrderType: RFID and non-RFID.
+        public enum e_OrderType {
+            OrderType_PALLET = 10,
+            OrderType_NON_PALLET = 20
+        }
+        #endregion
+
         #region Data Members
         private ContainerDetails m_oContainerDtl = null;
         public ContainerDetails ContainerDetailObject {

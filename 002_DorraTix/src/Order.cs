@@ -15,6 +15,12 @@ namespace DorraTix
 		{
 		}
 
+		public enum RFIDOrderStatus
+		{
+			COMPLETED = 15,
+			FAILED = 20
+		}
+
 		public string m_sParamNames = null;
 		public string m_sParamValues = null;
 		/// <summary>

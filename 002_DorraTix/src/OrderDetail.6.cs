@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using Symbol.WorkFocus.Controls;
 using System.Web.Services.Protocols;
 using System.Net;
 

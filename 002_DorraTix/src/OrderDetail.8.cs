@@ -24,7 +24,7 @@ namespace DorraTix
                     // value, so an order closed or suspended elsewhere still blocks the save. The
                     // grid is then made read-only so no further edits are made against that order.
                     int iOrderStatus = m_oOrderLine.RefreshOrderStatus(m_oOrderLine.OrderId);
-                    if (iOrderStatus == (int)OrderStatus.Closed || iOrderStatus == (int)OrderStatus.Suspended)
+                    if (iOrderStatus == (int)global::DorraTix.OrderStatus.Closed || iOrderStatus == (int)global::DorraTix.OrderStatus.Suspended)
                     {
                         MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         dgOrderLine.ReadOnly = true;
@@ -67,7 +67,7 @@ namespace DorraTix
                 if (m_oPalletDetail != null)
                 {
                     int iOrderStatus = m_oPalletDetail.RefreshOrderStatus(m_oPalletDetail.OrderId);
-                    if (iOrderStatus == (int)OrderStatus.Closed || iOrderStatus == (int)OrderStatus.Suspended)
+                    if (iOrderStatus == (int)global::DorraTix.OrderStatus.Closed || iOrderStatus == (int)global::DorraTix.OrderStatus.Suspended)
                     {
                         MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         dgPallet.ReadOnly = true;
@@ -99,7 +99,7 @@ namespace DorraTix
                 if (m_oCaseDetail != null)
                 {
                     int iOrderStatus = m_oCaseDetail.RefreshOrderStatus(m_oCaseDetail.OrderId);
-                    if (iOrderStatus == (int)OrderStatus.Closed || iOrderStatus == (int)OrderStatus.Suspended)
+                    if (iOrderStatus == (int)global::DorraTix.OrderStatus.Closed || iOrderStatus == (int)global::DorraTix.OrderStatus.Suspended)
                     {
                         MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         dgCase.ReadOnly = true;
@@ -134,7 +134,7 @@ namespace DorraTix
                 if (m_oEachDetail != null)
                 {
                     int iOrderStatus = m_oEachDetail.RefreshOrderStatus(m_oEachDetail.OrderId);
-                    if (iOrderStatus == (int)OrderStatus.Closed || iOrderStatus == (int)OrderStatus.Suspended)
+                    if (iOrderStatus == (int)global::DorraTix.OrderStatus.Closed || iOrderStatus == (int)global::DorraTix.OrderStatus.Suspended)
                     {
                         MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         dgEach.ReadOnly = true;
@@ -635,7 +635,7 @@ namespace DorraTix
                         {
                             // A product can be changed only on a line with no status yet or an
                             // UnDirected status. Lines already in progress keep their product.
-                            if (m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"] == DBNull.Value || Convert.ToInt32(m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == (int)OrderStatus.UnDirected)
+                            if (m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"] == DBNull.Value || Convert.ToInt32(m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == (int)global::DorraTix.OrderStatus.UnDirected)
                             {
                                 // The product list is limited to the line's company, so nothing is
                                 // offered until a company is set.
@@ -706,7 +706,7 @@ namespace DorraTix
                     {
                         // The company can be changed under the same status rule as the product
                         // lookup.
-                        if (m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"] == DBNull.Value || Convert.ToInt32(m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == (int)OrderStatus.UnDirected)
+                        if (m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"] == DBNull.Value || Convert.ToInt32(m_oOrderLine.GetDataSet().Tables[0].Rows[dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == (int)global::DorraTix.OrderStatus.UnDirected)
                         {
                             Company oCompanyTemp = new Company();
                             oCompanyTemp.DataController = DataController;

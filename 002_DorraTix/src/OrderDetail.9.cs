@@ -607,6 +607,34 @@ namespace DorraTix
 
         }
 
+        private void dgOrderLine_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            m_oClickPt = new System.Drawing.Point(e.X, e.Y);
+            m_bdgOrderLineMouseDown = true;
+        }
+
+        private void dgPallet_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            m_oClickPt = new System.Drawing.Point(e.X, e.Y);
+            m_bdgPalletMouseDown = true;
+        }
+
+        private void dgCase_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            m_oClickPt = new System.Drawing.Point(e.X, e.Y);
+            m_bdgCaseMouseDown = true;
+        }
+
+        private void dgEach_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            m_oClickPt = new System.Drawing.Point(e.X, e.Y);
+            m_bdgEachMouseDown = true;
+        }
+
+        private void mnuCaseZoom_Click(object sender, System.EventArgs e)
+        {
+        }
+
         private void dgCase_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             try

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DorraTix.DorraTixWebService;
-using DorraTix.clsUtility;
 using System.Resources;
 
 namespace DorraTix

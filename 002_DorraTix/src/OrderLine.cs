@@ -24,6 +24,11 @@ namespace DorraTix
       {         
       }
 
+      public enum OrderLineStatus
+      {
+         NEW = 5
+      }
+
       /// <summary>
       /// Returns the GetCount result for this order's lines as text, or null when that count is
       /// zero.

@@ -565,6 +565,11 @@ namespace DorraTix
 			}
 
 		}
+		private void dataGrid1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			m_oClick = new System.Drawing.Point(e.X, e.Y);
+		}
+
 		private void dataGrid1_DoubleClick(object sender, System.EventArgs e)
 		{
 			try

@@ -9,16 +9,8 @@ using System.Xml.Serialization;
 
 namespace DorraTix.DorraTixWebService
 {
-    [WebServiceBinding(Name = "RenroRelSoap", Namespace = "http://tempuri.org/")]
-    [DebuggerStepThrough]
-    [DesignerCategory("code")]
-    public class RenroRel : SoapHttpClientProtocol
+    public partial class RenroRel : SoapHttpClientProtocol
     {
-        public RenroRel()
-        {
-            this.Url = "http://localhost/RenroRel/RenroRel.asmx";
-        }
-
         [SoapDocumentMethod("http://tempuri.org/GetCount", RequestNamespace = "http://tempuri.org/", ResponseNamespace = "http://tempuri.org/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
         public long GetCount(ListRequest oReq)
         {

@@ -20,7 +20,10 @@ namespace DorraTix.DorraTixWebService {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Web.Services.WebServiceBindingAttribute(Name="RenroRelSoap", Namespace="http://tempuri.org/")]
-    public class RenroRel : System.Web.Services.Protocols.SoapHttpClientProtocol {
+    public partial class RenroRel : System.Web.Services.Protocols.SoapHttpClientProtocol {
+        
+        public DBAuthenticate DBAuthenticate;
+        
         public RenroRel() {
             string urlSetting = System.Configuration.ConfigurationSettings.AppSettings["DorraTix.DorraTixWebService.RenroRel"];
             if ((urlSetting != null)) {
@@ -32,7 +35,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetOrders", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetOrders(long i_lHostId, int iPageNumber, int iPageSize) {
@@ -58,7 +60,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/RefreshOrders", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet RefreshOrders() {
@@ -78,10 +79,8 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddOrder", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public long AddOrder(long i_lHostId, string OrderNumber, long UserId, int OrderLineCount) {
             object[] results = this.Invoke("AddOrder", new object[] {
                         i_lHostId,
@@ -107,7 +106,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteOrder", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DeleteOrder(long i_lOrderId) {
@@ -129,10 +127,8 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddOrderDetail", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
         public long AddOrderDetail(long i_lHostId, long i_lOrderId, string i_sOrderNumber, string i_sSKU, string i_sSKUDescription, string i_sPackCode, long i_lQty, int i_iThreshold, int i_iProjectedPltQty, long i_lUserId, System.DateTime datetime1, int i_iDispositionQty, int i_iStatus) {
             object[] results = this.Invoke("AddOrderDetail", new object[] {
                         i_lHostId,
@@ -176,7 +172,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/DeleteOrderDetail", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool DeleteOrderDetail(long i_lOrderDetailId) {
@@ -198,7 +193,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetOrderDetails", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetOrderDetails(long i_lOrderId, int iPageNumber, int iPageSize) {
@@ -224,7 +218,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/IsRFIDReadyForOutbound", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool IsRFIDReadyForOutbound(long i_lOrderId, long i_lOrderLineId) {
@@ -248,7 +241,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/IsPalletTypeSelectionApplicable", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public bool IsPalletTypeSelectionApplicable(long Id, RFIDOrderType orderType) {
@@ -272,7 +264,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPallets", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetPallets(long i_lOrderLineId, long i_lOrderId) {
@@ -296,7 +287,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ExecuteTalroTixCubeOut", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet ExecuteTalroTixCubeOut(long OrderId, long OrderLineId, int CubeCount) {
@@ -322,7 +312,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPacksGalbeTro", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetPacksGalbeTro(long i_lHostId, long OrderLineId, int CubeCount) {
@@ -348,7 +337,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPalletsFromDB", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetPalletsFromDB(long i_lOrderId, long i_lOrderLineId) {
@@ -372,7 +360,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPacksFromDB", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetPacksFromDB(long i_lOrderId, long i_lOrderLineId, int iCubeCount) {
@@ -398,7 +385,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPalletsGalbeTro", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetPalletsGalbeTro(long i_lHostId, long i_lOrderId, long i_lOrderLineId, int CubeCount) {
@@ -426,7 +412,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SaveOrders", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -455,7 +440,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SaveOrderDetails", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -486,7 +470,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/ValidateOrderLinesForReady", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -511,7 +494,6 @@ namespace DorraTix.DorraTixWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate", Direction=System.Web.Services.Protocols.SoapHeaderDirection.In)]
-        [System.Web.Services.Protocols.SoapHeaderAttribute("DBAuthenticate")]
         [System.Diagnostics.DebuggerStepThroughAttribute()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/SaveOrderLines", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void SaveOrderLines(string i_sPalletNumber, long i_lOrderId, long i_lPlateId, decimal i_dOrderedQty, decimal i_dProjectedPalletQty, decimal i_dAllocatedQty, int i_iStatus, long i_lPackMasterId, int i_iUomMasterId, decimal i_dpackms, decimal i_dDispositionQty, int i_iBarcodeFormatId, int i_iLpnFormatId, int i_iLpnLength, long i_luserid, int i_iPalletSerialNo, bool i_bExportToSyncTable, int i_idimission, int i_iDeviceSrcId, bool i_bExternalPallet, string i_sErrorMssg, int i_iPackQty, string i_sBarcodePrefix, string i_sLpnPrefix) {
@@ -575,5 +557,25 @@ namespace DorraTix.DorraTixWebService {
         public void EndSaveOrderLines(System.IAsyncResult asyncResult) {
             this.EndInvoke(asyncResult);
         }
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://tempuri.org/", IsNullable=false)]
+    public class DBAuthenticate : System.Web.Services.Protocols.SoapHeader {
+    }
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public enum RFIDOrderType {
+        
+        /// <remarks/>
+        RFID = 10,
+        
+        /// <remarks/>
+        NonRFID = 20,
+        
+        /// <remarks/>
+        RFIDAndNonRFID = 30,
     }
 }
