@@ -111,10 +111,8 @@ namespace DorraTix
 		{
 			try
 			{
-				string sWSReadressedURL = null, sLanguageResourceFilePath = null;
-				sLanguageResourceFilePath = System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar+"resources"+ System.IO.Path.DirectorySeparatorChar;
+				string sWSReadressedURL = null;
 				sWSReadressedURL = System.Configuration.ConfigurationSettings.AppSettings["renrorel"];
-				I18N.initialize("zenrevobuilder",sLanguageResourceFilePath);
 				
 				// In the normal order view a host id is required: with no backendinstanceid
 				// setting the user chooses one in SetHost, otherwise the setting is used unless

@@ -15,6 +15,10 @@ namespace DorraTix {
     public partial class DorraTix : System.Windows.Forms.Form {
         #region Constructor
         public DorraTix() {
+            // Mono's DataGrid raises DataSourceChanged when its handle is created, before
+            // Form1_Load, and the grid handlers read I18N texts, so the texts are loaded here.
+            string sLanguageResourceFilePath = System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar+"resources"+ System.IO.Path.DirectorySeparatorChar;
+            I18N.initialize("zenrevobuilder",sLanguageResourceFilePath);
             InitializeComponent();
             // This has to run after InitializeComponent, because the paging panel is created
             // there. It keeps the panel's designer height as it was before any later resizing.

@@ -268,7 +268,7 @@ namespace DorraTix
 					xdoc = new XmlDocument();
 					// External resources referenced by the file are not resolved while it loads.
 					xdoc.XmlResolver = null;
-					xdoc.Load(Application.StartupPath+"\\"+"DorraTix.exe.Config");
+					xdoc.Load(Application.StartupPath+Path.DirectorySeparatorChar+"DorraTix.exe.config");
 					XmlNodeList list=null;
 					list = xdoc.GetElementsByTagName("add");
 					int index = 0;
@@ -289,7 +289,7 @@ namespace DorraTix
 							index ++;
 						}
 					}
-					xdoc.Save(Application.StartupPath+"\\"+"DorraTix.exe.Config");
+					xdoc.Save(Application.StartupPath+Path.DirectorySeparatorChar+"DorraTix.exe.config");
 					// If no backendinstanceid entry was found, the flag is still false and closing
 					// exits the application.
 					this.Close();

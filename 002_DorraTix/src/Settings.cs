@@ -242,7 +242,7 @@ namespace DorraTix
 				xmlDoc = new XmlDocument();
 				// With no resolver, external DTDs and entities are not fetched while loading.
 				xmlDoc.XmlResolver = null;
-				xmlDoc.Load(Application.StartupPath + @"\DorraTix.exe.Config");
+				xmlDoc.Load(Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "DorraTix.exe.config");
 				XmlNodeList nodeList = xmlDoc.GetElementsByTagName("add");
 				
 				//Loop through the nodelist and set each node in the user control
@@ -455,7 +455,7 @@ namespace DorraTix
 			{
 				xmlDoc = new XmlDocument();
 				xmlDoc.XmlResolver = null;
-				string sFilePath = Application.StartupPath + @"\DorraTix.exe.Config";
+				string sFilePath = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "DorraTix.exe.config";
 				xmlDoc.Load(sFilePath);
 				XmlNodeList nodeList = xmlDoc.GetElementsByTagName("add");
 				
