@@ -1,0 +1,171 @@
+using System;
+using System.Data;
+using System.Linq;
+using DorraTix.DorraTixWebService;
+using Xunit;
+
+namespace DorraTix.Tests
+{
+	/// <summary>
+	/// The jobs over the service stand-in, through the client's own business classes joined as the
+	/// program joins them (Form1_Load, OrderDetail, the container window).
+	/// </summary>
+	public class ClientJobTests : IDisposable
+	{
+		#region Members and helpers
+
+		private readonly ServiceFixture m_oService = new ServiceFixture();
+
+		public void Dispose()
+		{
+			m_oService.Dispose();
+		}
+
+		private static string[] Column(BaseType i_oObject, string i_sField)
+		{
+			return i_oObject.GetDataSet().Tables[0].Rows.Cast<DataRow>().Select(o => o[i_sField].ToString()).ToArray();
+		}
+
+		private static string[] Orders(int i_iFrom, int i_iTo)
+		{
+			return Enumerable.Range(i_iFrom, i_iTo - i_iFrom + 1).Select(i => "SO-" + i).ToArray();
+		}
+
+		#endregion
+
+		[Fact]
+		public void J2_OrderPagesTheOrdersOfItsHost()
+		{
+			Order oOrder = m_oService.Client(new Order());
+			oOrder.GetFirstPage();
+			Assert.Equal(Orders(1001, 1005), Column(oOrder, "OrderNumber"));
+			oOrder.GetNextPage();
+			Assert.Equal(Orders(1006, 1010), Column(oOrder, "OrderNumber"));
+			oOrder.GetNextPage();
+			Assert.Equal(Orders(1011, 1012), Column(oOrder, "OrderNumber"));
+			Assert.True(oOrder.IsLastPage);
+			oOrder.GetPrevPage();
+			Assert.Equal(Orders(1006, 1010), Column(oOrder, "OrderNumber"));
+			oOrder.GetlastPage();
+			Assert.Equal(Orders(1011, 1012), Column(oOrder, "OrderNumber"));
+		}
+
+		[Fact]
+		public void J3_FindShowsTheOrdersFromANumberOn()
+		{
+			Order oOrder = m_oService.Client(new Order());
+			oOrder.FindField = "RFIDOrderHeaderTO.OrderNumber";
+			oOrder.FindValue = "so-1007";
+			oOrder.GetFirstPage();
+			Assert.Equal(Orders(1007, 1011), Column(oOrder, "OrderNumber"));
+		}
+
+		[Fact]
+		public void J4_AnOpenedOrderListsItsLinesAndTheirContainers()
+		{
+			OrderLine oLines = m_oService.Client(new OrderLine { OrderId = 1 });
+			oLines.GetFirstPage();
+			Assert.Equal(new[] { "Tomato Soup 12oz", "Chicken Broth 32oz" }, Column(oLines, "ProductName"));
+			Assert.Equal(new[] { "Dorra Foods", "Dorra Foods" }, Column(oLines, "CompanyName"));
+
+			DorraTix oWindow = ServiceFixture.ViewController(false);
+			BaseType[] aoDetails = { new PalletDetail(), new CaseDetail(), new EachDetail() };
+			foreach (BaseType oDetail in aoDetails)
+			{
+				m_oService.Client(oDetail).ViewController = oWindow;
+				oDetail.OrderId = 1;
+				oDetail.OrderLineId = 1;
+				oDetail.GetFirstPage();
+			}
+			Assert.Equal(new[] { "P-1001-1" }, Column(aoDetails[0], "ContainerId"));
+			Assert.Equal(new[] { "C-1001-3" }, Column(aoDetails[1], "ContainerId"));
+			Assert.Equal(new[] { "E-1001-1", "E-1001-2" }, Column(aoDetails[2], "ContainerId"));
+		}
+
+		[Fact]
+		public void J6_ANewOrderIsSavedForTheHost()
+		{
+			Order oOrder = m_oService.Client(new Order());
+			oOrder.GetFirstPage();
+			DataTable oTable = oOrder.GetDataSet().Tables[0];
+			DataRow oRow = oTable.NewRow();
+			oRow["OrderNumber"] = "SO-1013";
+			oTable.Rows.Add(oRow);
+			Assert.True(oOrder.Validate());
+			oOrder.Save();
+
+			// GetLastPageAfterSave finds the new order by its number.
+			oOrder.FindField = "RFIDOrderHeaderTO.OrderNumber";
+			oOrder.GetFirstPage();
+			DataRow oSaved = oOrder.GetDataSet().Tables[0].Rows[0];
+			Assert.Equal("SO-1013", oSaved["OrderNumber"]);
+			Assert.Equal(15L, oSaved["Id"]);
+			Assert.Equal(5, oSaved["OrderStatus"]);
+			Assert.Equal(ServiceFixture.STAND_ALONE_HOST, oSaved["BackendInstanceId"]);
+			Assert.Equal(true, oSaved["RFIDOrder"]);
+		}
+
+		[Theory]
+		[InlineData(1, 1)]	// a case of the pallet's own line: UpdateContainerQuantity
+		[InlineData(2, -1)]	// a case of another line: UpdateContainer takes the pallet off its line
+		public void J6_ACaseSavedUnderAPalletRollsItsQuantityUp(long i_lCaseLine, long i_lPalletLine)
+		{
+			CaseDetail oCases = m_oService.Client(new CaseDetail());
+			oCases.ViewController = ServiceFixture.ViewController(true);
+			oCases.OrderId = 1;
+			oCases.OrderLineId = i_lCaseLine;
+			oCases.ParentId = 1;
+			oCases.m_iPackSize = 12;
+			oCases.GetFirstPage();
+			Assert.Equal(new[] { "C-1001-1", "C-1001-2" }, Column(oCases, "ContainerId"));
+
+			DataTable oTable = oCases.GetDataSet().Tables[0];
+			DataRow oRow = oTable.NewRow();
+			oRow["ContainerId"] = "C-1001-4";
+			oRow["Quantity"] = 12;
+			oTable.Rows.Add(oRow);
+			Assert.True(oCases.Validate());
+			oCases.Save();
+
+			DataRow oPallet = m_oService.m_oProxy.GetData(new ListRequest
+			{
+				m_sSelection = "ContainerDetailTO.Quantity,ContainerDetailTO.OrderLineId",
+				m_sFilterXml = "<c><n>ContainerDetailTO.Id</n><op>eq</op><v>1</v></c>"
+			}).Tables[0].Rows[0];
+			Assert.Equal(36.0, oPallet["Quantity"]);
+			Assert.Equal(i_lPalletLine, oPallet["OrderLineId"]);
+		}
+
+		[Fact]
+		public void J6_TheDuplicateOrderNumberCheckFindsTheHostsOwnNumbers()
+		{
+			// Order.CheckDuplicateOrderNum's query for two new order numbers.
+			DataSet oDs = m_oService.m_oProxy.GetDataBySQL(
+				"Select OrderNumber from RFIDOrderHeader where OrderNumber in(?,?) and backendinstanceid = " + ServiceFixture.STAND_ALONE_HOST,
+				"RFIDOrderHeaderTO.OrderNumber,RFIDOrderHeaderTO.OrderNumber", "so-1003,HD-2001");
+			Assert.Equal(new object[] { "SO-1003" }, oDs.Tables[0].Rows.Cast<DataRow>().Select(o => o["OrderNumber"]).ToArray());
+		}
+
+		[Fact]
+		public void J8_DeletingAnOrderTakesItsLinesAndContainers()
+		{
+			Order oOrder = m_oService.Client(new Order());
+			oOrder.GetFirstPage();
+			oOrder.GetDataSet().Tables[0].Select("Id = 1")[0].Delete();
+
+			// As menuDelOrder_Click sends it, then shows the page from the deleted order on.
+			string[] asQueries = { "Delete From ContainerDetail where (ContainerDetail.OrderId = ",
+				"Delete From RFIDOrderLine where (RFIDOrderLine.OrderId = ", "Select * from RFIDOrderHeader where 0=1" };
+			oOrder.DataController.DeleteChildRowsAndUpdate(oOrder.GetDataSet().GetChanges(), new long[] { 1 }, asQueries);
+			oOrder.GetDataSet().AcceptChanges();
+			oOrder.Action = "Delete";
+			oOrder.IsLastPage = false;
+			oOrder.GetNextPage();
+
+			Assert.Equal(Orders(1002, 1006), Column(oOrder, "OrderNumber"));
+			Assert.Equal(0, m_oService.Count("RFIDOrderLineTO.OrderId", 1));
+			Assert.Equal(0, m_oService.Count("ContainerDetailTO.OrderId", 1));
+			Assert.Equal(3, m_oService.Count("ContainerDetailTO.OrderId", 13));
+		}
+	}
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Resources;
+using System.Runtime.Serialization;
+using DorraTix;
+using DorraTix.DorraTixWebService;
+using SoapHost = RenroRelService.SoapHost;
+using Xunit;
+
+// The client keeps its host id (BaseType.m_lHostId) and its I18N resources in statics.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DorraTix.Tests
+{
+	/// <summary>
+	/// The service stand-in started in-process on a free loopback port with a fresh database (its
+	/// schema and seed), and a RenroRel proxy pointed at it, as Form1_Load points the program's.
+	/// Seed: host 1 is stand-alone (HostType 30) with orders SO-1001..SO-1012 (Ids 1..12), host 2
+	/// fully host-driven (HostType 10) with HD-2001 and HD-2002 (Ids 13, 14).
+	/// </summary>
+	public sealed class ServiceFixture : IDisposable
+	{
+		#region Members
+
+		public const long STAND_ALONE_HOST = 1;
+		public const long HOST_DRIVEN_HOST = 2;
+
+		private readonly string m_sFolder;
+		private readonly SoapHost m_oHost;
+		public readonly RenroRel m_oProxy;
+
+		#endregion
+
+		/// <summary>
+		/// On Mono the first RenroRel built (SoapHttpClientProtocol reaches System.Web's HttpRuntime)
+		/// swaps the process's configuration system for ASP.NET's, which finds no appSettings outside
+		/// a web site; the business classes read theirs (pagesize, ...) after that. The configuration
+		/// systems from before are put back, once.
+		/// </summary>
+		static ServiceFixture()
+		{
+			FieldInfo[] aoSystems = { typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static),
+				typeof(ConfigurationSettings).GetField("config", BindingFlags.NonPublic | BindingFlags.Static) };
+			object[] aoBefore = Array.ConvertAll(aoSystems, o => o.GetValue(null));
+			new RenroRel().Dispose();
+			for (int i = 0; i < aoSystems.Length; i++)
+				aoSystems[i].SetValue(null, aoBefore[i]);
+		}
+
+		public ServiceFixture()
+		{
+			m_sFolder = Path.Combine(Path.GetTempPath(), "renrorel-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(m_sFolder);
+			TcpListener oProbe = new TcpListener(IPAddress.Loopback, 0);
+			oProbe.Start();
+			int iPort = ((IPEndPoint)oProbe.LocalEndpoint).Port;
+			oProbe.Stop();
+			m_oHost = new SoapHost(iPort, Path.Combine(m_sFolder, "renrorel.db"), Path.Combine(m_sFolder, "spool"));
+			m_oHost.Start();
+			m_oProxy = new RenroRel { Url = "http://127.0.0.1:" + iPort + "/JalneRioService/RenroRel.asmx" };
+
+			// The status texts the business classes fill in come from the I18N resources.
+			using (ResourceWriter oWriter = new ResourceWriter(Path.Combine(m_sFolder, "zenrevobuilder.resources")))
+				oWriter.AddResource("lblCreated", "Created");
+			I18N.initialize("zenrevobuilder", m_sFolder + Path.DirectorySeparatorChar);
+			BaseType.m_lHostId = STAND_ALONE_HOST;
+		}
+
+		/// <summary>A business object of the client joined to the service as the program joins it.</summary>
+		public T Client<T>(T i_oObject) where T : BaseType
+		{
+			i_oObject.DataController = m_oProxy;
+			return i_oObject;
+		}
+
+		/// <summary>
+		/// The window a detail object reports to. The forms cannot be built here yet (their designer
+		/// resources are missing), so an unbuilt DorraTix stands for it; with i_bContainerWindow it
+		/// is the container window, whose ContainerDetailObject shows a pallet's own rows.
+		/// </summary>
+		public static DorraTix ViewController(bool i_bContainerWindow)
+		{
+			DorraTix oWindow = Unbuilt<DorraTix>();
+			if (i_bContainerWindow)
+				oWindow.ContainerDetailObject = Unbuilt<ContainerDetails>();
+			return oWindow;
+		}
+
+		private static T Unbuilt<T>()
+		{
+			object oForm = FormatterServices.GetUninitializedObject(typeof(T));
+			GC.SuppressFinalize(oForm);
+			return (T)oForm;
+		}
+
+		/// <summary>A count through the service, e.g. Count("ContainerDetailTO.OrderID", 1).</summary>
+		public long Count(string i_sField, object i_oValue)
+		{
+			return m_oProxy.GetCount(new ListRequest
+			{
+				m_sSelection = "Count(*)," + i_sField,
+				m_sFilterXml = "<c><n>" + i_sField + "</n><op>eq</op><v>" + i_oValue + "</v></c>"
+			});
+		}
+
+		public void Dispose()
+		{
+			m_oHost.Stop();
+			Directory.Delete(m_sFolder, true);
+		}
+	}
+}
