@@ -188,7 +188,7 @@ namespace RenroRelService
 				?? asItems.Select(s => s_oAggregate.Match(s).Groups[2].Value.Trim()).FirstOrDefault(s => s != "*");
 			if (string.IsNullOrEmpty(sFirst))
 				throw new ArgumentException("The selection '" + i_oRequest.m_sSelection + "' names no table.");
-			Resolve(sFirst.EndsWith(".*") ? sFirst.Substring(0, sFirst.Length - 2) + ".Id" : sFirst);
+			m_sBase = Table(sFirst);
 
 			List<string> asSelect = new List<string>();
 			List<string> asNames = new List<string>();

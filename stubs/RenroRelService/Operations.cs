@@ -38,20 +38,22 @@ namespace RenroRelService
 
 		public long GetCount(ListRequest oReq)
 		{
-			object oValue = Aggregate(oReq);
-			return oValue is DBNull || oValue == null ? 0 : Convert.ToInt64(oValue);
+			return Convert.ToInt64(Aggregate(oReq));
 		}
 
 		public double GetQuantity(ListRequest oReq)
 		{
-			object oValue = Aggregate(oReq);
-			return oValue is DBNull || oValue == null ? 0 : Convert.ToDouble(oValue);
+			return Convert.ToDouble(Aggregate(oReq));
 		}
 
+		/// <summary>The request's first aggregate; null, which reads as 0, when no row was there.</summary>
 		private object Aggregate(ListRequest i_oReq)
 		{
 			using (SqliteCommand oCmd = new ListQuery(m_oSchema).Command(i_oReq, true, m_oConnection))
-				return oCmd.ExecuteScalar();
+			{
+				object oValue = oCmd.ExecuteScalar();
+				return oValue is DBNull ? null : oValue;
+			}
 		}
 
 		#endregion
