@@ -4,7 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Resources;
+using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using DorraTix;
 using DorraTix.DorraTixWebService;
@@ -36,6 +36,14 @@ namespace DorraTix.Tests
 		#endregion
 
 		/// <summary>
+		/// Mono's Application.StartupPath is the folder of the command line's first argument, which
+		/// under dotnet test is the SDK's test host; the program's files (resources, RFID-Icons) are
+		/// beside DorraTix.exe in the test folder, so the command line names that program.
+		/// </summary>
+		[DllImport("__Internal")]
+		private static extern int mono_runtime_set_main_args(int i_iArgc, string[] i_asArgv);
+
+		/// <summary>
 		/// On Mono the first RenroRel built (SoapHttpClientProtocol reaches System.Web's HttpRuntime)
 		/// swaps the process's configuration system for ASP.NET's, which finds no appSettings outside
 		/// a web site; the business classes read theirs (pagesize, ...) after that. The configuration
@@ -43,6 +51,7 @@ namespace DorraTix.Tests
 		/// </summary>
 		static ServiceFixture()
 		{
+			mono_runtime_set_main_args(1, new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DorraTix.exe") });
 			FieldInfo[] aoSystems = { typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static),
 				typeof(ConfigurationSettings).GetField("config", BindingFlags.NonPublic | BindingFlags.Static) };
 			object[] aoBefore = Array.ConvertAll(aoSystems, o => o.GetValue(null));
@@ -51,23 +60,31 @@ namespace DorraTix.Tests
 				aoSystems[i].SetValue(null, aoBefore[i]);
 		}
 
-		public ServiceFixture()
+		public ServiceFixture() : this(FreePort())
+		{
+		}
+
+		/// <summary>On a given port: the one the program's renrorel setting names, for the forms.</summary>
+		public ServiceFixture(int iPort)
 		{
 			m_sFolder = Path.Combine(Path.GetTempPath(), "renrorel-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(m_sFolder);
-			TcpListener oProbe = new TcpListener(IPAddress.Loopback, 0);
-			oProbe.Start();
-			int iPort = ((IPEndPoint)oProbe.LocalEndpoint).Port;
-			oProbe.Stop();
 			m_oHost = new SoapHost(iPort, Path.Combine(m_sFolder, "renrorel.db"), Path.Combine(m_sFolder, "spool"));
 			m_oHost.Start();
 			m_oProxy = new RenroRel { Url = "http://127.0.0.1:" + iPort + "/JalneRioService/RenroRel.asmx" };
 
 			// The status texts the business classes fill in come from the I18N resources.
-			using (ResourceWriter oWriter = new ResourceWriter(Path.Combine(m_sFolder, "zenrevobuilder.resources")))
-				oWriter.AddResource("lblCreated", "Created");
-			I18N.initialize("zenrevobuilder", m_sFolder + Path.DirectorySeparatorChar);
+			I18N.initialize("zenrevobuilder", System.Windows.Forms.Application.StartupPath + Path.DirectorySeparatorChar + "resources" + Path.DirectorySeparatorChar);
 			BaseType.m_lHostId = STAND_ALONE_HOST;
+		}
+
+		private static int FreePort()
+		{
+			TcpListener oProbe = new TcpListener(IPAddress.Loopback, 0);
+			oProbe.Start();
+			int iPort = ((IPEndPoint)oProbe.LocalEndpoint).Port;
+			oProbe.Stop();
+			return iPort;
 		}
 
 		/// <summary>A business object of the client joined to the service as the program joins it.</summary>
