@@ -1,6 +1,6 @@
 // Part of the RenroRel service stand-in (see Program.cs): the operations the client's proxy calls
-// (Reference.cs). Each public method here is served under its own name; its parameter names are the
-// proxy's, so SoapHost finds them in the request.
+// (Reference.cs). Each public method here and in Actions.cs is served under its own name; its
+// parameter names are the proxy's, so SoapHost finds them in the request.
 using System;
 using System.Data;
 using System.Linq;
@@ -9,7 +9,7 @@ using Mono.Data.Sqlite;
 
 namespace RenroRelService
 {
-	public class RenroRelOperations
+	public partial class RenroRelOperations
 	{
 		#region Members
 
@@ -191,12 +191,23 @@ namespace RenroRelService
 
 		private int Execute(string i_sSql, params object[] i_aoValues)
 		{
-			using (SqliteCommand oCmd = new SqliteCommand(i_sSql, m_oConnection))
-			{
-				for (int i = 0; i < i_aoValues.Length; i++)
-					oCmd.Parameters.Add(new SqliteParameter("@p" + i, Schema.Stored(i_aoValues[i])));
+			using (SqliteCommand oCmd = Command(i_sSql, i_aoValues))
 				return oCmd.ExecuteNonQuery();
-			}
+		}
+
+		/// <summary>The rows of a select whose values are bound as @p0, @p1, ...</summary>
+		private DataTable Query(string i_sSql, params object[] i_aoValues)
+		{
+			using (SqliteCommand oCmd = Command(i_sSql, i_aoValues))
+				return Fill(oCmd, "Table").Tables[0];
+		}
+
+		private SqliteCommand Command(string i_sSql, object[] i_aoValues)
+		{
+			SqliteCommand oCmd = new SqliteCommand(i_sSql, m_oConnection);
+			for (int i = 0; i < i_aoValues.Length; i++)
+				oCmd.Parameters.Add(new SqliteParameter("@p" + i, Schema.Stored(i_aoValues[i])));
+			return oCmd;
 		}
 
 		#endregion

@@ -1,7 +1,9 @@
 -- Seed data of the RenroRel service stand-in: something for every job to work on.
 -- Host 1 is stand-alone (HostType 30, RFID and non-RFID orders): orders SO-1001..SO-1012, new
--- orders are typed in by hand. Host 2 is fully host-driven (HostType 10, RFID orders): HD-2001
--- waits to be synced back, HD-2002 to be exploded, HD-2003 and HD-2004 wait in the host's queue.
+-- orders are typed in by hand; SO-1003's line waits to be exploded (61 units, 24 a pallet, 8 a
+-- case: every explosion kind leaves part-filled containers). Host 2 is fully host-driven
+-- (HostType 10, RFID orders): HD-2001 waits to be synced back, HD-2002 to be exploded, HD-2003
+-- and HD-2004 wait in the host's queue.
 
 INSERT INTO BackendInstance (Id, InstanceName, OrderType, HostType) VALUES
 	(1, 'Stand-alone warehouse', 30, 30),
@@ -41,7 +43,8 @@ INSERT INTO RFIDOrderLine (Id, OrderId, OrderLineNumber, CompanyId, ProductId, Q
 	(2, 1, 2, 1, 2, 48, 48, 12, 12, 5, 0, '2026-01-05 09:00:00', 'seed'),
 	(3, 2, 1, 2, 3, 96, 48, 6, 6, 5, 0, '2026-01-05 09:10:00', 'seed'),
 	(4, 13, 1, 1, 1, 24, 24, 12, 12, 15, 1, '2026-01-02 07:05:00', 'host'),
-	(5, 14, 1, 2, 4, 72, 36, 6, 6, 5, 1, '2026-01-03 07:05:00', 'host');
+	(5, 14, 1, 2, 4, 72, 36, 6, 6, 5, 1, '2026-01-03 07:05:00', 'host'),
+	(6, 3, 1, 1, 2, 61, 24, 8, 8, 5, 0, '2026-01-06 10:00:00', 'seed');
 
 -- SO-1001 line 1: a pallet holding two cases, a loose case and two loose eaches; SO-1001 also has
 -- an empty pallet on no line (OrderLineId -1). HD-2001: a printed

@@ -29,7 +29,7 @@ namespace DorraTix.Tests
 		public const long STAND_ALONE_HOST = 1;
 		public const long HOST_DRIVEN_HOST = 2;
 
-		private readonly string m_sFolder;
+		public readonly string m_sFolder;
 		private readonly SoapHost m_oHost;
 		public readonly RenroRel m_oProxy;
 
