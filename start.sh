@@ -9,7 +9,7 @@ root=$(pwd)
 client=002_DorraTix/bin/Debug
 service=stubs/RenroRelService/bin/Debug
 
-[ -f "$client/DorraTix.exe" ] && [ -f "$service/RenroRelService.exe" ] || dotnet build DorraTix.sln
+[ -f "$client/DorraTix.exe" ] && [ -f "$client/PalletBuilderApp.exe" ] && [ -f "$service/RenroRelService.exe" ] || dotnet build DorraTix.sln
 
 port=$(sed -n 's/.*key="renrorel" value="http:\/\/[^:/]*:\([0-9]*\)\/.*/\1/p' "$client/DorraTix.exe.config")
 mkdir -p run
@@ -18,5 +18,7 @@ svc=$!
 trap 'kill $svc 2>/dev/null' EXIT
 sleep 2
 
+# The client starts the validator stand-in by bare name (PalletBuilderApp.exe, built beside
+# DorraTix.exe), which Mono's Process.Start finds only in the working directory.
 cd "$client"
 mono DorraTix.exe
