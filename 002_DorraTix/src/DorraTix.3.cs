@@ -193,7 +193,9 @@ namespace DorraTix
 					m_oContainerDtl.ShowAtOrderLevel = ShowAtOrderLevel;
 					oContainerDetails.PackSize = PackSize;
 					m_oContainerDtl.m_bExternalOrder=m_bExternalOrder;
-					oContainerDetails.MdiParent=this;
+					// A child form placed in a panel: .NET drops the MDI parent when the form is re-parented,
+					// Mono refuses it, so the form is only made a non-top-level control.
+					oContainerDetails.TopLevel=false;
 					this.pnlMain.Width = oContainerDetails.Width ;
 					this.pnlMain.Height = oContainerDetails.Height ;
 					
@@ -459,7 +461,9 @@ namespace DorraTix
 
 				if( bNewOrderDetail)
 				{
-					m_oOrderDetail.MdiParent=this;
+					// A child form placed in a panel: .NET drops the MDI parent when the form is re-parented,
+					// Mono refuses it, so the form is only made a non-top-level control.
+					m_oOrderDetail.TopLevel=false;
 					m_oOrderDetail.Parent = this.pnlDetails ;
 					m_oOrderDetail.Dock=DockStyle.Fill;				
 				}

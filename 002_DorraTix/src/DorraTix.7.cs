@@ -264,7 +264,9 @@ namespace DorraTix
             // Creates the container details form as an MDI child placed inside the main panel. No
             // reference is kept here, so m_oContainerDtl is not set by this method.
             ContainerDetails cForm = new ContainerDetails();
-            cForm.MdiParent = this;
+            // A child form placed in a panel: .NET drops the MDI parent when the form is re-parented,
+            // Mono refuses it, so the form is only made a non-top-level control.
+            cForm.TopLevel = false;
             cForm.Parent = this.pnlMain;
         }
 

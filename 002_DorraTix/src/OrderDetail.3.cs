@@ -47,7 +47,10 @@ namespace DorraTix
 					// The previous-row index and the grid cursor both start at row 0, so they
 					// agree with the OrderLineId read above.
 					m_iOrdrLnGridPrvIndex = 0;
-					dgOrderLine.CurrentRowIndex = 0;
+					// Mono sets a current cell only on a grid whose window exists; a grid bound
+					// before the form is shown starts at row 0 anyway.
+					if (dgOrderLine.IsHandleCreated)
+						dgOrderLine.CurrentRowIndex = 0;
 				}
 				// This runs after OrderLineId and m_iPackSize are set, because
 				// InitializePalletGrid copies both into the new PalletDetail.

@@ -473,6 +473,10 @@ namespace DorraTix
         /// </summary>
         private void dgOrderLine_DataSourceChanged(object sender, System.EventArgs e)
         {
+            // Mono raises DataSourceChanged for an unbound grid too (on a binding context change);
+            // the styles rebuilt then would raise it again without end.
+            if (dgOrderLine.DataSource == null)
+                return;
             try
             {
                 initializeOrderLineColumnHeaders();

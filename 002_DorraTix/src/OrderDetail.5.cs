@@ -516,6 +516,10 @@ namespace DorraTix
         // grid - dgPallet
         private void dgPallet_DataSourceChanged(object sender, System.EventArgs e)
         {
+            // Mono raises DataSourceChanged for an unbound grid too (on a binding context change);
+            // the styles rebuilt then would raise it again without end.
+            if (dgPallet.DataSource == null)
+                return;
             // The bound table can change with each page load, so the column styles are rebuilt and
             // resized each time.
             try

@@ -110,6 +110,10 @@ namespace DorraTix
 		 /// </summary>
 		 private void dgCase_DataSourceChanged(object sender, EventArgs e)
         {
+			// Mono raises DataSourceChanged for an unbound grid too (on a binding context change);
+			// the styles rebuilt then would raise it again without end.
+			if (dgCase.DataSource == null)
+				return;
 			try
 			{
 				initializeCsDtlColumnHeaders();
@@ -388,6 +392,10 @@ namespace DorraTix
 		/// </summary>
 		private void dgEach_DataSourceChanged(object sender, EventArgs e)
 		{
+			// Mono raises DataSourceChanged for an unbound grid too (on a binding context change);
+			// the styles rebuilt then would raise it again without end.
+			if (dgEach.DataSource == null)
+				return;
 			try
 			{
 				initializeEachDtlColumnHeaders();
