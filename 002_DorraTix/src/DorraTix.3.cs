@@ -522,7 +522,12 @@ namespace DorraTix
 				// information rather than as an error.
 				if(!System.IO.File.Exists(strFileName))
 					throw new System.IO.FileNotFoundException("Help file couldn't be found");
-				System.Diagnostics.Process.Start(strFileName);
+				// Mono's Process.Start does not hand a document to the desktop's opener (a file that is
+				// not executable gives "Access denied"), so on Linux xdg-open is started with it.
+				if(Environment.OSVersion.Platform == PlatformID.Unix)
+					System.Diagnostics.Process.Start("xdg-open", "\"" + strFileName + "\"");
+				else
+					System.Diagnostics.Process.Start(strFileName);
 				
 			}
 			catch(System.IO.FileNotFoundException oExp)
