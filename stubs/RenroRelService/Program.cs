@@ -78,6 +78,8 @@ namespace RenroRelService
 			}
 			m_oOperations = new RenroRelOperations(m_oConnection, i_sSpoolFolder);
 			m_oListener.Prefixes.Add("http://127.0.0.1:" + i_iPort + "/");
+			// The Settings dialog lets the user name the host; "localhost" is this same loopback address.
+			m_oListener.Prefixes.Add("http://localhost:" + i_iPort + "/");
 		}
 
 		public void Start()
