@@ -15,7 +15,7 @@ namespace DorraTix
         {
             this.components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(DorraTix));
-            this.toolBar1 = new System.Windows.Forms.ToolBar();
+            this.toolBar1 = new FocuslessToolBar();
             this.Sep1 = new System.Windows.Forms.ToolBarButton();
             this.btnNew = new System.Windows.Forms.ToolBarButton();
             this.btnUndo = new System.Windows.Forms.ToolBarButton();
@@ -686,6 +686,18 @@ namespace DorraTix
             ((System.ComponentModel.ISupportInitialize)(this.dgOrders)).EndInit();
             this.ResumeLayout(false);
 
+        }
+
+        /// <summary>
+        /// The toolbar acts on the grid that has the focus. Mono's ToolBar takes the focus when
+        /// clicked, .NET's native one leaves it where it is; Focus() still moves it here.
+        /// </summary>
+        private class FocuslessToolBar : System.Windows.Forms.ToolBar
+        {
+            public FocuslessToolBar()
+            {
+                SetStyle(ControlStyles.Selectable, false);
+            }
         }
         #endregion
 
