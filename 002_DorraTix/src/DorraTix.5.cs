@@ -546,7 +546,7 @@ namespace DorraTix
 									lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Id"]);
 									// The filter is sent as the service's XML condition format:
 									// OrderID equal to this order and container Status equal to 5.
-									if(CheckSubDetails(lOrderId, "<l><op>and</op><c><n>ContainerDetailTO.OrderID</n><op>eq</op><v>" + lOrderId + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == false)
+									if(CheckSubDetails(lOrderId, "<l><op>and</op><c><n>ContainerDetailTO.OrderID</n><op>eq</op><v>" + lOrderId + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == true)
 									{
 										MessageBox.Show(I18N.getString("lblChldrnNotCmsnd"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 										return;  
@@ -598,7 +598,7 @@ namespace DorraTix
 									{
 										lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderId"]);
 										lOrderLineID = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Id"]);
-										if(CheckSubDetails(lOrderLineID, "<l><op>and</op><c><n>ContainerDetailTO.OrderLineID</n><op>eq</op><v>" + lOrderLineID + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == false)
+										if(CheckSubDetails(lOrderLineID, "<l><op>and</op><c><n>ContainerDetailTO.OrderLineID</n><op>eq</op><v>" + lOrderLineID + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == true)
 										{
 											MessageBox.Show(I18N.getString("lblChldrnNotCmsnd"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 											return;  

@@ -1,0 +1,110 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DorraTix.Tests
+{
+	/// <summary>
+	/// The actions as the windows run them: the Explode and Printers dialogs, Print from the main
+	/// window's menu.
+	/// </summary>
+	public class ActionWindowTests
+	{
+		// SO-1003 (the third order of host 1's first page) and its line 1: 61 units, 24 a pallet, 8 a case.
+		private const long ORDER = 3, LINE = 6;
+
+		private static ServiceFixture ProgramsService()
+		{
+			return new ServiceFixture(new Uri(ConfigurationSettings.AppSettings["renrorel"]).Port);
+		}
+
+		private static T Find<T>(Control i_oParent, string i_sName) where T : Control
+		{
+			return (T)i_oParent.Controls.Find(i_sName, true)[0];
+		}
+
+		private static object[] Column(DataGrid i_oGrid, string i_sField)
+		{
+			return ((DataView)i_oGrid.DataSource).Cast<DataRowView>().Select(o => o[i_sField]).ToArray();
+		}
+
+		[Fact]
+		public void J11_TheExplodeDialogSendsTheKindChosenAndClosesOnSuccess()
+		{
+			using (ServiceFixture oService = new ServiceFixture())
+			using (ExplodeOptions oDialog = new ExplodeOptions { OrderId = ORDER, OrderLineId = LINE, DataController = oService.m_oProxy })
+			{
+				oDialog.Show();
+				Assert.True(Find<RadioButton>(oDialog, "optLine").Checked);
+				// "Pallet and Cases": full pallets, the rest in loose cases.
+				Find<RadioButton>(oDialog, "optPltandCss").Checked = true;
+				Find<Button>(oDialog, "btnExplode").PerformClick();
+
+				Assert.True(oDialog.Success);
+				Assert.True(oDialog.IsDisposed);
+				DataTable oContainers = oService.m_oProxy.GetData(new DorraTixWebService.ListRequest
+				{
+					m_sSelection = "ContainerDetailTO.*",
+					m_sFilterXml = "<c><n>ContainerDetailTO.OrderLineId</n><op>eq</op><v>" + LINE + "</v></c>",
+					m_sOrderBy = "ContainerDetailTO.Id asc"
+				}).Tables[0];
+				Assert.Equal(new object[] { 5, 5, 10, 10 }, oContainers.Rows.Cast<DataRow>().Select(o => o["ContainerType"]).ToArray());
+				Assert.Equal(new object[] { 24.0, 24.0, 8.0, 5.0 }, oContainers.Rows.Cast<DataRow>().Select(o => o["Quantity"]).ToArray());
+				Assert.All(oContainers.Rows.Cast<DataRow>(), o => Assert.Equal(-1L, o["ParentId"]));
+			}
+		}
+
+		[Fact]
+		public void J13_ThePrintersDialogListsThePrintersAndTemplates()
+		{
+			using (ServiceFixture oService = new ServiceFixture())
+			using (Printers oDialog = new Printers { DataController = oService.m_oProxy, OrderId = ORDER })
+			{
+				oDialog.Show();
+				Assert.Equal(new object[] { "Select", "Dock printer 1", "Dock printer 2" }, Find<ComboBox>(oDialog, "cmbPrinterName").Items.Cast<object>().ToArray());
+				Assert.Equal(new object[] { "Select", "Pallet label 4x6", "Case label 4x2" }, Find<ComboBox>(oDialog, "cmbTemplate").Items.Cast<object>().ToArray());
+			}
+		}
+
+		/// <summary>
+		/// An order whose containers are all commissioned goes on to the Printers dialog (which a
+		/// timer closes, as the user would); the toolbar, as .NET's, leaves the focus on the grid.
+		/// </summary>
+		[Fact]
+		public void J13_PrintingACommissionedOrderFromTheMenuOpensThePrintersDialog()
+		{
+			using (ServiceFixture oService = ProgramsService())
+			using (DorraTix oWindow = new DorraTix())
+			using (Timer oCloser = new Timer { Interval = 200 })
+			{
+				Assert.Null(oService.m_oProxy.Explode(ORDER, LINE, true, 2));
+				Assert.Equal("", oService.m_oProxy.Commission((int)ORDER, (int)LINE, -1, "SGTIN96"));
+				oWindow.Show();
+				Assert.False(Find<ToolBar>(oWindow, "toolBar1").CanSelect);
+				DataGrid dgOrders = Find<DataGrid>(oWindow, "dgOrders");
+				oWindow.RefreshCurrentView();
+				Assert.Equal("SO-1003", Column(dgOrders, "OrderNumber")[2]);
+				dgOrders.Focus();
+				dgOrders.CurrentRowIndex = 2;
+				dgOrders.Select(2);
+
+				string sDialog = null;
+				oCloser.Tick += delegate
+				{
+					Form oModal = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Modal);
+					if (oModal != null)
+					{
+						sDialog = oModal.GetType().Name;
+						oModal.Close();
+					}
+				};
+				oCloser.Start();
+				oWindow.Menu.MenuItems[1].MenuItems[3].PerformClick();
+				Assert.Equal("Printers", sDialog);
+			}
+		}
+	}
+}
