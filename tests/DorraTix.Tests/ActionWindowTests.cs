@@ -9,7 +9,7 @@ namespace DorraTix.Tests
 {
 	/// <summary>
 	/// The actions as the windows run them: the Explode and Printers dialogs, Print from the main
-	/// window's menu.
+	/// window's menu, and the container window.
 	/// </summary>
 	public class ActionWindowTests
 	{
@@ -104,6 +104,30 @@ namespace DorraTix.Tests
 				oCloser.Start();
 				oWindow.Menu.MenuItems[1].MenuItems[3].PerformClick();
 				Assert.Equal("Printers", sDialog);
+			}
+		}
+
+		[Fact]
+		public void J22_TheContainerWindowShowsAPalletAndItsCases()
+		{
+			using (ProgramsService())
+			using (DorraTix oWindow = new DorraTix())
+			{
+				// As OrderDetail's double-click on SO-1001's pallet P-1001-1 (Id 1, line 1) sets it up.
+				oWindow.ShowOrderGrid();
+				oWindow.ContainerDetailView = true;
+				oWindow.PalletLevel = true;
+				oWindow.PalletId = oWindow.ParentId = 1;
+				oWindow.OrderId = oWindow.OrderlineId = 1;
+				oWindow.PackSize = 12;
+				oWindow.OrderStatus = 5;
+				oWindow.RFIDOrder = true;
+				oWindow.Show();
+
+				Assert.Same(oWindow.ContainerDetailObject, Find<Form>(oWindow, "ContainerDetails"));
+				Assert.Equal(new object[] { 1L }, Column(Find<DataGrid>(oWindow, "dgHdr"), "Id"));
+				Assert.Equal(new object[] { 2L, 3L }, Column(Find<DataGrid>(oWindow, "dgCase"), "Id"));
+				Assert.Empty(Column(Find<DataGrid>(oWindow, "dgEach"), "Id"));
 			}
 		}
 	}
