@@ -261,6 +261,10 @@ namespace DorraTix
 						return;
 					}
 
+					// Mono's DataGrid overruns its row array, and then takes no new current cell,
+					// when the table it shows is emptied and refilled without a new-row slot.
+					bool bAllowNew = m_oGridData.Tables[0].DefaultView.AllowNew;
+					m_oGridData.Tables[0].DefaultView.AllowNew = true;
 					m_oGridData.Clear();
 
 					AddNewColumn();
@@ -271,6 +275,7 @@ namespace DorraTix
 						FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 					}
 					m_oGridData.AcceptChanges();
+					m_oGridData.Tables[0].DefaultView.AllowNew = bAllowNew;
 
 					if (m_oGridData != null && m_oGridData.Tables[0].Rows.Count > 0)
 					{
@@ -551,6 +556,9 @@ namespace DorraTix
 
 					if (oDs.Tables[0].Rows.Count > 0) 
 					{
+						// Mono: a new-row slot while the shown table is refilled (see GetPrevPage).
+						bool bAllowNew = m_oGridData.Tables[0].DefaultView.AllowNew;
+						m_oGridData.Tables[0].DefaultView.AllowNew = true;
 						m_oGridData.Clear();
 						AddNewColumn();
 						for (int i = oDs.Tables[0].Rows.Count - 1; i >= 0 ; i--)
@@ -559,6 +567,7 @@ namespace DorraTix
 							FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 						}
 						m_oGridData.AcceptChanges();
+						m_oGridData.Tables[0].DefaultView.AllowNew = bAllowNew;
 
 						// Get first and last data rows
 						if (m_oGridData != null && m_oGridData.Tables[0].Rows.Count > 0)
