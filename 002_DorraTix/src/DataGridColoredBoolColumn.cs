@@ -11,6 +11,13 @@ namespace DorraTix
    /// </summary>
    public class DataGridColoredBoolColumn : DataGridBoolColumn
    {
+      public DataGridColoredBoolColumn()
+      {
+         // Mono's DataGridBoolColumn starts with row 0 as its editing row and paints that row
+         // from an edit state it never read, so the first row shows unchecked.
+         typeof(DataGridBoolColumn).GetField("editing_row", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(this, -1);
+      }
+
       protected override void Paint(System.Drawing.Graphics g, 
          System.Drawing.Rectangle bounds,
          CurrencyManager source,

@@ -470,7 +470,8 @@ namespace DorraTix
 			cs10.NullText = "";
 			cs10.Alignment = HorizontalAlignment.Center;
 			((DataGridBoolColumn)cs10).AllowNull = false;
-			((DataGridBoolColumn)cs10).NullValue = false;	
+			// No NullValue of false: Mono paints a value equal to NullValue as the grey null state,
+			// and on this read-only, non-null column .NET never uses it.
 			oTableStyle.GridColumnStyles.Add(cs10);
 
 			dgOrders.TableStyles.Add(oTableStyle);
