@@ -438,6 +438,10 @@ namespace DorraTix
 	
 		private void dataGrid1_DataSourceChanged(object sender, System.EventArgs e)
 		{
+			// Mono raises DataSourceChanged for the unbound grid too (when its handle is created,
+			// before Load has read any page).
+			if (this.dataGrid1.DataSource == null)
+				return;
 			try
 			{
 				// Styles are rebuilt on every rebind, and then the last column is resized to match
