@@ -261,11 +261,10 @@ namespace DorraTix
 						return;
 					}
 
-					// Mono's DataGrid overruns its row array, and then takes no new current cell,
-					// when the table it shows is emptied and refilled without a new-row slot.
-					bool bAllowNew = m_oGridData.Tables[0].DefaultView.AllowNew;
-					m_oGridData.Tables[0].DefaultView.AllowNew = true;
-					m_oGridData.Clear();
+					// Mono's DataGrid overruns its row array, and then takes no current cell any
+					// more, when the table it shows runs empty and fills again: the old rows go
+					// only after the new ones are in.
+					int iOldRows = m_oGridData.Tables[0].Rows.Count;
 
 					AddNewColumn();
 
@@ -274,8 +273,9 @@ namespace DorraTix
 						m_oGridData.Tables[0].ImportRow(oDataSet.Tables[0].Rows[i]);
 						FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 					}
+					for (int i = 0; i < iOldRows; i++)
+						m_oGridData.Tables[0].Rows.RemoveAt(0);
 					m_oGridData.AcceptChanges();
-					m_oGridData.Tables[0].DefaultView.AllowNew = bAllowNew;
 
 					if (m_oGridData != null && m_oGridData.Tables[0].Rows.Count > 0)
 					{
@@ -556,18 +556,17 @@ namespace DorraTix
 
 					if (oDs.Tables[0].Rows.Count > 0) 
 					{
-						// Mono: a new-row slot while the shown table is refilled (see GetPrevPage).
-						bool bAllowNew = m_oGridData.Tables[0].DefaultView.AllowNew;
-						m_oGridData.Tables[0].DefaultView.AllowNew = true;
-						m_oGridData.Clear();
+						// Mono: the old rows go only after the new ones are in (see GetPrevPage).
+						int iOldRows = m_oGridData.Tables[0].Rows.Count;
 						AddNewColumn();
 						for (int i = oDs.Tables[0].Rows.Count - 1; i >= 0 ; i--)
 						{
 							m_oGridData.Tables[0].ImportRow(oDs.Tables[0].Rows[i]);
 							FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 						}
+						for (int i = 0; i < iOldRows; i++)
+							m_oGridData.Tables[0].Rows.RemoveAt(0);
 						m_oGridData.AcceptChanges();
-						m_oGridData.Tables[0].DefaultView.AllowNew = bAllowNew;
 
 						// Get first and last data rows
 						if (m_oGridData != null && m_oGridData.Tables[0].Rows.Count > 0)
