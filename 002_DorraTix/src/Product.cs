@@ -44,7 +44,7 @@ namespace DorraTix
 			{
 				m_oRequest=new DorraTixWebService.ListRequest();
 				m_oRequest.m_sSelection="ProductTO.Id,ProductTO.ProductName,ProductTO.ProductCode,ProductTO.CompanyName";
-				m_oRequest.m_sOrderBy="ProductTO.ProductName asc,ProductTO.ProductCode asc";
+				m_oRequest.m_sOrderBy="ProductTO.ProductName asc,ProductTO.ProductCode asc,ProductTO.Id asc";
 				m_oRequest.m_sFilterXml="<c><n>ProductTO.CompanyId</n><op>eq</op><v>"+CompanyId+"</v></c>";
 			}
 			// A search matches FindField values greater than or equal to FindValue, still limited
