@@ -478,6 +478,10 @@ namespace DorraTix
 		}
 		private void dgOrders_DataSourceChanged(object sender, System.EventArgs e)
 		{
+			// Mono raises DataSourceChanged for an unbound grid too (on a binding context change);
+			// the styles rebuilt then would raise it again without end.
+			if (dgOrders.DataSource == null)
+				return;
 			try
 			{
 				// The table styles are rebuilt on each data source change and then sized, since
