@@ -1,0 +1,187 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DorraTix.DorraTixWebService;
+using Xunit;
+
+namespace DorraTix.Tests
+{
+	/// <summary>
+	/// The order screen driven as a user reaches it (J2-J9, J21, J23), on paths that end in data:
+	/// the main window on the port the program's renrorel setting names (page size 5).
+	/// </summary>
+	public class OrderScreenTests : IDisposable
+	{
+		#region Members and helpers
+
+		private readonly ServiceFixture m_oService = new ServiceFixture(new Uri(ConfigurationSettings.AppSettings["renrorel"]).Port);
+		private readonly DorraTix m_oWindow = new DorraTix();
+		private readonly DataGrid m_dgOrders;
+
+		public OrderScreenTests()
+		{
+			m_oWindow.Show();
+			m_dgOrders = Grid(m_oWindow, "dgOrders");
+		}
+
+		public void Dispose()
+		{
+			m_oWindow.Dispose();
+			m_oService.Dispose();
+		}
+
+		private static DataGrid Grid(Control i_oForm, string i_sName)
+		{
+			return (DataGrid)i_oForm.Controls.Find(i_sName, true)[0];
+		}
+
+		private static void Click(Control i_oForm, string i_sButton)
+		{
+			((Button)i_oForm.Controls.Find(i_sButton, true)[0]).PerformClick();
+		}
+
+		private static object Field(object i_oObject, string i_sName)
+		{
+			return i_oObject.GetType().GetField(i_sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i_oObject);
+		}
+
+		private static object Call(object i_oObject, string i_sName, params object[] i_aoArgs)
+		{
+			return i_oObject.GetType().GetMethod(i_sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(i_oObject, i_aoArgs);
+		}
+
+		private static string[] Column(DataGrid i_dgGrid, string i_sField)
+		{
+			return ((DataView)i_dgGrid.DataSource).Cast<DataRowView>().Select(o => o[i_sField].ToString()).ToArray();
+		}
+
+		private static string[] Orders(int i_iFrom, int i_iTo)
+		{
+			return Enumerable.Range(i_iFrom, i_iTo - i_iFrom + 1).Select(i => "SO-" + i).ToArray();
+		}
+
+		/// <summary>A left click on a row's header, as dgOrders_MouseUp and the Zoom picker read it.</summary>
+		private static MouseEventArgs RowHeader(DataGrid i_dgGrid, int i_iRow)
+		{
+			return new MouseEventArgs(MouseButtons.Left, 1, 5, i_dgGrid.GetCellBounds(i_iRow, 0).Y + 3, 0);
+		}
+
+		/// <summary>Opens the order on a row of the page as its row header does (J4).</summary>
+		private OrderDetail Open(int i_iRow)
+		{
+			m_dgOrders.CurrentRowIndex = i_iRow;
+			m_dgOrders.Select(i_iRow);
+			Call(m_oWindow, "dgOrders_MouseUp", m_dgOrders, RowHeader(m_dgOrders, i_iRow));
+			return (OrderDetail)Field(m_oWindow, "m_oOrderDetail");
+		}
+
+		#endregion
+
+		[Fact]
+		public void J2_ThePageButtonsPageTheOrdersAndTheGridStillTakesARow()
+		{
+			Click(m_oWindow, "btnOrderNext");
+			Assert.Equal(Orders(1006, 1010), Column(m_dgOrders, "OrderNumber"));
+			Click(m_oWindow, "btnOrderLast");
+			Assert.Equal(Orders(1011, 1012), Column(m_dgOrders, "OrderNumber"));
+			Click(m_oWindow, "btnOrderPrev");
+			Assert.Equal(Orders(1006, 1010), Column(m_dgOrders, "OrderNumber"));
+			Click(m_oWindow, "btnOrderFrst");
+			Assert.Equal(Orders(1001, 1005), Column(m_dgOrders, "OrderNumber"));
+			// Mono's grid took no current row any more once Last or Prev had refilled its table.
+			m_dgOrders.CurrentRowIndex = 2;
+			Assert.Equal(2, m_dgOrders.CurrentRowIndex);
+		}
+
+		[Fact]
+		public void J3_FindShowsTheOrdersFromTheTypedNumberOn()
+		{
+			m_oWindow.Controls.Find("txtFindOrdr", true)[0].Text = "SO-1008";
+			Click(m_oWindow, "btnFindOrdr");
+			Assert.Equal(Orders(1008, 1012), Column(m_dgOrders, "OrderNumber"));
+		}
+
+		[Fact]
+		public void J4_ARowHeaderOpensTheOrderWithItsLines()
+		{
+			OrderDetail oDetail = Open(0);
+			Assert.Equal("Order : SO-1001", oDetail.Text);
+			Assert.Equal(new[] { "1", "2" }, Column(Grid(oDetail, "dgOrderLine"), "OrderLineNumber"));
+			Assert.Equal(new[] { "1" }, Column(Grid(oDetail, "dgPallet"), "Id"));
+		}
+
+		[Fact]
+		public void J5_J6_J7_ANewOrderIsSavedAndAnEditUndone()
+		{
+			Order oOrder = (Order)Field(m_oWindow, "m_oOrder");
+			// A toolbar click must leave the focus in the grid the dispatcher acts on.
+			Assert.False(((ToolBar)Field(m_oWindow, "toolBar1")).CanSelect);
+			m_oWindow.New(m_dgOrders, null);
+			// New goes to the last page and onto its new-row slot, where the grid adds the row.
+			Assert.Equal(Orders(1011, 1012).Concat(new[] { "" }), Column(m_dgOrders, "OrderNumber"));
+			DataRowView oNew = ((DataView)m_dgOrders.DataSource)[2];
+			oNew["OrderNumber"] = "SO1013";
+			oNew.EndEdit();
+			m_oWindow.Save(m_dgOrders, oOrder);
+			Assert.Equal(1, m_oService.Count("RFIDOrderHeaderTO.OrderNumber", "SO1013"));
+			Assert.Equal("SO1013", Column(m_dgOrders, "OrderNumber")[0]);
+
+			((DataView)m_dgOrders.DataSource)[0]["CommissionEaches"] = true;
+			m_oWindow.Undo(m_dgOrders, oOrder);
+			Assert.False(oOrder.GetDataSet().HasChanges());
+			Assert.Equal("False", Column(m_dgOrders, "CommissionEaches")[0]);
+		}
+
+		[Fact]
+		public void J9_RefreshShowsWhatChangedElsewhere()
+		{
+			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "RFIDOrderHeaderTO.*", m_sFilterXml = "<c><n>RFIDOrderHeaderTO.Id</n><op>eq</op><v>3</v></c>" });
+			oDs.Tables[0].Rows[0]["OrderStatus"] = 10;
+			m_oService.m_oProxy.Save(oDs, "select * from RFIDOrderHeader where 0=1");
+			m_oWindow.RefreshCurrentView();
+			Assert.Equal("10", Column(m_dgOrders, "OrderStatus")[2]);
+		}
+
+		[Fact]
+		public void J21_TheCasesTabFilteredByTheWholeOrderShowsEveryCase()
+		{
+			OrderDetail oDetail = Open(0);
+			((TabControl)oDetail.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+			((ComboBox)oDetail.Controls.Find("cmbLevel", true)[0]).SelectedIndex = 1;
+			Click(oDetail, "btnApply");
+			Assert.Equal(new[] { "2", "3", "4" }, Column(Grid(oDetail, "dgCase"), "Id"));
+		}
+
+		[Fact]
+		public void J23_TheProductPickerPagesAndPicksByARowHeader()
+		{
+			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "ProductTO.*", m_sFilterXml = "<c><n>ProductTO.Id</n><op>eq</op><v>0</v></c>" });
+			for (int i = 10; i < 35; i++)
+				oDs.Tables[0].Rows.Add(null, 1, "Item " + i, "IT-" + i);
+			m_oService.m_oProxy.Save(oDs, "select * from Product where 0=1");
+
+			Product oProduct = m_oService.Client(new Product());
+			oProduct.CompanyId = 1;
+			using (Zoom oZoom = new Zoom { ZoomObject = oProduct })
+			{
+				oZoom.Show();
+				DataGrid dgProducts = Grid(oZoom, "dataGrid1");
+				Assert.Equal(20, Column(dgProducts, "Id").Length);
+				string sLastOfFirst = Column(dgProducts, "ProductName")[19];
+				Click(oZoom, "btnZoomNext");
+				Assert.NotEqual(sLastOfFirst, Column(dgProducts, "ProductName")[0]);
+				Click(oZoom, "btnZoomFrst");
+				Click(oZoom, "btnZoomLast");
+				Assert.Equal(new[] { "Item 33", "Item 34", "Tomato Soup 12oz" }, Column(dgProducts, "ProductName").Skip(4).ToArray());
+				dgProducts.CurrentRowIndex = 6;
+				Call(oZoom, "dataGrid1_MouseUp", dgProducts, RowHeader(dgProducts, 6));
+				Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
+				Assert.Equal("Tomato Soup 12oz", oProduct.ProductName);
+				Assert.Equal(1, oProduct.ProductId);
+			}
+		}
+	}
+}
