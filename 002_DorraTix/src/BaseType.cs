@@ -261,7 +261,10 @@ namespace DorraTix
 						return;
 					}
 
-					m_oGridData.Clear();
+					// Mono's DataGrid overruns its row array, and then takes no current cell any
+					// more, when the table it shows runs empty and fills again: the old rows go
+					// only after the new ones are in.
+					int iOldRows = m_oGridData.Tables[0].Rows.Count;
 
 					AddNewColumn();
 
@@ -270,6 +273,8 @@ namespace DorraTix
 						m_oGridData.Tables[0].ImportRow(oDataSet.Tables[0].Rows[i]);
 						FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 					}
+					for (int i = 0; i < iOldRows; i++)
+						m_oGridData.Tables[0].Rows.RemoveAt(0);
 					m_oGridData.AcceptChanges();
 
 					if (m_oGridData != null && m_oGridData.Tables[0].Rows.Count > 0)
@@ -551,13 +556,16 @@ namespace DorraTix
 
 					if (oDs.Tables[0].Rows.Count > 0) 
 					{
-						m_oGridData.Clear();
+						// Mono: the old rows go only after the new ones are in (see GetPrevPage).
+						int iOldRows = m_oGridData.Tables[0].Rows.Count;
 						AddNewColumn();
 						for (int i = oDs.Tables[0].Rows.Count - 1; i >= 0 ; i--)
 						{
 							m_oGridData.Tables[0].ImportRow(oDs.Tables[0].Rows[i]);
 							FillStatus(m_oGridData.Tables[0].Rows[m_oGridData.Tables[0].Rows.Count - 1]);
 						}
+						for (int i = 0; i < iOldRows; i++)
+							m_oGridData.Tables[0].Rows.RemoveAt(0);
 						m_oGridData.AcceptChanges();
 
 						// Get first and last data rows
