@@ -39,9 +39,6 @@ namespace DorraTix
 				imageList1.Images.Add(Image.FromFile(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+ System.IO.Path.DirectorySeparatorChar +"ImportOrders.GIF"));
 				
 				this.toolBar1.ImageList = imageList1; 
-				// Mono's ToolBar takes the focus when clicked, a Windows toolbar does not: without
-				// this the dispatcher no longer finds the grid that has the focus.
-				typeof(Control).GetMethod("SetStyle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(this.toolBar1, new object[] { ControlStyles.Selectable, false });
 				// Button indexes skip 0, 5, 7, 11 and 13, which are presumably separators; the
 				// image index set here is what toolBar1_ButtonClick dispatches on.
 				this.toolBar1.Buttons[1].ImageIndex=0;
