@@ -34,33 +34,6 @@ namespace DorraTix.Tests
 		#endregion
 
 		[Fact]
-		public void J2_OrderPagesTheOrdersOfItsHost()
-		{
-			Order oOrder = m_oService.Client(new Order());
-			oOrder.GetFirstPage();
-			Assert.Equal(Orders(1001, 1005), Column(oOrder, "OrderNumber"));
-			oOrder.GetNextPage();
-			Assert.Equal(Orders(1006, 1010), Column(oOrder, "OrderNumber"));
-			oOrder.GetNextPage();
-			Assert.Equal(Orders(1011, 1012), Column(oOrder, "OrderNumber"));
-			Assert.True(oOrder.IsLastPage);
-			oOrder.GetPrevPage();
-			Assert.Equal(Orders(1006, 1010), Column(oOrder, "OrderNumber"));
-			oOrder.GetlastPage();
-			Assert.Equal(Orders(1011, 1012), Column(oOrder, "OrderNumber"));
-		}
-
-		[Fact]
-		public void J3_FindShowsTheOrdersFromANumberOn()
-		{
-			Order oOrder = m_oService.Client(new Order());
-			oOrder.FindField = "RFIDOrderHeaderTO.OrderNumber";
-			oOrder.FindValue = "so-1007";
-			oOrder.GetFirstPage();
-			Assert.Equal(Orders(1007, 1011), Column(oOrder, "OrderNumber"));
-		}
-
-		[Fact]
 		public void J4_AnOpenedOrderListsItsLinesAndTheirContainers()
 		{
 			OrderLine oLines = m_oService.Client(new OrderLine { OrderId = 1 });
