@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Runtime.Serialization;
 using DorraTix;
 using DorraTix.DorraTixWebService;
 using SoapHost = RenroRelService.SoapHost;
@@ -95,23 +94,15 @@ namespace DorraTix.Tests
 		}
 
 		/// <summary>
-		/// The window a detail object reports to. The forms cannot be built here yet (their designer
-		/// resources are missing), so an unbuilt DorraTix stands for it; with i_bContainerWindow it
-		/// is the container window, whose ContainerDetailObject shows a pallet's own rows.
+		/// The window a detail object reports to; with i_bContainerWindow it is the container
+		/// window, whose ContainerDetailObject shows a pallet's own rows.
 		/// </summary>
 		public static DorraTix ViewController(bool i_bContainerWindow)
 		{
-			DorraTix oWindow = Unbuilt<DorraTix>();
+			DorraTix oWindow = new DorraTix();
 			if (i_bContainerWindow)
-				oWindow.ContainerDetailObject = Unbuilt<ContainerDetails>();
+				oWindow.ContainerDetailObject = new ContainerDetails();
 			return oWindow;
-		}
-
-		private static T Unbuilt<T>()
-		{
-			object oForm = FormatterServices.GetUninitializedObject(typeof(T));
-			GC.SuppressFinalize(oForm);
-			return (T)oForm;
 		}
 
 		/// <summary>A count through the service, e.g. Count("ContainerDetailTO.OrderID", 1).</summary>
