@@ -1127,14 +1127,6 @@ namespace DorraTix
 				else
 				{				
 					m_oCaseView = oDataSet.Tables[0].DefaultView;
-					dgCase.DataSource = m_oCaseView ;
-					// New rows can be added only on the last page of an order that is not
-					// external.
-					if(m_oCsDtl.IsLastPage && !m_bExternalOrder && !m_bExternalOrder)
-						((DataView)dgCase.DataSource).AllowNew = true;	
-					else
-						((DataView)dgCase.DataSource).AllowNew = false;	
-					((DataView)dgCase.DataSource).AllowDelete = false;
 					// The grid is read-only at order level, for order status 15 or 20, and when
 					// there is no order line (-1).
 					if(ShowAtOrderLevel || 
@@ -1149,6 +1141,15 @@ namespace DorraTix
 						dgCase.ReadOnly=false;
 						dgCase_Resize(null, null);
 					}
+					// Mono: bound once ReadOnly is set, as in OrderDetail.DisplayPalletGrid.
+					dgCase.DataSource = m_oCaseView ;
+					// New rows can be added only on the last page of an order that is not
+					// external.
+					if(m_oCsDtl.IsLastPage && !m_bExternalOrder && !m_bExternalOrder && !dgCase.ReadOnly)
+						((DataView)dgCase.DataSource).AllowNew = true;	
+					else
+						((DataView)dgCase.DataSource).AllowNew = false;	
+					((DataView)dgCase.DataSource).AllowDelete = false;
 				}
 			}
 			catch
@@ -1517,13 +1518,6 @@ namespace DorraTix
 				DataSet oDataSet=null;
 				oDataSet = m_oEchDtl.GetDataSet();
 				m_oEachView = oDataSet.Tables[0].DefaultView;
-				dgEach.DataSource = m_oEachView ;
-				// New eaches can be added only on the last page of an order that is not external.
-				if(m_oEchDtl.IsLastPage && !m_bExternalOrder)
-					((DataView)dgEach.DataSource).AllowNew = true;	
-				else
-					((DataView)dgEach.DataSource).AllowNew = false;	
-				((DataView)dgEach.DataSource).AllowDelete = false;
 				// At case level the case grid is hidden, and the eaches grid and panel grow by the
 				// cases panel height to take its space.
 				if(!PalletLevel)				
@@ -1548,6 +1542,14 @@ namespace DorraTix
 					dgEach.ReadOnly=false;				
 					dgEach_Resize(null, null);
 				}
+				// Mono: bound once ReadOnly is set, as in OrderDetail.DisplayPalletGrid.
+				dgEach.DataSource = m_oEachView ;
+				// New eaches can be added only on the last page of an order that is not external.
+				if(m_oEchDtl.IsLastPage && !m_bExternalOrder && !dgEach.ReadOnly)
+					((DataView)dgEach.DataSource).AllowNew = true;	
+				else
+					((DataView)dgEach.DataSource).AllowNew = false;	
+				((DataView)dgEach.DataSource).AllowDelete = false;
 			}
 			catch
 			{

@@ -803,6 +803,8 @@ namespace DorraTix
             try
             {
                 DataSet ds = m_oPallet.GetDataSet();
+                // Mono enters edit on a row that is not there when a read-only grid is empty and its view offers new rows.
+                ds.Tables[0].DefaultView.AllowNew = false;
                 // Assigning DataSource raises DataSourceChanged, which rebuilds the column styles
                 // and resizes the last column.
                 dgPallet.DataSource = ds.Tables[0].DefaultView;
@@ -853,6 +855,8 @@ namespace DorraTix
             try
             {
                 DataSet ds = m_oCase.GetDataSet();
+                // Mono: as in DisplayPallet.
+                ds.Tables[0].DefaultView.AllowNew = false;
                 dgCase.DataSource = ds.Tables[0].DefaultView;
             }
             catch
@@ -900,6 +904,8 @@ namespace DorraTix
             try
             {
                 DataSet ds = m_oEach.GetDataSet();
+                // Mono: as in DisplayPallet.
+                ds.Tables[0].DefaultView.AllowNew = false;
                 dgEach.DataSource = ds.Tables[0].DefaultView;
             }
             catch

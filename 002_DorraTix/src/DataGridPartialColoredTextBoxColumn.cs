@@ -35,6 +35,16 @@ namespace DorraTix
             }
         }
 
+        // Mono's DataGridTextBoxColumn commits its text box, which still holds the text last typed in this
+        // column, into a saved row whose Edit was skipped; a saved row keeps its value.
+        protected override bool Commit(CurrencyManager dataSource, int rowNum)
+        {
+            DataView dv = (DataView)dataSource.List;
+            if (dv.Table.Rows.Count != rowNum && dv.Table.Rows[rowNum].RowState != DataRowState.Deleted && dv.Table.Rows[rowNum].RowState != DataRowState.Detached && !dv.Table.Rows[rowNum].IsNull("Id"))
+                return true;
+            return base.Commit(dataSource, rowNum);
+        }
+
         protected override void Paint(Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
         {
             try

@@ -717,8 +717,18 @@ namespace DorraTix
             }
             else
             {
+                // Mono answers an exception that escapes an event handler by closing every window,
+                // where .NET shows it and goes on: it is shown and logged as the code's own catch
+                // blocks do, and the program goes on.
+                Application.ThreadException += new System.Threading.ThreadExceptionEventHandler(Application_ThreadException);
                 Application.Run(new DorraTix());
             }
+        }
+
+        private static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
+        {
+            MessageBox.Show(e.Exception.Message, I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            ErrorLogger.LogException(e.Exception);
         }
         #endregion
     }

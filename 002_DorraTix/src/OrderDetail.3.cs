@@ -122,27 +122,27 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oOrderLine.GetDataSet();		
-				dgOrderLine.DataSource = oDs.Tables["RFIDOrderLine"].DefaultView;
-				((DataView) dgOrderLine.DataSource).AllowDelete = false;
-				((DataView) dgOrderLine.DataSource).AllowNew = false;
-				// When not stand-alone the line grid is always read-only, and the return skips the
-				// AllowNew and status rules below. The finally block still resizes the grid.
-				if(!m_bStandAlone)
-				{
-					dgOrderLine.ReadOnly = true;
-					return;
-				}
-				if(!m_oOrderLine.IsLastPage)
-					((DataView) dgOrderLine.DataSource).AllowNew = false;
-				else
-					((DataView) dgOrderLine.DataSource).AllowNew = true;
-
                 // Order status 15 or 20 makes the line grid read-only even in stand-alone mode.
                 if (OrderStatus == 15 ||
                     OrderStatus == 20)
 					dgOrderLine.ReadOnly = true;
 				else
 					dgOrderLine.ReadOnly = false;
+				// Mono: bound once ReadOnly is set, as in DisplayPalletGrid.
+				dgOrderLine.DataSource = oDs.Tables["RFIDOrderLine"].DefaultView;
+				((DataView) dgOrderLine.DataSource).AllowDelete = false;
+				((DataView) dgOrderLine.DataSource).AllowNew = false;
+				// When not stand-alone the line grid is always read-only, and the return skips the
+				// AllowNew rule below. The finally block still resizes the grid.
+				if(!m_bStandAlone)
+				{
+					dgOrderLine.ReadOnly = true;
+					return;
+				}
+				if(!m_oOrderLine.IsLastPage || dgOrderLine.ReadOnly)
+					((DataView) dgOrderLine.DataSource).AllowNew = false;
+				else
+					((DataView) dgOrderLine.DataSource).AllowNew = true;
 			}
 			catch
 			{
@@ -244,13 +244,6 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oPalletDetail.GetDataSet();
-				dgPallet.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
-				// New pallets can only be appended on the last page; delete is always off.
-				if (!m_oPalletDetail.IsLastPage)
-					((DataView) dgPallet.DataSource).AllowNew = false;
-				else
-					((DataView) dgPallet.DataSource).AllowNew = true;
-				((DataView) dgPallet.DataSource).AllowDelete = false;
 				// A DataSetCount of -1 disables the validate button; any other count, including 0,
 				// enables it.
 				if (m_oPalletDetail.DataSetCount != -1)
@@ -277,6 +270,16 @@ namespace DorraTix
 						dgPallet.ReadOnly = true;
 					}
 				}
+				// Mono's DataGrid builds its rows, the new-row line among them, when it is bound, not when
+				// ReadOnly changes, so the grid is bound once ReadOnly is set; and it enters edit on a row
+				// that is not there when an empty grid has no new-row line, so a read-only grid offers none.
+				dgPallet.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
+				// New pallets can only be appended on the last page; delete is always off.
+				if (!m_oPalletDetail.IsLastPage || dgPallet.ReadOnly)
+					((DataView) dgPallet.DataSource).AllowNew = false;
+				else
+					((DataView) dgPallet.DataSource).AllowNew = true;
+				((DataView) dgPallet.DataSource).AllowDelete = false;
 			}
 			catch
 			{
@@ -451,14 +454,6 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oCaseDetail.GetDataSet();		
-				dgCase.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
-                // For external orders no new cases can be added on any page. Otherwise rows can
-                // only be appended on the last page.
-                if (!m_oCaseDetail.IsLastPage || m_bExternalOrder)
-					((DataView) dgCase.DataSource).AllowNew = false;
-				else
-					((DataView) dgCase.DataSource).AllowNew = true;
-				((DataView) dgCase.DataSource).AllowDelete = false;
                 if (ShowAtOrderLevel || OrderStatus == 15 ||
                     OrderStatus == 20 || OrderLineId == -1)
 					dgCase.ReadOnly = true;
@@ -476,6 +471,15 @@ namespace DorraTix
 						dgCase.ReadOnly = true;
 					}
 				}
+				// Mono: bound once ReadOnly is set, as in DisplayPalletGrid.
+				dgCase.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
+                // For external orders no new cases can be added on any page. Otherwise rows can
+                // only be appended on the last page.
+                if (!m_oCaseDetail.IsLastPage || m_bExternalOrder || dgCase.ReadOnly)
+					((DataView) dgCase.DataSource).AllowNew = false;
+				else
+					((DataView) dgCase.DataSource).AllowNew = true;
+				((DataView) dgCase.DataSource).AllowDelete = false;
 			}
 			catch
 			{
@@ -541,14 +545,6 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oEachDetail.GetDataSet();		
-				dgEach.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
-                // This uses the same rule as the case grid: external orders never allow new
-                // eaches, other orders only on the last page.
-                if (!m_oEachDetail.IsLastPage || m_bExternalOrder)
-					((DataView) dgEach.DataSource).AllowNew = false;
-				else
-					((DataView) dgEach.DataSource).AllowNew = true;
-				((DataView) dgEach.DataSource).AllowDelete = false;
                 if (ShowAtOrderLevel || OrderStatus == 15 ||
                     OrderStatus == 20 || OrderLineId == -1)
 	                dgEach.ReadOnly = true;
@@ -564,6 +560,15 @@ namespace DorraTix
 						dgEach.ReadOnly = true;
 					}					
 				}
+				// Mono: bound once ReadOnly is set, as in DisplayPalletGrid.
+				dgEach.DataSource = oDs.Tables["ContainerDetail"].DefaultView;
+                // This uses the same rule as the case grid: external orders never allow new
+                // eaches, other orders only on the last page.
+                if (!m_oEachDetail.IsLastPage || m_bExternalOrder || dgEach.ReadOnly)
+					((DataView) dgEach.DataSource).AllowNew = false;
+				else
+					((DataView) dgEach.DataSource).AllowNew = true;
+				((DataView) dgEach.DataSource).AllowDelete = false;
 			}
 			catch
 			{

@@ -288,6 +288,8 @@ namespace DorraTix
 				dsPagedData	= ZoomObject.GetDataSet();
 				// Binding the first table's default view raises DataSourceChanged, which rebuilds
 				// the column headers.
+				// Mono enters edit on a row that is not there when a read-only grid is empty and its view offers new rows.
+				dsPagedData.Tables[0].DefaultView.AllowNew = false;
 				this.dataGrid1.DataSource = dsPagedData.Tables[0].DefaultView;
 			}
 			catch

@@ -89,6 +89,22 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J16_AnEmptyAllContainersGridTakesTheFocus()
+		{
+			using (ContainerView oView = new ContainerView())
+			{
+				oView.Show();
+				Find<TextBox>(oView, "txtFindOrdr").Text = "SO-1002";
+				Find<Button>(oView, "btnFindOrdr").PerformClick();
+				DataGrid dgPallet = Find<DataGrid>(oView, "dgPallet");
+				Assert.Empty(Ids(dgPallet));
+				// Mono's grid entered edit on a row that was not there (IndexOutOfRangeException).
+				dgPallet.Select();
+				Assert.True(dgPallet.ContainsFocus || oView.ActiveControl == dgPallet);
+			}
+		}
+
+		[Fact]
 		public void J17_SettingsAndSetHostWriteTheServiceAddressAndTheHostIntoTheProgramsConfig()
 		{
 			byte[] abConfig = File.ReadAllBytes(ConfigFile);

@@ -156,6 +156,38 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J21_ThePalletGridBackAtLineLevelHasItsNewRowLine()
+		{
+			OrderDetail oDetail = Open(0);
+			Grid(oDetail, "dgOrderLine").Select(0);
+			ComboBox cmbLevel = (ComboBox)oDetail.Controls.Find("cmbLevel", true)[0];
+			// The whole order (read-only), then the chosen line again.
+			cmbLevel.SelectedIndex = 1;
+			Click(oDetail, "btnApply");
+			cmbLevel.SelectedIndex = 3;
+			Click(oDetail, "btnApply");
+			// A click on the new-row line below pallet 1: Mono's grid, bound while read-only, had none.
+			DataGrid dgPallet = Grid(oDetail, "dgPallet");
+			dgPallet.Select();
+			dgPallet.CurrentCell = new DataGridCell(1, 3);
+			Assert.Equal(1, dgPallet.CurrentRowIndex);
+		}
+
+		[Fact]
+		public void J21_AClickOnASavedLinesNumberChangesNothing()
+		{
+			DataGrid dgLines = Grid(Open(0), "dgOrderLine");
+			DataGridTextBoxColumn oNumber = (DataGridTextBoxColumn)dgLines.TableStyles[0].GridColumnStyles["OrderLineNumber"];
+			dgLines.Select();
+			dgLines.CurrentCell = new DataGridCell(0, 0);
+			// The column's text box still holds the 3 last typed into it; File > Save ends the edit.
+			oNumber.TextBox.Text = "3";
+			((DataGridTextBox)oNumber.TextBox).IsInEditOrNavigateMode = false;
+			dgLines.EndEdit(oNumber, 0, false);
+			Assert.Equal("1", Column(dgLines, "OrderLineNumber")[0]);
+		}
+
+		[Fact]
 		public void J23_TheProductPickerPagesAndPicksByARowHeader()
 		{
 			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "ProductTO.*", m_sFilterXml = "<c><n>ProductTO.Id</n><op>eq</op><v>0</v></c>" });
