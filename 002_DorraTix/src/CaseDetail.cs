@@ -183,6 +183,7 @@ namespace DorraTix
 							{
 								System.Windows.Forms.MessageBox.Show(I18N.getString("lblNoNegativeQty"), I18N.getString("lblDorraTix"),
 									System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+								m_oChangedDs = null;
 								return false;
 							}
 							if(OrderLineId != -1)
@@ -216,7 +217,10 @@ namespace DorraTix
 						oDlgRst = System.Windows.Forms.MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"),
 							System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Warning);
 						if(oDlgRst == System.Windows.Forms.DialogResult.No)
+						{
+							m_oChangedDs = null;
 							return false;
+						}
 					}
 
 					return true;

@@ -95,6 +95,7 @@ namespace DorraTix
                             if (Convert.ToDouble(m_oChangedDs.Tables[0].Rows[iRowCntr]["Quantity"]) < 0)
                             {
                                 MessageBox.Show(I18N.getString("lblNoNegativeQty"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                m_oChangedDs = null;
                                 return false;
                             }
                             // The pack check runs only when an order line is known, since -1 means
@@ -132,7 +133,10 @@ namespace DorraTix
                         // Choosing Yes accepts quantities that are not a whole number of packs.
                         DialogResult result = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                         if (result == DialogResult.No)
+                        {
+                            m_oChangedDs = null;
                             return false;
+                        }
                     }
                     return true;
                 }

@@ -84,8 +84,7 @@ namespace DorraTix
 
       /// <summary>
       /// Validates every pending grid change as one batch. It returns true when nothing has
-      /// changed. On success m_oChangedDs holds the changes; on every failure except an invalid
-      /// count it is set to null.
+      /// changed. On success m_oChangedDs holds the changes; on every failure it is set to null.
       /// </summary>
       public override bool Validate()
       {        
@@ -145,6 +144,7 @@ namespace DorraTix
                         MessageBox.Show(I18N.getString("lblInvalidPltCntCsCnt"),
                            I18N.getString("lblDorraTix"),
                            MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        m_oChangedDs = null;
                         return false;
                      }// end of if
                      // PackSize always mirrors CaseCount.

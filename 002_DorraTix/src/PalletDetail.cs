@@ -188,6 +188,7 @@ namespace DorraTix
 							{
 								MessageBox.Show(I18N.getString("lblNoNegativeQty"),I18N.getString("lblDorraTix"),
 									MessageBoxButtons.OK,MessageBoxIcon.Information);
+								m_oChangedDs = null;
 								return false;
 							}
 							// No pack-size check when OrderLineId is -1. A zero m_iPackSize gives
@@ -221,7 +222,10 @@ namespace DorraTix
 						DialogResult oResult =  MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway")
 							,I18N.getString("lblDorraTix"),MessageBoxButtons.YesNo,MessageBoxIcon.Warning);
 						if(oResult == DialogResult.No)
+						{
+							m_oChangedDs = null;
 							return false;
+						}
 					}
 					return true;                    
 				}

@@ -109,6 +109,30 @@ namespace DorraTix.Tests
 			Assert.Equal(i_lPalletLine, oPallet["OrderLineId"]);
 		}
 
+		[Theory]
+		[InlineData(7, System.Windows.Forms.DialogResult.No)]	// not whole packs of 12, and the user answers No
+		[InlineData(-12, System.Windows.Forms.DialogResult.OK)]	// a negative quantity
+		public void J6_ARefusedPalletSaveUndoneIsNotStoredByTheNextSave(double i_dQuantity, System.Windows.Forms.DialogResult i_eAnswer)
+		{
+			PalletDetail oPallets = m_oService.Client(new PalletDetail());
+			oPallets.ViewController = ServiceFixture.ViewController(false);
+			oPallets.OrderId = 1;
+			oPallets.OrderLineId = 1;
+			oPallets.m_iPackSize = 12;
+			oPallets.GetFirstPage();
+			DataTable oTable = oPallets.GetDataSet().Tables[0];
+			DataRow oRow = oTable.NewRow();
+			oRow["Quantity"] = i_dQuantity;
+			oTable.Rows.Add(oRow);
+			using (ServiceFixture.Answer(i_eAnswer))
+				Assert.False(oPallets.Validate());
+
+			// File > Undo, then the save that switching to the Cases tab makes.
+			oPallets.GetDataSet().RejectChanges();
+			oPallets.Save();
+			Assert.Equal(0, m_oService.Count("ContainerDetailTO.Quantity", i_dQuantity));
+		}
+
 		[Fact]
 		public void J6_TheDuplicateOrderNumberCheckFindsTheHostsOwnNumbers()
 		{

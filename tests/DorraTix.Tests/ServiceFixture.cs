@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -103,6 +104,22 @@ namespace DorraTix.Tests
 			if (i_bContainerWindow)
 				oWindow.ContainerDetailObject = new ContainerDetails();
 			return oWindow;
+		}
+
+		/// <summary>
+		/// Answers every message box that comes up (a refused save's), as the user would, so that
+		/// none stops the run; disposing the timer ends it.
+		/// </summary>
+		public static System.Windows.Forms.Timer Answer(System.Windows.Forms.DialogResult i_eAnswer)
+		{
+			System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 200 };
+			oTimer.Tick += delegate
+			{
+				foreach (System.Windows.Forms.Form oModal in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(o => o.Modal).ToArray())
+					oModal.DialogResult = i_eAnswer;
+			};
+			oTimer.Start();
+			return oTimer;
 		}
 
 		/// <summary>A count through the service, e.g. Count("ContainerDetailTO.OrderID", 1).</summary>
