@@ -423,14 +423,20 @@ namespace DorraTix
 				if(txtPltzeSrvcHost.Text != "")
 					asConfigValues[1]="http://" + txtPltzeSrvcHost.Text + ':' + sPort + "/JalneRioService/RenroRel.asmx";
 				else
+				{
 					System.Windows.Forms.MessageBox.Show(I18N.getString("lblMissingHostName"),
 						I18N.getString("lblDorraTix"),MessageBoxButtons.OK,MessageBoxIcon.Information);
+					return;
+				}
 
 				if(txtErrorLogFile.Text!= "")
 					asConfigValues[2] = txtErrorLogFile.Text;
 				else
+				{
 					System.Windows.Forms.MessageBox.Show(I18N.getString("lblMissingerrlogfile"),
 						I18N.getString("lblDorraTix"),MessageBoxButtons.OK,MessageBoxIcon.Information);
+					return;
+				}
 				
 				asConfigValues[3] = txtVldtnFilePath.Text;
 

@@ -148,6 +148,28 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J17_SettingsWithNoServiceHostWritesNothingAndStaysOpen()
+		{
+			byte[] abConfig = File.ReadAllBytes(ConfigFile);
+			try
+			{
+				using (Settings oSettings = new Settings())
+				using (ServiceFixture.Answer(DialogResult.OK))
+				{
+					oSettings.Show();
+					Find<TextBox>(oSettings, "txtPltzeSrvcHost").Text = "";
+					Find<Button>(oSettings, "btnOk").PerformClick();
+					Assert.True(oSettings.Visible);
+				}
+				Assert.Equal(abConfig, File.ReadAllBytes(ConfigFile));
+			}
+			finally
+			{
+				File.WriteAllBytes(ConfigFile, abConfig);
+			}
+		}
+
+		[Fact]
 		public void J18_TheHelpFileBesideTheProgramIsACompiledHelpFileOfTheJobsPage()
 		{
 			byte[] abHelp = File.ReadAllBytes(Path.Combine(Application.StartupPath, "rfid.chm"));
