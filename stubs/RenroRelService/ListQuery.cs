@@ -270,9 +270,14 @@ namespace RenroRelService
 				string sOperator;
 				if (!s_oOperators.TryGetValue(sOp, out sOperator))
 					throw new ArgumentException("The filter operator '" + sOp + "' is not eq, ne, gt, ge, lt or le.");
+				// An empty value is the null the client read, placed as the order by places nulls
+				// (first in ascending order): eq is null, gt is not null, lt nothing; lt a value
+				// takes the nulls too.
+				if (string.IsNullOrEmpty(Text(i_oNode, "v")) && (sOp == "eq" || sOp == "gt" || sOp == "lt"))
+					return sOp == "lt" ? "1=0" : asField[0] + (sOp == "eq" ? " is null" : " is not null");
 				string sParam = "@p" + m_aoParams.Count;
 				m_aoParams.Add(new SqliteParameter(sParam, Schema.Value(Text(i_oNode, "v"), asField[2], Text(i_oNode, "n"))));
-				return asField[0] + " " + sOperator + " " + sParam;
+				return sOp == "lt" ? "(" + asField[0] + " < " + sParam + " or " + asField[0] + " is null)" : asField[0] + " " + sOperator + " " + sParam;
 			}
 			if (i_oNode.Name == "l" && (sOp == "and" || sOp == "or"))
 			{

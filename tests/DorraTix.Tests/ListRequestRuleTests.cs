@@ -85,6 +85,17 @@ namespace DorraTix.Tests
 				.Select(s => oTable.Rows[1][s]).ToArray());
 		}
 
+		[Fact]
+		public void AllContainersPagesOneByOneOverAPalletWithoutALine()
+		{
+			// SO-1001's pallets by line: P-1001-2 (Id 10, no line), P-1001-1 (1, line 1), and line 2's new one (11).
+			Assert.Null(m_oService.m_oProxy.Explode(1, 2, true, 1));
+			AllContainers oPallets = m_oService.Client(new AllContainers(5) { m_iPageSize = 1 });
+			Func<Action, object> Step = o => { o(); return oPallets.GetDataSet().Tables[0].Rows[0]["Id"]; };
+			Assert.Equal(new object[] { 10L, 1L, 11L, 1L, 10L }, new Action[] { oPallets.GetFirstPage, oPallets.GetNextPage,
+				oPallets.GetNextPage, oPallets.GetPrevPage, oPallets.GetPrevPage }.Select(Step).ToArray());
+		}
+
 		[Theory]
 		[InlineData("RFIDOrderHeaderTO.Nope", null, "RFIDOrderHeaderTO.Nope")]
 		[InlineData("RFIDOrderHeaderTO.*", "<c><n>NopeTO.Id</n><op>eq</op><v>1</v></c>", "NopeTO.Id")]
