@@ -286,10 +286,10 @@ namespace DorraTix
 				
 				DataSet dsPagedData = null;
 				dsPagedData	= ZoomObject.GetDataSet();
-				// Binding the first table's default view raises DataSourceChanged, which rebuilds
-				// the column headers.
 				// Mono enters edit on a row that is not there when a read-only grid is empty and its view offers new rows.
 				dsPagedData.Tables[0].DefaultView.AllowNew = false;
+				// Binding the first table's default view raises DataSourceChanged, which rebuilds
+				// the column headers.
 				this.dataGrid1.DataSource = dsPagedData.Tables[0].DefaultView;
 			}
 			catch

@@ -277,7 +277,8 @@ namespace RenroRelService
 					return sOp == "lt" ? "1=0" : asField[0] + (sOp == "eq" ? " is null" : " is not null");
 				string sParam = "@p" + m_aoParams.Count;
 				m_aoParams.Add(new SqliteParameter(sParam, Schema.Value(Text(i_oNode, "v"), asField[2], Text(i_oNode, "n"))));
-				return sOp == "lt" ? "(" + asField[0] + " < " + sParam + " or " + asField[0] + " is null)" : asField[0] + " " + sOperator + " " + sParam;
+				string sCompare = asField[0] + " " + sOperator + " " + sParam;
+				return sOp == "lt" ? "(" + sCompare + " or " + asField[0] + " is null)" : sCompare;
 			}
 			if (i_oNode.Name == "l" && (sOp == "and" || sOp == "or"))
 			{
