@@ -399,10 +399,12 @@ namespace DorraTix
 
 		/// <summary>
 		/// Builds a keyset filter that selects rows strictly before or after i_oData in the current
-		/// sort order. Each order token is "Table.Field dir", and the value is read from the field
-		/// part after the dot. With several tokens, the last token is compared against the row's
-		/// "Id" value, so it must be the Id column. For "T.A asc,T.B asc,T.Id asc" with op gt, the
-		/// result is A gt a or (A eq a and (B gt b or (B eq b and Id gt id))).
+		/// sort order (lt, gt), or from i_oData itself on (le, ge). Each order token is "Table.Field
+		/// dir", and the value is read from the field part after the dot. With several tokens, the
+		/// last token is compared against the row's "Id" value, so it must be the Id column, and only
+		/// that comparison takes le or ge: the columns before it compare strictly. For
+		/// "T.A asc,T.B asc,T.Id asc" with op ge, the result is
+		/// A gt a or (A eq a and (B gt b or (B eq b and Id ge id))).
 		/// </summary>
 		private void PrepareFilter(ListRequest oRequest, string i_sOperator, DataRow i_oData)
 		{
@@ -410,6 +412,10 @@ namespace DorraTix
 
 			string sFilterWithOperator = null;
 			
+			// Only the Id takes le or ge; a column before it that equals the row's value is left to
+			// the next level, so the filter starts at the row itself, not at the first of its equals.
+			string sStrictOperator = i_sOperator == "ge" ? "gt" : i_sOperator == "le" ? "lt" : i_sOperator;
+
 			string sOrderString = oRequest.m_sOrderBy;
 			string [] asOrderTokens = sOrderString.Split(new Char[] {','});
 
@@ -432,7 +438,7 @@ namespace DorraTix
 
 						if (sFilterWithOperator == null)
 						{
-							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + i_sOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
+							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
 							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + i_oData[asField[1]] + "</v></c>");
 							oSb.Append("<c><n>" + asOrderTokens[i+1].Split(new char[]{' '})[0] + "</n><op>" + i_sOperator + "</op><v>" + i_oData["Id"] + "</v></c></l>");
 							oSb.Append("</l>");
@@ -442,7 +448,7 @@ namespace DorraTix
 						{
 							oSb.Remove(0, oSb.Length);
 
-							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + i_sOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
+							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
 							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + i_oData[asField[1]] + "</v></c>");
 							oSb.Append(sFilterWithOperator);
 							oSb.Append("</l></l>");

@@ -96,6 +96,22 @@ namespace DorraTix.Tests
 				oPallets.GetNextPage, oPallets.GetPrevPage, oPallets.GetPrevPage }.Select(Step).ToArray());
 		}
 
+		[Fact]
+		public void AllContainersReloadsThePageItShowsAfterAnAction()
+		{
+			// SO-1001 holds pallets 10, 1 and 11; the reload of the page at 11 must not start at its first.
+			Assert.Null(m_oService.m_oProxy.Explode(1, 2, true, 1));
+			AllContainers oPallets = m_oService.Client(new AllContainers(5) { m_iPageSize = 1 });
+			oPallets.GetFirstPage();
+			oPallets.GetNextPage();
+			oPallets.GetNextPage();
+			// As ContainerView.RefreshCurrentView reloads the shown page.
+			oPallets.IsLastPage = false;
+			oPallets.Action = "delete";
+			oPallets.GetNextPage();
+			Assert.Equal(11L, oPallets.GetDataSet().Tables[0].Rows[0]["Id"]);
+		}
+
 		[Theory]
 		[InlineData("RFIDOrderHeaderTO.Nope", null, "RFIDOrderHeaderTO.Nope")]
 		[InlineData("RFIDOrderHeaderTO.*", "<c><n>NopeTO.Id</n><op>eq</op><v>1</v></c>", "NopeTO.Id")]
