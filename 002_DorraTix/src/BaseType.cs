@@ -425,7 +425,7 @@ namespace DorraTix
 				{
 					string [] asOrder = asOrderTokens[0].Split(new char[]{' '});
 					string [] asField = asOrder[0].Split(new Char[] {'.'});
-					sFilterWithOperator = "<c><n>" + asOrder[0] + "</n><op>" + i_sOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>";
+					sFilterWithOperator = "<c><n>" + asOrder[0] + "</n><op>" + i_sOperator + "</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(i_oData[asField[1]])) + "</v></c>";
 				}
 				else
 				{
@@ -438,8 +438,8 @@ namespace DorraTix
 
 						if (sFilterWithOperator == null)
 						{
-							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
-							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + i_oData[asField[1]] + "</v></c>");
+							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(i_oData[asField[1]])) + "</v></c>");
+							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(i_oData[asField[1]])) + "</v></c>");
 							oSb.Append("<c><n>" + asOrderTokens[i+1].Split(new char[]{' '})[0] + "</n><op>" + i_sOperator + "</op><v>" + i_oData["Id"] + "</v></c></l>");
 							oSb.Append("</l>");
 							sFilterWithOperator = oSb.ToString();
@@ -448,8 +448,8 @@ namespace DorraTix
 						{
 							oSb.Remove(0, oSb.Length);
 
-							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + i_oData[asField[1]] + "</v></c>");
-							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + i_oData[asField[1]] + "</v></c>");
+							oSb.Append("<l><op>or</op><c><n>" + asOrder[0] + "</n><op>" + sStrictOperator + "</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(i_oData[asField[1]])) + "</v></c>");
+							oSb.Append("<l><op>and</op><c><n>" + asOrder[0] + "</n><op>eq</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(i_oData[asField[1]])) + "</v></c>");
 							oSb.Append(sFilterWithOperator);
 							oSb.Append("</l></l>");
 							sFilterWithOperator = oSb.ToString();
@@ -673,7 +673,7 @@ namespace DorraTix
                             //Get parent id from the data set instead of class var m_lParentId as top level parent id is given there.
                             for (int j = 0; j < m_oChangedDs.Tables[0].Rows.Count; j++)
                             {
-                                if (m_oChangedDs.Tables[0].Rows[j]["ParentId"] != DBNull.Value && m_oChangedDs.Tables[0].Rows[j]["ParentId"] != DBNull.Value)
+                                if (m_oChangedDs.Tables[0].Rows[j]["ParentId"] != DBNull.Value && m_oChangedDs.Tables[0].Rows[j]["Quantity"] != DBNull.Value)
                                 {
                                     long lParentId = Convert.ToInt64(m_oChangedDs.Tables[0].Rows[j]["ParentId"]);
                                     double dQty = Convert.ToDouble(m_oChangedDs.Tables[0].Rows[j]["Quantity"]);
@@ -896,7 +896,7 @@ namespace DorraTix
 			{
 				int iMax = 0;
 				ListRequest oRequest = new ListRequest();
-				oRequest.m_sSelection = "max(i_sFieldName)";
+				oRequest.m_sSelection = "max(" + i_sFieldName + ")";
 				oRequest.m_sFilterXml = i_sCondition;
 
 				iMax = Convert.ToInt32(m_oDataController.GetCount(oRequest));

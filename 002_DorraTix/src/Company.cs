@@ -57,7 +57,7 @@ namespace DorraTix
             // FindField removes the previous filter. "ge" keeps rows whose field is at or above
             // FindValue.
             if (FindField != null)
-               m_oRequest.m_sFilterXml = "<c><n>" + FindField + "</n><op>ge</op><v>" + FindValue + "</v></c>";
+               m_oRequest.m_sFilterXml = "<c><n>" + FindField + "</n><op>ge</op><v>" + System.Security.SecurityElement.Escape(FindValue) + "</v></c>";
             else
                m_oRequest.m_sFilterXml = null;
             return m_oRequest;

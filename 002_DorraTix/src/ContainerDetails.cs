@@ -2042,6 +2042,22 @@ namespace DorraTix
 							return;
 					}				
 				}
+				// As in DeleteEach, the user confirms before any row is touched, so Cancel and No
+				// both leave the page as it was.
+				if(blkId.Count>0 || dlId.Count>0)
+				{
+					DialogResult iRetVal;
+					iRetVal = MessageBox.Show(I18N.getString("lblDeleteCase"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+					if(iRetVal != DialogResult.Yes)
+						return;
+				}
+				if(m_oCsDtl.m_bQtyNotEqlsPackSize)
+				{
+					DialogResult iRetVal;
+					iRetVal = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+					if(iRetVal == DialogResult.No)
+						return;
+				}
 				dvCaseSelected.AllowDelete = true;
 								
 				int iNumBlankRowsDeleted=0;
@@ -2058,20 +2074,6 @@ namespace DorraTix
 						dvCaseSelected.Table.Rows[intBlkRec].Delete();
 						iNumBlankRowsDeleted++;
 					}
-				}
-				if(blkId.Count>0 || dlId.Count>0)
-				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblDeleteCase"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-					if(iRetVal != DialogResult.Yes)
-						return;
-				}
-				if(m_oCsDtl.m_bQtyNotEqlsPackSize)
-				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-					if(iRetVal == DialogResult.No)
-						return;
 				}
 				
 				IEnumerator en = dlId.GetEnumerator();

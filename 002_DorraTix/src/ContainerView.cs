@@ -1737,11 +1737,32 @@ namespace DorraTix
 
         private void btnCaseLast_Click(object sender, System.EventArgs e)
         {
-            // Unlike the other paging handlers, this one has no catch, so errors here are not
-            // shown or logged by this form.
-            m_oCase.GetlastPage();
-            this.DisplayCase();
-            DisableEnableBtns("Case", "Last");
+            try
+            {
+                m_oCase.GetlastPage();
+                this.DisplayCase();
+                DisableEnableBtns("Case", "Last");
+            }
+            catch (System.Web.Services.Protocols.SoapException sex)
+            {
+                MessageBox.Show(sex.Detail.InnerText, I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                //log the error
+                ErrorLogger.LogException(sex);
+            }
+            catch (System.Net.WebException wex)
+            {
+                string sErrMsg = I18N.getString("lblWSNotFound") + " "
+                    + m_oDataController.Url + " " + I18N.getString("lblWSNotFound1");
+                MessageBox.Show(sErrMsg, I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                //log the error
+                ErrorLogger.LogException(wex);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                //log the error
+                ErrorLogger.LogException(ex);
+            }
         }
 
         #endregion

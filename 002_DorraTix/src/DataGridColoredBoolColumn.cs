@@ -74,25 +74,25 @@ namespace DorraTix
          DataView oDataView = (DataView)source.List;
          try
          {
-            // The Rows.Count test comes first, so the new-row slot is never indexed.
-            if (rowNum == oDataView.Table.Rows.Count ||
-               (oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                  && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached
-                  && oDataView.Table.Rows[rowNum].IsNull("Id")))
+            // The view's Count test comes first, so the new-row slot is never indexed.
+            if (rowNum == oDataView.Count ||
+               (oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                  && oDataView[rowNum].Row.RowState != DataRowState.Detached
+                  && oDataView[rowNum].Row.IsNull("Id")))
             {
                if (this.AllowNull)
                   return false;
                else 
                   return true;
             }
-            if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-               && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+            if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+               && oDataView[rowNum].Row.RowState != DataRowState.Detached)
             {
                object oValue;
                if (this.AllowNull)
-                  oValue = oDataView.Table.Rows[rowNum]["SyncWithHost"];
+                  oValue = oDataView[rowNum].Row["SyncWithHost"];
                else
-                  oValue = oDataView.Table.Rows[rowNum]["RFIDOrder"];
+                  oValue = oDataView[rowNum].Row["RFIDOrder"];
                // Only DBNull, "0" and "False" read as false. Any other stored value, such as "2",
                // reads as true.
                if (oValue.Equals(System.DBNull.Value)

@@ -33,13 +33,13 @@ namespace DorraTix
             else 
             {
                DataView oDataView = (DataView)source.List;
-               if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                  && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+               if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                  && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                {
                   // Unsaved rows with a null Id keep their normal colours. A saved row must have a
                   // non-null OrderStatus, because Convert.ToInt32 throws on DBNull.
-                  if (rowNum != oDataView.Table.Rows.Count && !oDataView.Table.Rows[rowNum].IsNull("Id")
-                     && Convert.ToInt32(oDataView.Table.Rows[rowNum]["OrderStatus"]) != (int)OrderTO.OrderStatus.OPEN)
+                  if (rowNum != oDataView.Count && !oDataView[rowNum].Row.IsNull("Id")
+                     && Convert.ToInt32(oDataView[rowNum].Row["OrderStatus"]) != (int)OrderTO.OrderStatus.OPEN)
                   {
                      backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
                      // White text is drawn on the grid line colour here, not black.
@@ -68,16 +68,16 @@ namespace DorraTix
          DataView oDataView = (DataView)source.List;
          try
          {
-            if (rowNum == oDataView.Table.Rows.Count)
+            if (rowNum == oDataView.Count)
             {
                return false;
             }
 
-            if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-               && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+            if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+               && oDataView[rowNum].Row.RowState != DataRowState.Detached)
             {
                // DBNull, "0" and "False" read as false; any other value reads as true.
-               object oValue = oDataView.Table.Rows[rowNum]["CommissionEaches"];
+               object oValue = oDataView[rowNum].Row["CommissionEaches"];
                if (oValue.Equals(System.DBNull.Value)
                   || oValue.ToString().Equals("0") 
                   || oValue.ToString().Equals("False"))

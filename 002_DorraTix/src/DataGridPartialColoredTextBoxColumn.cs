@@ -7,7 +7,8 @@ namespace DorraTix
     /// <summary>
     /// Column style that greys out saved rows. A row whose Id is set is painted with the grid-line
     /// colour and black text and never enters edit. Rows with a null Id, deleted or detached rows,
-    /// and the append slot at index Rows.Count edit normally.
+    /// and the append slot at the view's Count edit normally. Rows are read through the grid's
+    /// view, whose row numbers the grid passes.
     /// </summary>
     public class DataGridPartialColoredTextBoxColumn : DataGridTextBoxColumn
     {
@@ -19,9 +20,9 @@ namespace DorraTix
             {
                 DataView dv = (DataView)source.List;
 
-                // The rowNum == Count test comes first so that Rows[rowNum] is never read for the
+                // The rowNum == Count test comes first so that dv[rowNum] is never read for the
                 // append slot at the bottom of the grid.
-                if (dv.Table.Rows.Count == rowNum || dv.Table.Rows[rowNum].RowState == DataRowState.Deleted || dv.Table.Rows[rowNum].RowState == DataRowState.Detached || rowNum == dv.Table.Rows.Count || dv.Table.Rows[rowNum].IsNull("Id"))
+                if (dv.Count == rowNum || dv[rowNum].Row.RowState == DataRowState.Deleted || dv[rowNum].Row.RowState == DataRowState.Detached || rowNum == dv.Count || dv[rowNum].Row.IsNull("Id"))
                     base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
             }
             catch (Exception )
@@ -40,7 +41,7 @@ namespace DorraTix
         protected override bool Commit(CurrencyManager dataSource, int rowNum)
         {
             DataView dv = (DataView)dataSource.List;
-            if (dv.Table.Rows.Count != rowNum && dv.Table.Rows[rowNum].RowState != DataRowState.Deleted && dv.Table.Rows[rowNum].RowState != DataRowState.Detached && !dv.Table.Rows[rowNum].IsNull("Id"))
+            if (dv.Count != rowNum && dv[rowNum].Row.RowState != DataRowState.Deleted && dv[rowNum].Row.RowState != DataRowState.Detached && !dv[rowNum].Row.IsNull("Id"))
                 return true;
             return base.Commit(dataSource, rowNum);
         }
@@ -54,7 +55,7 @@ namespace DorraTix
                 {
                     DataView dv = (DataView)source.List;
 
-                    if (dv.Table.Rows.Count != rowNum && dv.Table.Rows[rowNum].RowState != DataRowState.Deleted && dv.Table.Rows[rowNum].RowState != DataRowState.Detached && rowNum != dv.Table.Rows.Count && !dv.Table.Rows[rowNum].IsNull("Id"))
+                    if (dv.Count != rowNum && dv[rowNum].Row.RowState != DataRowState.Deleted && dv[rowNum].Row.RowState != DataRowState.Detached && rowNum != dv.Count && !dv[rowNum].Row.IsNull("Id"))
                     {
                         backBrush = new SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
                         foreBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);

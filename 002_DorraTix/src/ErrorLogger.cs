@@ -44,7 +44,7 @@ namespace DorraTix
 		/// <param name="i_oExc">Exception object</param>		
 		public static bool LogException(Exception i_oExc)
 		{
-			StreamWriter s_wErrorLog; 
+			StreamWriter s_wErrorLog = null; 
 			try
 			{
 				
@@ -86,8 +86,8 @@ namespace DorraTix
 					s_wErrorLog.WriteLine(((SoapException)i_oExc).Detail.InnerText.ToString().Trim());
 				s_wErrorLog.WriteLine(I18N.getString("lblStackTrace")+ " " + i_oExc.StackTrace.ToString().Trim()); 
 				s_wErrorLog.WriteLine(I18N.getString("lblErrorLogBreak")); 
-				// On any failure the writer is not closed here and the file handle stays open
-				// until finalized. The user gets a message box instead and false is returned.
+				// On any failure the user gets a message box instead and false is returned; the
+				// writer is closed in finally either way.
 				s_wErrorLog.Flush(); 
 				s_wErrorLog.Close(); 
 				return true;
@@ -98,6 +98,11 @@ namespace DorraTix
 				MessageBox.Show(I18N.getString("lblErrorLoggingException")+ I18N.getString("lblNewLine") + e.Message,
 					I18N.getString("lblDorraTix"),MessageBoxButtons.OK,MessageBoxIcon.Stop);
 				return false;
+			}
+			finally
+			{
+				if(s_wErrorLog != null)
+					s_wErrorLog.Close();
 			}
 		}
 		#endregion Public methods

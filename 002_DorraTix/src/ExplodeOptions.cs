@@ -409,7 +409,7 @@ namespace DorraTix
                     this.btnCancel_Click(this, new EventArgs());
                 }
                 else
-                    I18N.getString(strReturn);
+                    MessageBox.Show(I18N.getString(strReturn), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch 
             {

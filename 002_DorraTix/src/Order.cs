@@ -105,7 +105,7 @@ namespace DorraTix
 						BaseType.m_lHostId+
 						"</v></c>"+ 
 						"<c><n>"+FindField+"</n><op>ge</op><v>"+
-						FindValue+
+						System.Security.SecurityElement.Escape(Convert.ToString(FindValue))+
 						"</v></c>"+
 						m_sRFIDOrderCond+
 						"</l>";

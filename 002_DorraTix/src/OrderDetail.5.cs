@@ -437,7 +437,12 @@ namespace DorraTix
               ErrorLogger.LogException(ex);
           }
           finally
-          { }
+          {
+              // A save or reload that throws leaves the block above with the handler detached;
+              // it is attached again here, once, so the grid goes on saving new lines.
+              dgOrderLine.CurrentCellChanged -= dgOrderLine_CurrentCellChanged;
+              dgOrderLine.CurrentCellChanged += dgOrderLine_CurrentCellChanged;
+          }
         }
 
         /// <summary>

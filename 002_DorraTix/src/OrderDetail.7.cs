@@ -306,7 +306,7 @@ namespace DorraTix
 		// For TextBox
 		private void TextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-            if(IsAlphaNumeric(e.KeyChar.ToString()) && e.KeyChar != '\b')
+            if(!IsAlphaNumeric(e.KeyChar.ToString()) && e.KeyChar != '\b')
 				e.Handled = true;
 		}
 

@@ -265,7 +265,7 @@ namespace DorraTix
             // empty grid (DataSetCount -1) always gives false.
             if (dgPallet.CurrentRowIndex >= 0 && dgPallet.CurrentRowIndex <= m_oPalletDetail.DataSetCount && m_oPalletDetail.DataSetCount != -1 && dgPallet.IsSelected(dgPallet.CurrentRowIndex))
             {
-                long lPalletId = Convert.ToInt64(m_oPalletDetail.GetDataSet().Tables[0].Rows[dgPallet.CurrentRowIndex]["Id"]);	
+                i_lPalletId = Convert.ToInt64(m_oPalletDetail.GetDataSet().Tables[0].Rows[dgPallet.CurrentRowIndex]["Id"]);	
                 return true;
             }
             return false;

@@ -87,7 +87,7 @@ namespace DorraTix
 					m_oRequest.m_sSelection = "ContainerDetailTO.*";
 					if(ChangedOrderBy != null)
 					{
-						m_oRequest.m_sFilterXml = ChangedOrderBy;
+						m_oRequest.m_sOrderBy = ChangedOrderBy;
 					}
 					else
 					{
@@ -97,8 +97,6 @@ namespace DorraTix
 					// Id only when the order-level view is off.
 					if(ShowAtOrderLevel == true)
 					{
-						// Any filter assigned from ChangedOrderBy above is replaced here, since
-						// every branch overwrites m_sFilterXml.
 						m_oRequest.m_sFilterXml = PrePendFilter +
 							"<l><op>and</op><l><op>or</op><c><n>ContainerDetailTO.ContainerType</n><op>eq</op><v>" + 
 							(Int32)CONTAINERTYPE.PALLET +							

@@ -31,14 +31,14 @@ namespace DorraTix
                else 
                {
                   DataView oDataView = (DataView)source.List;
-                  if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                     && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+                  if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                     && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                   {
-                     if (rowNum != oDataView.Table.Rows.Count && 
-                        oDataView.Table.Rows[rowNum]["LineStatus"] != System.DBNull.Value
-                        && (Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
-                        || Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
-                        || Convert.ToBoolean(oDataView.Table.Rows[rowNum]["FromBackend"])))
+                     if (rowNum != oDataView.Count && 
+                        oDataView[rowNum].Row["LineStatus"] != System.DBNull.Value
+                        && (Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
+                        || Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
+                        || Convert.ToBoolean(oDataView[rowNum].Row["FromBackend"])))
                      {
                         backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
                         foreBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);   
@@ -54,12 +54,12 @@ namespace DorraTix
                else 
                {
                   DataView oDataView = (DataView)source.List;
-                  if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                     && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+                  if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                     && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                   {
-                     if (rowNum != oDataView.Table.Rows.Count && 
-                        oDataView.Table.Rows[rowNum]["Status"] != System.DBNull.Value
-                        && Convert.ToInt32(oDataView.Table.Rows[rowNum]["Status"]) != 
+                     if (rowNum != oDataView.Count && 
+                        oDataView[rowNum].Row["Status"] != System.DBNull.Value
+                        && Convert.ToInt32(oDataView[rowNum].Row["Status"]) != 
                         (int)OrderTO.PickStatus.OPEN )
                      {
                         backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
@@ -89,8 +89,8 @@ namespace DorraTix
          DataView oDataView = (DataView)source.List;
          try
          {            
-            if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-               && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+            if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+               && oDataView[rowNum].Row.RowState != DataRowState.Detached)
             {
                object temp = base.GetColumnValueAtRow(source, rowNum);
                // DBNull is tested first because Convert.ToInt64 throws on it.

@@ -31,18 +31,18 @@ namespace DorraTix
             {
                DataView oDataView = (DataView)source.List;
                   
-               // rowNum equal to Rows.Count is the grid's new-row slot. That slot and deleted or
+               // rowNum equal to the view's Count is the grid's new-row slot. That slot and deleted or
                // detached rows are always editable.
-               if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                  && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+               if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                  && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                {
                   // A null LineStatus makes the whole test false, so FromBackend is then not
                   // consulted and the row stays editable.
-                  if (rowNum != oDataView.Table.Rows.Count && 
-                     oDataView.Table.Rows[rowNum]["LineStatus"] != System.DBNull.Value
-                     && (Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
-                     || Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
-                     || Convert.ToBoolean(oDataView.Table.Rows[rowNum]["FromBackend"])))
+                  if (rowNum != oDataView.Count && 
+                     oDataView[rowNum].Row["LineStatus"] != System.DBNull.Value
+                     && (Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
+                     || Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
+                     || Convert.ToBoolean(oDataView[rowNum].Row["FromBackend"])))
                   {
                   }
                   else 
@@ -59,13 +59,13 @@ namespace DorraTix
          {
             DataView oDataView = (DataView)source.List;
                   
-            if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-               && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+            if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+               && oDataView[rowNum].Row.RowState != DataRowState.Detached)
             {
                // On other grids a row is editable only while Status is null or OPEN.
-               if (rowNum != oDataView.Table.Rows.Count && 
-                  oDataView.Table.Rows[rowNum]["Status"] != System.DBNull.Value
-                  && Convert.ToInt32(oDataView.Table.Rows[rowNum]["Status"]) != 
+               if (rowNum != oDataView.Count && 
+                  oDataView[rowNum].Row["Status"] != System.DBNull.Value
+                  && Convert.ToInt32(oDataView[rowNum].Row["Status"]) != 
                   (int)OrderTO.PickStatus.OPEN)
                {
                }
@@ -105,14 +105,14 @@ namespace DorraTix
                else 
                {
                   DataView oDataView = (DataView)source.List;
-                  if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                     && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+                  if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                     && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                   {
-                     if (rowNum != oDataView.Table.Rows.Count && 
-                        oDataView.Table.Rows[rowNum]["LineStatus"] != System.DBNull.Value
-                        && (Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
-                        || Convert.ToInt32(oDataView.Table.Rows[rowNum]["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
-                        || Convert.ToBoolean(oDataView.Table.Rows[rowNum]["FromBackend"])))
+                     if (rowNum != oDataView.Count && 
+                        oDataView[rowNum].Row["LineStatus"] != System.DBNull.Value
+                        && (Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PARTIAL
+                        || Convert.ToInt32(oDataView[rowNum].Row["LineStatus"]) == (int)OrderTO.LineStatus.PICKED
+                        || Convert.ToBoolean(oDataView[rowNum].Row["FromBackend"])))
                      {
                         backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);
                         foreBrush = new System.Drawing.SolidBrush(System.Drawing.Color.Black);   
@@ -128,12 +128,12 @@ namespace DorraTix
                else 
                {
                   DataView oDataView = (DataView)source.List;
-                  if (oDataView.Table.Rows.Count != rowNum && oDataView.Table.Rows[rowNum].RowState != DataRowState.Deleted
-                     && oDataView.Table.Rows[rowNum].RowState != DataRowState.Detached)
+                  if (oDataView.Count != rowNum && oDataView[rowNum].Row.RowState != DataRowState.Deleted
+                     && oDataView[rowNum].Row.RowState != DataRowState.Detached)
                   {
-                     if (rowNum != oDataView.Table.Rows.Count && 
-                        oDataView.Table.Rows[rowNum]["Status"] != System.DBNull.Value
-                        && Convert.ToInt32(oDataView.Table.Rows[rowNum]["Status"]) != 
+                     if (rowNum != oDataView.Count && 
+                        oDataView[rowNum].Row["Status"] != System.DBNull.Value
+                        && Convert.ToInt32(oDataView[rowNum].Row["Status"]) != 
                         (int)OrderTO.PickStatus.OPEN )
                      {
                         backBrush = new System.Drawing.SolidBrush(this.DataGridTableStyle.DataGrid.GridLineColor);

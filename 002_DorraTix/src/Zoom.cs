@@ -586,34 +586,35 @@ namespace DorraTix
 				DataGrid.HitTestInfo hitTest = dataGrid1.HitTest(m_oClick);
 				if (hitTest.Type != DataGrid.HitTestType.RowHeader) return;
 				// The picked row's Id (and a name for Product and Company) is written back into
-				// ZoomObject for the calling screen. An unknown type writes nothing but still
+				// ZoomObject for the calling screen, read through the view that the grid shows
+				// (a click on a column header sorts it). An unknown type writes nothing but still
 				// closes the dialog.
 				switch(ZoomObject.GetType().Name)
 				{
 					case "Product":
 						((Product)ZoomObject).ProductId = 
-							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["Id"]);
+							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["Id"]);
 						((Product)ZoomObject).ProductName = 
-							ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["ProductName"].ToString();
+							ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["ProductName"].ToString();
 						break;
 						case "Company":
 
 						((Company)ZoomObject).CompanyId = 
-							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["Id"]);
+							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["Id"]);
 						((Company)ZoomObject).CompanyName = 
-							ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["CompanyName"].ToString();
+							ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["CompanyName"].ToString();
 						break;
 						
 						case "PalletDetail":
 						
 						((PalletDetail)ZoomObject).ParentId = 
-							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["Id"]);
+							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["Id"]);
 						break;
 						
 					case "CaseDetail":
 
 						((CaseDetail)ZoomObject).ParentId = 
-							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].Rows[dataGrid1.CurrentRowIndex]["Id"]);
+							Convert.ToInt64(ZoomObject.GetDataSet().Tables[0].DefaultView[dataGrid1.CurrentRowIndex]["Id"]);
 							break;
 				
 						default:break;

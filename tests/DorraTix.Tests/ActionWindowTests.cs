@@ -107,27 +107,49 @@ namespace DorraTix.Tests
 			}
 		}
 
+		/// <summary>The container window as OrderDetail's double-click on SO-1001's pallet P-1001-1 (Id 1, line 1) sets it up.</summary>
+		private static DorraTix PalletWindow()
+		{
+			DorraTix oWindow = new DorraTix();
+			oWindow.ShowOrderGrid();
+			oWindow.ContainerDetailView = true;
+			oWindow.PalletLevel = true;
+			oWindow.PalletId = oWindow.ParentId = 1;
+			oWindow.OrderId = oWindow.OrderlineId = 1;
+			oWindow.PackSize = 12;
+			oWindow.OrderStatus = 5;
+			oWindow.RFIDOrder = true;
+			oWindow.Show();
+			return oWindow;
+		}
+
 		[Fact]
 		public void J22_TheContainerWindowShowsAPalletAndItsCases()
 		{
 			using (ProgramsService())
-			using (DorraTix oWindow = new DorraTix())
+			using (DorraTix oWindow = PalletWindow())
 			{
-				// As OrderDetail's double-click on SO-1001's pallet P-1001-1 (Id 1, line 1) sets it up.
-				oWindow.ShowOrderGrid();
-				oWindow.ContainerDetailView = true;
-				oWindow.PalletLevel = true;
-				oWindow.PalletId = oWindow.ParentId = 1;
-				oWindow.OrderId = oWindow.OrderlineId = 1;
-				oWindow.PackSize = 12;
-				oWindow.OrderStatus = 5;
-				oWindow.RFIDOrder = true;
-				oWindow.Show();
-
 				Assert.Same(oWindow.ContainerDetailObject, Find<Form>(oWindow, "ContainerDetails"));
 				Assert.Equal(new object[] { 1L }, Column(Find<DataGrid>(oWindow, "dgHdr"), "Id"));
 				Assert.Equal(new object[] { 2L, 3L }, Column(Find<DataGrid>(oWindow, "dgCase"), "Id"));
 				Assert.Empty(Column(Find<DataGrid>(oWindow, "dgEach"), "Id"));
+			}
+		}
+
+		[Fact]
+		public void J22_AnUnsavedCaseStaysWhenItsDeleteIsAnsweredNo()
+		{
+			using (ProgramsService())
+			using (DorraTix oWindow = PalletWindow())
+			{
+				DataGrid dgCase = Find<DataGrid>(oWindow, "dgCase");
+				DataRowView oNew = ((DataView)dgCase.DataSource).AddNew();
+				oNew["Quantity"] = 12;
+				oNew.EndEdit();
+				dgCase.Select(2);
+				using (ServiceFixture.Answer(DialogResult.No))
+					oWindow.ContainerDetailObject.DeleteCase();
+				Assert.Equal(new object[] { 2L, 3L, DBNull.Value }, Column(dgCase, "Id"));
 			}
 		}
 	}

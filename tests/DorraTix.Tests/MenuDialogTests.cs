@@ -89,6 +89,21 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J16_TheCasesLastButtonReportsAServiceThatIsGone()
+		{
+			Assert.Null(m_oService.m_oProxy.Explode(2, 3, true, 4));
+			using (ContainerView oView = new ContainerView())
+			{
+				oView.Show();
+				Find<TabControl>(oView, "tabControlCntVw").SelectedIndex = 1;
+				oView.DataController.Url = "http://127.0.0.1:1/JalneRioService/RenroRel.asmx";
+				using (ServiceFixture.Answer(DialogResult.OK))
+					Find<Button>(oView, "btnCaseLast").PerformClick();
+				Assert.Equal(new long[] { 4, 11, 12, 13, 14 }, Ids(Find<DataGrid>(oView, "dgCase")));
+			}
+		}
+
+		[Fact]
 		public void J16_AnEmptyAllContainersGridTakesTheFocus()
 		{
 			using (ContainerView oView = new ContainerView())

@@ -96,12 +96,15 @@ namespace DorraTix.Tests
 			Assert.Equal(2, m_dgOrders.CurrentRowIndex);
 		}
 
-		[Fact]
-		public void J3_FindShowsTheOrdersFromTheTypedNumberOn()
+		[Theory]
+		[InlineData("SO-1008", 1008)]
+		[InlineData("SO-1008&", 1009)]	// an ampersand travels escaped in the filter
+		public void J3_FindShowsTheOrdersFromTheTypedNumberOn(string i_sTyped, int i_iFirst)
 		{
-			m_oWindow.Controls.Find("txtFindOrdr", true)[0].Text = "SO-1008";
-			Click(m_oWindow, "btnFindOrdr");
-			Assert.Equal(Orders(1008, 1012), Column(m_dgOrders, "OrderNumber"));
+			m_oWindow.Controls.Find("txtFindOrdr", true)[0].Text = i_sTyped;
+			using (ServiceFixture.Answer(DialogResult.OK))
+				Click(m_oWindow, "btnFindOrdr");
+			Assert.Equal(Orders(i_iFirst, 1012), Column(m_dgOrders, "OrderNumber"));
 		}
 
 		[Fact]
@@ -174,6 +177,37 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J21_AFullLastPageOfLinesStillOpensForNewLinesAfterAReloadThatFailed()
+		{
+			// SO-1001's two lines and three more fill a page of five.
+			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "RFIDOrderLineTO.*", m_sFilterXml = "<c><n>RFIDOrderLineTO.Id</n><op>eq</op><v>0</v></c>" });
+			for (int i = 3; i <= 5; i++)
+			{
+				DataRow oRow = oDs.Tables[0].NewRow();
+				oRow["OrderId"] = 1;
+				oRow["OrderLineNumber"] = i;
+				oRow["CompanyId"] = oRow["ProductId"] = 1;
+				oRow["Quantity"] = oRow["PalletCount"] = oRow["CaseCount"] = oRow["PackSize"] = 12;
+				oDs.Tables[0].Rows.Add(oRow);
+			}
+			m_oService.m_oProxy.Save(oDs, "select * from RFIDOrderLine where 0=1");
+			OrderDetail oDetail = Open(0);
+			Click(oDetail, "btnOrdrLnLast");
+			DataGrid dgLines = Grid(oDetail, "dgOrderLine");
+
+			// The new-row slot below the full page reloads the last page, first with the service gone.
+			RenroRel oProxy = (RenroRel)Field(m_oWindow, "m_oDataController");
+			string sUrl = oProxy.Url;
+			oProxy.Url = "http://127.0.0.1:1/JalneRioService/RenroRel.asmx";
+			using (ServiceFixture.Answer(DialogResult.OK))
+				dgLines.CurrentCell = new DataGridCell(5, 0);
+			oProxy.Url = sUrl;
+			dgLines.CurrentCell = new DataGridCell(0, 0);
+			dgLines.CurrentCell = new DataGridCell(5, 0);
+			Assert.Equal(0, ((DataView)dgLines.DataSource).Table.Rows.Count);
+		}
+
+		[Fact]
 		public void J21_AClickOnASavedLinesNumberChangesNothing()
 		{
 			DataGrid dgLines = Grid(Open(0), "dgOrderLine");
@@ -185,6 +219,48 @@ namespace DorraTix.Tests
 			((DataGridTextBox)oNumber.TextBox).IsInEditOrNavigateMode = false;
 			dgLines.EndEdit(oNumber, 0, false);
 			Assert.Equal("1", Column(dgLines, "OrderLineNumber")[0]);
+		}
+
+		[Fact]
+		public void J23_TheCompanyPickerPagesAndFindsNamesWithAnAmpersand()
+		{
+			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "CompanyTO.*", m_sFilterXml = "<c><n>CompanyTO.Id</n><op>eq</op><v>0</v></c>" });
+			for (int i = 10; i < 30; i++)
+				oDs.Tables[0].Rows.Add(null, "A&B Foods " + i);
+			m_oService.m_oProxy.Save(oDs, "select * from Company where 0=1");
+
+			using (Zoom oZoom = new Zoom { ZoomObject = m_oService.Client(new Company()) })
+			using (ServiceFixture.Answer(DialogResult.OK))
+			{
+				oZoom.Show();
+				DataGrid dgCompanies = Grid(oZoom, "dataGrid1");
+				Assert.Equal("A&B Foods 29", Column(dgCompanies, "CompanyName")[19]);
+				Click(oZoom, "btnZoomNext");
+				Assert.Equal(new[] { "Dorra Foods", "Vio Beverages" }, Column(dgCompanies, "CompanyName"));
+				oZoom.Controls.Find("txtFind", true)[0].Text = "A&B Foods 25";
+				Click(oZoom, "btnFind");
+				Assert.Equal("A&B Foods 25", Column(dgCompanies, "CompanyName")[0]);
+			}
+		}
+
+		[Fact]
+		public void J23_APickAfterAColumnHeaderSortsTheGridTakesTheRowShown()
+		{
+			Product oProduct = m_oService.Client(new Product());
+			oProduct.CompanyId = 1;
+			using (Zoom oZoom = new Zoom { ZoomObject = oProduct })
+			{
+				oZoom.Show();
+				DataGrid dgProducts = Grid(oZoom, "dataGrid1");
+				Assert.Equal(new[] { "Chicken Broth 32oz", "Tomato Soup 12oz" }, Column(dgProducts, "ProductName"));
+				// A click on the Id header sorts the grid's view.
+				((DataView)dgProducts.DataSource).Sort = "Id";
+				dgProducts.CurrentRowIndex = 0;
+				Call(oZoom, "dataGrid1_MouseUp", dgProducts, RowHeader(dgProducts, 0));
+				Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
+				Assert.Equal("Tomato Soup 12oz", oProduct.ProductName);
+				Assert.Equal(1, oProduct.ProductId);
+			}
 		}
 
 		[Fact]
