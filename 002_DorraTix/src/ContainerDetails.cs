@@ -603,7 +603,7 @@ namespace DorraTix
 				m_oPltDtl.PalletId = m_oPltDtl.ViewController.ParentId;
 				m_oPltDtl.OrderId = m_oPltDtl.ViewController.OrderId;
 				m_oPltDtl.m_iPackSize = PackSize;
-				m_oPltDtl.OrderLineId = m_oPltDtl.OrderLineId;
+				m_oPltDtl.OrderLineId = m_oPltDtl.ViewController.OrderlineId;
 				m_oPltDtl.SinglePallet = true;
 				m_oPltDtl.GetFirstPage();
 			}
@@ -1519,8 +1519,9 @@ namespace DorraTix
 				oDataSet = m_oEchDtl.GetDataSet();
 				m_oEachView = oDataSet.Tables[0].DefaultView;
 				// At case level the case grid is hidden, and the eaches grid and panel grow by the
-				// cases panel height to take its space.
-				if(!PalletLevel)				
+				// cases panel height to take its space, once: a later call finds the eaches grid
+				// already in the case grid's place.
+				if(!PalletLevel && dgEach.Location != dgCase.Location)				
 				{					
 					dgCase.Visible=false;					
 					dgEach.Height = dgEach.Height + pnlCases.Height; 					
@@ -2904,6 +2905,7 @@ namespace DorraTix
 									m_oEchDtl.IsLastPage = false;	
 									m_oEchDtl.Action="delete";
 									m_oEchDtl.GetNextPage();
+									DisplayEachGrid();
 								}
 							}
 						}

@@ -1943,7 +1943,7 @@ namespace DorraTix
                 CntVwToolBar.Buttons[0].ToolTipText = I18N.getString("lblCommission");
                 CntVwToolBar.Buttons[1].ToolTipText = I18N.getString("lblPrint");
                 CntVwToolBar.Buttons[2].ToolTipText = I18N.getString("lblValidate");
-                CntVwToolBar.Buttons[3].ToolTipText = I18N.getString("lblHelp");
+                CntVwToolBar.Buttons[4].ToolTipText = I18N.getString("lblHelp");
 
                 this.tabControlCntVw.TabPages[0].Text = I18N.getString("lblPallet") + I18N.getString("lblS");
                 this.tabControlCntVw.TabPages[1].Text = I18N.getString("lblCase") + I18N.getString("lblS");

@@ -82,7 +82,7 @@ namespace DorraTix
 				s_wErrorLog.WriteLine(I18N.getString("lblError")+ " " +
 					strDesc +
 					i_oExc.Message.ToString().Trim()); 
-				if(i_oExc.GetType().Name == "SoapException") 
+				if(i_oExc.GetType().Name == "SoapException" && ((SoapException)i_oExc).Detail != null) 
 					s_wErrorLog.WriteLine(((SoapException)i_oExc).Detail.InnerText.ToString().Trim());
 				s_wErrorLog.WriteLine(I18N.getString("lblStackTrace")+ " " + i_oExc.StackTrace.ToString().Trim()); 
 				s_wErrorLog.WriteLine(I18N.getString("lblErrorLogBreak")); 

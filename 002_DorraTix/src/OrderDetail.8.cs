@@ -82,7 +82,7 @@ namespace DorraTix
                     m_oPalletDetail.GetlastPage();
                     DisplayPalletGrid();
                     DisableEnableBtns("Pallet", "Last");
-                    dgPallet.CurrentCell = new DataGridCell(m_oPalletDetail.DataSetCount + 2, 3);
+                    dgPallet.CurrentCell = new DataGridCell(m_oPalletDetail.DataSetCount + 1, 3);
                 }
             }
             catch
@@ -308,7 +308,7 @@ namespace DorraTix
 					if(count ==0 || i_MultipleAllowed)
 					{
 						count++;
-						if(oGridObj.GetDataSet().Tables[0].Rows[i].IsNull("Id") == false || i_bRaiseMessage)
+						if(oGridObj.GetDataSet().Tables[0].Rows[i].IsNull("Id") == false || !i_bRaiseMessage)
 							slctdRows.Add(i);
 						else
 						{

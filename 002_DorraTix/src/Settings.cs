@@ -313,6 +313,9 @@ namespace DorraTix
 
 				ssaListRequest.m_sSelection = "BackendInstanceTO.Id,BackendInstanceTO.InstanceName";
 				ssaListRequest.m_sOrderBy = "BackendInstanceTO.InstanceName";
+				// Convert.ToInt64 turns a null id into 0. The configured id is kept even when no
+				// host is listed, so OK writes it back unchanged.
+				m_lCurrentHostId = Convert.ToInt64(i_sCurrentHostId);
 				ssaPltzrWebSrv = new DorraTixWebService.RenroRel();
 				// The URL comes from the configuration loaded at startup, so an address saved in
 				// this dialog is used only after a restart.
@@ -322,8 +325,6 @@ namespace DorraTix
 				//if the data is att all retrieved then it is displayed
 				if(dataSet.Tables[0].Rows.Count > 0)
 				{
-					// Convert.ToInt64 turns a null id into 0.
-					m_lCurrentHostId = Convert.ToInt64(i_sCurrentHostId);
 					for (int iRowCount=0;iRowCount<dataSet.Tables[0].Rows.Count;iRowCount++)
 					{
 						// Items are added in row order, so the row index is also the combo index.
@@ -339,8 +340,8 @@ namespace DorraTix
 						else
 							cmbHostId.Items.Add(dataSet.Tables[0].Rows[iRowCount][0].ToString());
 					}
+					cmbHostId.SelectedIndex = iCounter;
 				}
-				cmbHostId.SelectedIndex = iCounter;
 			}
 			catch(System.Web.Services.Protocols.SoapException soapException)
 			{
@@ -414,7 +415,8 @@ namespace DorraTix
 			try
 			{
 				//Get the host id into the first element of the config file string
-				string sId = cmbHostId.SelectedItem.ToString();
+				// With no host listed, the configured one is written back.
+				string sId = cmbHostId.SelectedItem != null ? cmbHostId.SelectedItem.ToString() : m_lCurrentHostId.ToString();
 				// For "7 - Main" this gives "7".
 				string[] asId = sId.Split('-');
 				asConfigValues[0]= asId[0].Trim();

@@ -137,6 +137,74 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J22_TheCaseWindowsEachGridKeepsItsSizeOverARefresh()
+		{
+			using (ProgramsService())
+			using (DorraTix oWindow = new DorraTix())
+			{
+				// As OrderDetail's double-click on SO-1001's loose case C-1001-3 (Id 4, line 1) sets it up.
+				oWindow.ShowOrderGrid();
+				oWindow.ContainerDetailView = true;
+				oWindow.PalletLevel = false;
+				oWindow.CaseId = oWindow.ParentId = 4;
+				oWindow.OrderId = oWindow.OrderlineId = 1;
+				oWindow.PackSize = 12;
+				oWindow.OrderStatus = 5;
+				oWindow.RFIDOrder = true;
+				oWindow.Show();
+				DataGrid dgEach = Find<DataGrid>(oWindow, "dgEach");
+				int iHeight = dgEach.Height;
+				oWindow.RefreshCurrentView();
+				Assert.Equal(iHeight, dgEach.Height);
+			}
+		}
+
+		[Fact]
+		public void J22_AnEachMovedToAnotherPalletLeavesTheGrid()
+		{
+			using (ServiceFixture oService = ProgramsService())
+			{
+				DataSet oDs = oService.m_oProxy.GetData(new DorraTixWebService.ListRequest { m_sSelection = "ContainerDetailTO.*", m_sFilterXml = "<c><n>ContainerDetailTO.Id</n><op>eq</op><v>0</v></c>" });
+				DataRow oEach = oDs.Tables[0].NewRow();
+				oEach["ContainerId"] = "E-1001-3";
+				oEach["OrderId"] = oEach["OrderLineId"] = oEach["ParentId"] = 1;
+				oEach["ContainerType"] = 15;
+				oEach["Quantity"] = 12;
+				oDs.Tables[0].Rows.Add(oEach);
+				oService.m_oProxy.Save(oDs, "select * from ContainerDetail where 0=1");
+
+				using (DorraTix oWindow = PalletWindow())
+				using (Timer oPicker = new Timer { Interval = 200 })
+				{
+					DataGrid dgEach = Find<DataGrid>(oWindow, "dgEach");
+					Assert.Equal(new object[] { 11L }, Column(dgEach, "Id"));
+					// The Pallets picker, as the user picks SO-1001's other pallet P-1001-2 (Id 10) by its row header.
+					oPicker.Tick += delegate
+					{
+						Zoom oZoom = Application.OpenForms.OfType<Zoom>().FirstOrDefault(o => o.Modal);
+						if (oZoom == null)
+							return;
+						DataGrid dgPallets = Find<DataGrid>(oZoom, "dataGrid1");
+						dgPallets.CurrentRowIndex = Array.IndexOf(Column(dgPallets, "Id"), 10L);
+						Invoke(oZoom, "dataGrid1_MouseUp", dgPallets, new MouseEventArgs(MouseButtons.Left, 1, 5, dgPallets.GetCellBounds(dgPallets.CurrentRowIndex, 0).Y + 3, 0));
+						Invoke(oZoom, "dataGrid1_DoubleClick", dgPallets, EventArgs.Empty);
+					};
+					oPicker.Start();
+					dgEach.Focus();
+					dgEach.CurrentCell = new DataGridCell(0, 4);
+					Invoke(oWindow.ContainerDetailObject, "mnuPalletZoom_Click", null, EventArgs.Empty);
+					Assert.Equal(1, oService.Count("ContainerDetailTO.ParentId", 10));
+					Assert.Empty(Column(dgEach, "Id"));
+				}
+			}
+		}
+
+		private static void Invoke(object i_oObject, string i_sMethod, params object[] i_aoArgs)
+		{
+			i_oObject.GetType().GetMethod(i_sMethod, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(i_oObject, i_aoArgs);
+		}
+
+		[Fact]
 		public void J22_AnUnsavedCaseStaysWhenItsDeleteIsAnsweredNo()
 		{
 			using (ProgramsService())

@@ -163,6 +163,30 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
+		public void J17_SettingsWithNoHostListedStillSavesTheServiceAddress()
+		{
+			m_oService.m_oProxy.GetDataBySQL("delete from BackendInstance");
+			byte[] abConfig = File.ReadAllBytes(ConfigFile);
+			try
+			{
+				using (Settings oSettings = new Settings())
+				using (ServiceFixture.Answer(DialogResult.OK))
+				{
+					oSettings.Show();
+					Assert.Empty(Find<ComboBox>(oSettings, "cmbHostId").Items);
+					Find<TextBox>(oSettings, "txtPltzeSrvcPort").Text = "8113";
+					Find<Button>(oSettings, "btnOk").PerformClick();
+				}
+				Assert.Equal("http://127.0.0.1:8113/JalneRioService/RenroRel.asmx", Setting("renrorel"));
+				Assert.Equal("1", Setting("backendinstanceid"));
+			}
+			finally
+			{
+				File.WriteAllBytes(ConfigFile, abConfig);
+			}
+		}
+
+		[Fact]
 		public void J17_SettingsWithNoServiceHostWritesNothingAndStaysOpen()
 		{
 			byte[] abConfig = File.ReadAllBytes(ConfigFile);
