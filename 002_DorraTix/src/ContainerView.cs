@@ -2317,7 +2317,7 @@ namespace DorraTix
             try
             {
                 GetActiveGrid(ref dgCurrent, ref oBT);
-                if (txtFindOrdr.Text != null)
+                if (txtFindOrdr.Text != "")
                 {
                     oBT.FindField = "RFIDOrderHeaderTO.OrderNumber";
                     // The search term is trimmed, and the filter applies only to the GetFirstPage

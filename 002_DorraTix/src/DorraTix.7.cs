@@ -1033,12 +1033,11 @@ namespace DorraTix
         }
 
         /// <summary>
-        /// Called from child forms to enable the validate button
+        /// Called from child forms to enable or disable the validate button
         /// </summary>
         public void EnblDisblValdtBtn(bool i_bValue)
         {
-            // Always enables button 12 whatever value is passed.
-            this.toolBar1.Buttons[12].Enabled = true;
+            this.toolBar1.Buttons[12].Enabled = i_bValue;
         }
 
         /// <summary>

@@ -337,7 +337,7 @@ namespace DorraTix
 				tbeachDtlEPCContainerId.HeaderText = I18N.getString("lblEPCCONTAINERID");
 				tbeachDtlEPCContainerId.MappingName = "HUMANREADABLETAG";
 				tbeachDtlEPCContainerId.Width = 175;
-				((DataGridTextBoxColumn)tbeachDtlEPCContainerId).TextBox.KeyPress +=new KeyPressEventHandler(FloatTextBox_KeyPress);
+				((DataGridTextBoxColumn)tbeachDtlEPCContainerId).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				tbeachDtlEPCContainerId.NullText = "";
                 tbeachDtlEPCContainerId.Alignment = HorizontalAlignment.Left;
 				eachDtlTableStyle.GridColumnStyles.Add(tbeachDtlEPCContainerId);

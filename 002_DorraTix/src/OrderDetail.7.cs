@@ -349,14 +349,17 @@ namespace DorraTix
 					{
 						if (!dvPallet.Table.Rows[iRow].IsNull("Id"))
 						{
-							if (!Convert.ToBoolean(dvPallet.Table.Rows[iRow]["FromBackend"]) && (System.Convert.ToInt32(dvPallet.Table.Rows[iRow]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW))
-							{
-								alpalletsid.Add(dvPallet.Table.Rows[iRow]["Id"]);
-							}
-							else
-							{
-								blnFromBackend = true;
-							}
+							// As in DeleteCase, a row with a null FromBackend is neither queued nor
+							// flagged.
+							if (dvPallet.Table.Rows[iRow]["FromBackend"]!=System.DBNull.Value)
+								if (!Convert.ToBoolean(dvPallet.Table.Rows[iRow]["FromBackend"]) && (System.Convert.ToInt32(dvPallet.Table.Rows[iRow]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW))
+								{
+									alpalletsid.Add(dvPallet.Table.Rows[iRow]["Id"]);
+								}
+								else
+								{
+									blnFromBackend = true;
+								}
 						}
 						else
 						{

@@ -308,7 +308,7 @@ namespace DorraTix
                 string sTemplateName = null;
                 // Index 0 is the "Select" entry that Printers_Load inserts, so only a nonzero
                 // index on both lists counts as a real choice.
-                if (cmbPrinterName.SelectedIndex != 0 && cmbTemplate.SelectedIndex != 0)
+                if (cmbPrinterName.SelectedIndex > 0 && cmbTemplate.SelectedIndex > 0)
                 {
                     sPrinterName = cmbPrinterName.SelectedItem.ToString();
                     sTemplateName = cmbTemplate.SelectedItem.ToString();

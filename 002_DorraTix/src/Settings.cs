@@ -284,7 +284,7 @@ namespace DorraTix
 		{
 			string[] asValues;
 			string[] asPltzrSrvcHostPort;
-			asValues = i_asValues[1].Split(new char[]{'/'});
+			asValues = (i_asValues[1] == null ? "" : i_asValues[1]).Split(new char[]{'/'});
 			if(asValues.Length>2)
 			{
 				asPltzrSrvcHostPort = asValues[2].Split(new char[]{':'});
