@@ -107,14 +107,21 @@ namespace DorraTix.Tests
 			}
 		}
 
-		/// <summary>The container window as OrderDetail's double-click on SO-1001's pallet P-1001-1 (Id 1, line 1) sets it up.</summary>
-		private static DorraTix PalletWindow()
+		/// <summary>
+		/// The container window as OrderDetail's double-click on one of SO-1001's line 1 containers
+		/// sets it up: the pallet P-1001-1 (Id 1) or the loose case C-1001-3 (Id 4).
+		/// </summary>
+		private static DorraTix ContainerWindow(bool i_bPalletLevel, long i_lId)
 		{
 			DorraTix oWindow = new DorraTix();
 			oWindow.ShowOrderGrid();
 			oWindow.ContainerDetailView = true;
-			oWindow.PalletLevel = true;
-			oWindow.PalletId = oWindow.ParentId = 1;
+			oWindow.PalletLevel = i_bPalletLevel;
+			if (i_bPalletLevel)
+				oWindow.PalletId = i_lId;
+			else
+				oWindow.CaseId = i_lId;
+			oWindow.ParentId = i_lId;
 			oWindow.OrderId = oWindow.OrderlineId = 1;
 			oWindow.PackSize = 12;
 			oWindow.OrderStatus = 5;
@@ -127,7 +134,7 @@ namespace DorraTix.Tests
 		public void J22_TheContainerWindowShowsAPalletAndItsCases()
 		{
 			using (ProgramsService())
-			using (DorraTix oWindow = PalletWindow())
+			using (DorraTix oWindow = ContainerWindow(true, 1))
 			{
 				Assert.Same(oWindow.ContainerDetailObject, Find<Form>(oWindow, "ContainerDetails"));
 				Assert.Equal(new object[] { 1L }, Column(Find<DataGrid>(oWindow, "dgHdr"), "Id"));
@@ -140,18 +147,8 @@ namespace DorraTix.Tests
 		public void J22_TheCaseWindowsEachGridKeepsItsSizeOverARefresh()
 		{
 			using (ProgramsService())
-			using (DorraTix oWindow = new DorraTix())
+			using (DorraTix oWindow = ContainerWindow(false, 4))
 			{
-				// As OrderDetail's double-click on SO-1001's loose case C-1001-3 (Id 4, line 1) sets it up.
-				oWindow.ShowOrderGrid();
-				oWindow.ContainerDetailView = true;
-				oWindow.PalletLevel = false;
-				oWindow.CaseId = oWindow.ParentId = 4;
-				oWindow.OrderId = oWindow.OrderlineId = 1;
-				oWindow.PackSize = 12;
-				oWindow.OrderStatus = 5;
-				oWindow.RFIDOrder = true;
-				oWindow.Show();
 				DataGrid dgEach = Find<DataGrid>(oWindow, "dgEach");
 				int iHeight = dgEach.Height;
 				oWindow.RefreshCurrentView();
@@ -173,7 +170,7 @@ namespace DorraTix.Tests
 				oDs.Tables[0].Rows.Add(oEach);
 				oService.m_oProxy.Save(oDs, "select * from ContainerDetail where 0=1");
 
-				using (DorraTix oWindow = PalletWindow())
+				using (DorraTix oWindow = ContainerWindow(true, 1))
 				using (Timer oPicker = new Timer { Interval = 200 })
 				{
 					DataGrid dgEach = Find<DataGrid>(oWindow, "dgEach");
@@ -208,7 +205,7 @@ namespace DorraTix.Tests
 		public void J22_AnUnsavedCaseStaysWhenItsDeleteIsAnsweredNo()
 		{
 			using (ProgramsService())
-			using (DorraTix oWindow = PalletWindow())
+			using (DorraTix oWindow = ContainerWindow(true, 1))
 			{
 				DataGrid dgCase = Find<DataGrid>(oWindow, "dgCase");
 				DataRowView oNew = ((DataView)dgCase.DataSource).AddNew();
