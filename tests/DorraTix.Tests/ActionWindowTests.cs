@@ -183,22 +183,17 @@ namespace DorraTix.Tests
 							return;
 						DataGrid dgPallets = Find<DataGrid>(oZoom, "dataGrid1");
 						dgPallets.CurrentRowIndex = Array.IndexOf(Column(dgPallets, "Id"), 10L);
-						Invoke(oZoom, "dataGrid1_MouseUp", dgPallets, new MouseEventArgs(MouseButtons.Left, 1, 5, dgPallets.GetCellBounds(dgPallets.CurrentRowIndex, 0).Y + 3, 0));
-						Invoke(oZoom, "dataGrid1_DoubleClick", dgPallets, EventArgs.Empty);
+						ServiceFixture.Call(oZoom, "dataGrid1_MouseUp", dgPallets, ServiceFixture.RowHeader(dgPallets, dgPallets.CurrentRowIndex));
+						ServiceFixture.Call(oZoom, "dataGrid1_DoubleClick", dgPallets, EventArgs.Empty);
 					};
 					oPicker.Start();
 					dgEach.Focus();
 					dgEach.CurrentCell = new DataGridCell(0, 4);
-					Invoke(oWindow.ContainerDetailObject, "mnuPalletZoom_Click", null, EventArgs.Empty);
+					ServiceFixture.Call(oWindow.ContainerDetailObject, "mnuPalletZoom_Click", null, EventArgs.Empty);
 					Assert.Equal(1, oService.Count("ContainerDetailTO.ParentId", 10));
 					Assert.Empty(Column(dgEach, "Id"));
 				}
 			}
-		}
-
-		private static void Invoke(object i_oObject, string i_sMethod, params object[] i_aoArgs)
-		{
-			i_oObject.GetType().GetMethod(i_sMethod, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(i_oObject, i_aoArgs);
 		}
 
 		[Fact]

@@ -48,11 +48,6 @@ namespace DorraTix.Tests
 			return i_oObject.GetType().GetField(i_sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(i_oObject);
 		}
 
-		private static object Call(object i_oObject, string i_sName, params object[] i_aoArgs)
-		{
-			return i_oObject.GetType().GetMethod(i_sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(i_oObject, i_aoArgs);
-		}
-
 		private static string[] Column(DataGrid i_dgGrid, string i_sField)
 		{
 			return ((DataView)i_dgGrid.DataSource).Cast<DataRowView>().Select(o => o[i_sField].ToString()).ToArray();
@@ -63,18 +58,12 @@ namespace DorraTix.Tests
 			return Enumerable.Range(i_iFrom, i_iTo - i_iFrom + 1).Select(i => "SO-" + i).ToArray();
 		}
 
-		/// <summary>A left click on a row's header, as dgOrders_MouseUp and the Zoom picker read it.</summary>
-		private static MouseEventArgs RowHeader(DataGrid i_dgGrid, int i_iRow)
-		{
-			return new MouseEventArgs(MouseButtons.Left, 1, 5, i_dgGrid.GetCellBounds(i_iRow, 0).Y + 3, 0);
-		}
-
 		/// <summary>Opens the order on a row of the page as its row header does (J4).</summary>
 		private OrderDetail Open(int i_iRow)
 		{
 			m_dgOrders.CurrentRowIndex = i_iRow;
 			m_dgOrders.Select(i_iRow);
-			Call(m_oWindow, "dgOrders_MouseUp", m_dgOrders, RowHeader(m_dgOrders, i_iRow));
+			ServiceFixture.Call(m_oWindow, "dgOrders_MouseUp", m_dgOrders, ServiceFixture.RowHeader(m_dgOrders, i_iRow));
 			return (OrderDetail)Field(m_oWindow, "m_oOrderDetail");
 		}
 
@@ -256,8 +245,8 @@ namespace DorraTix.Tests
 				// A click on the Id header sorts the grid's view.
 				((DataView)dgProducts.DataSource).Sort = "Id";
 				dgProducts.CurrentRowIndex = 0;
-				Call(oZoom, "dataGrid1_MouseUp", dgProducts, RowHeader(dgProducts, 0));
-				Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
+				ServiceFixture.Call(oZoom, "dataGrid1_MouseUp", dgProducts, ServiceFixture.RowHeader(dgProducts, 0));
+				ServiceFixture.Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
 				Assert.Equal("Tomato Soup 12oz", oProduct.ProductName);
 				Assert.Equal(1, oProduct.ProductId);
 			}
@@ -285,8 +274,8 @@ namespace DorraTix.Tests
 				Click(oZoom, "btnZoomLast");
 				Assert.Equal(new[] { "Item 33", "Item 34", "Tomato Soup 12oz" }, Column(dgProducts, "ProductName").Skip(4).ToArray());
 				dgProducts.CurrentRowIndex = 6;
-				Call(oZoom, "dataGrid1_MouseUp", dgProducts, RowHeader(dgProducts, 6));
-				Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
+				ServiceFixture.Call(oZoom, "dataGrid1_MouseUp", dgProducts, ServiceFixture.RowHeader(dgProducts, 6));
+				ServiceFixture.Call(oZoom, "dataGrid1_DoubleClick", dgProducts, EventArgs.Empty);
 				Assert.Equal("Tomato Soup 12oz", oProduct.ProductName);
 				Assert.Equal(1, oProduct.ProductId);
 			}

@@ -122,6 +122,18 @@ namespace DorraTix.Tests
 			return oTimer;
 		}
 
+		/// <summary>A handler or other member of a form, called as the form's own events call it.</summary>
+		public static object Call(object i_oObject, string i_sName, params object[] i_aoArgs)
+		{
+			return i_oObject.GetType().GetMethod(i_sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(i_oObject, i_aoArgs);
+		}
+
+		/// <summary>A left click on a row's header, as the grids' MouseUp handlers (dgOrders_MouseUp, the Zoom picker) read it.</summary>
+		public static System.Windows.Forms.MouseEventArgs RowHeader(System.Windows.Forms.DataGrid i_dgGrid, int i_iRow)
+		{
+			return new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, i_dgGrid.GetCellBounds(i_iRow, 0).Y + 3, 0);
+		}
+
 		/// <summary>A count through the service, e.g. Count("ContainerDetailTO.OrderID", 1).</summary>
 		public long Count(string i_sField, object i_oValue)
 		{
