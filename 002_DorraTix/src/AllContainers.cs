@@ -4,16 +4,16 @@ namespace DorraTix
 {
     public class AllContainers : BaseType
     {
-        private int iConainerType;
-        private long lBackendInstanceId;
+        private int m_iContainerType;
+        private long m_lBackendInstanceId;
         public AllContainers(int i_iContainerType)
         {
             // A missing setting converts to 0. A non-numeric one throws FormatException.
             m_iPageSize = Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["containerviewpagesize"]);
-            iConainerType = i_iContainerType;
+            m_iContainerType = i_iContainerType;
             // The host id is copied here once, so later changes to m_lHostId do not reach the
             // filter.
-            lBackendInstanceId=m_lHostId;
+            m_lBackendInstanceId=m_lHostId;
         }
 
         public override DorraTixWebService.ListRequest GetListRequest()
@@ -40,22 +40,22 @@ namespace DorraTix
                     // whose FindField value is greater than or equal to FindValue, with the same
                     // site and type rules as below, hence one more closing </l>.
                     m_oRequest.m_sFilterXml = "<l><op>and</op><c><n>" + System.Security.SecurityElement.Escape(Convert.ToString(FindField)) + "</n><op>ge</op><v>" + System.Security.SecurityElement.Escape(Convert.ToString(FindValue)) + "</v></c>" +
-                        @"<l><op>and</op><c><n>RFIDOrderHeaderTO.BackendInstanceId</n><op>eq</op><v>" + lBackendInstanceId + @"</v></c>" +
-                        @"<l><op>or</op><l><op>and</op><c><n>ContainerDetailTO.ContainerType</n><op>eq</op><v>" + iConainerType + @"</v></c>" +
+                        @"<l><op>and</op><c><n>RFIDOrderHeaderTO.BackendInstanceId</n><op>eq</op><v>" + m_lBackendInstanceId + @"</v></c>" +
+                        @"<l><op>or</op><l><op>and</op><c><n>ContainerDetailTO.ContainerType</n><op>eq</op><v>" + m_iContainerType + @"</v></c>" +
                         @"<c><n>ContainerDetailTO.ParentId</n><op>eq</op><v>-1</v></c>" +
                         @"</l>" + @"<l><op>and</op><c><n>ContainerDetailTO.IsParent</n><op>eq</op><v>" + true + @"</v></c><c><n>ContainerDetailTO.ParentType</n><op>eq</op><v>" +
-                                  iConainerType + @"</v></c></l></l></l></l>";
+                                  m_iContainerType + @"</v></c></l></l></l></l>";
                 }
                 else
                 {
                     // Keep rows of this site that are either top-level containers of this type
                     // (ParentId -1) or parents whose ParentType is this type. The bool is
                     // concatenated as "True".
-                    m_oRequest.m_sFilterXml = @"<l><op>and</op><c><n>RFIDOrderHeaderTO.BackendInstanceId</n><op>eq</op><v>" + lBackendInstanceId + @"</v></c>" +
-                        @"<l><op>or</op><l><op>and</op><c><n>ContainerDetailTO.ContainerType</n><op>eq</op><v>" + iConainerType + @"</v></c>" +
+                    m_oRequest.m_sFilterXml = @"<l><op>and</op><c><n>RFIDOrderHeaderTO.BackendInstanceId</n><op>eq</op><v>" + m_lBackendInstanceId + @"</v></c>" +
+                        @"<l><op>or</op><l><op>and</op><c><n>ContainerDetailTO.ContainerType</n><op>eq</op><v>" + m_iContainerType + @"</v></c>" +
                         @"<c><n>ContainerDetailTO.ParentId</n><op>eq</op><v>-1</v></c>" +
                         @"</l>" + @"<l><op>and</op><c><n>ContainerDetailTO.IsParent</n><op>eq</op><v>" + true + @"</v></c><c><n>ContainerDetailTO.ParentType</n><op>eq</op><v>" +
-                                  iConainerType + @"</v></c></l></l></l>";
+                                  m_iContainerType + @"</v></c></l></l></l>";
                 }
                 return m_oRequest;
             }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using System.Security.Principal;
-using System.Reflection;
 using System.Text;
 using System.Configuration;
 
@@ -658,7 +657,7 @@ namespace DorraTix
 							m_bNewRecord = true;
 							// A newly added Order keeps its OrderNumber as the find value, so the
 							// view can locate the new record after saving.
-							if (((MemberInfo)(this.GetType())).Name == ("Order"))
+							if (this.GetType().Name == ("Order"))
 								FindValue = m_oGridData.GetChanges(DataRowState.Added).Tables[0].Rows[0]["OrderNumber"].ToString();
 						}
 
@@ -667,8 +666,8 @@ namespace DorraTix
 						DataController.Save(m_oChangedDs, "select * from " + m_oChangedDs.Tables[0].TableName + " where 0=1");
 
 						// For Detail tables, Update the parent table (container table quantity)
-						if (((MemberInfo)(this.GetType())).Name == ("EachDetail") ||
-							((MemberInfo)(this.GetType())).Name == ("CaseDetail"))
+						if (this.GetType().Name == ("EachDetail") ||
+							this.GetType().Name == ("CaseDetail"))
                         {
                             //Get parent id from the data set instead of class var m_lParentId as top level parent id is given there.
                             for (int j = 0; j < m_oChangedDs.Tables[0].Rows.Count; j++)
@@ -678,7 +677,7 @@ namespace DorraTix
                                     long lParentId = Convert.ToInt64(m_oChangedDs.Tables[0].Rows[j]["ParentId"]);
                                     double dQty = Convert.ToDouble(m_oChangedDs.Tables[0].Rows[j]["Quantity"]);
                                     if (lParentId != -1)
-                                        UpdateQuantity(lParentId, dQty, ((MemberInfo)(this.GetType())).Name);
+                                        UpdateQuantity(lParentId, dQty, this.GetType().Name);
                                 }
                                 //For the new national order and delivery requirements, need to recalculate and update the quanity
                                 //for container when the new container is entered.  Otherwise the quanity is 
@@ -686,7 +685,7 @@ namespace DorraTix
                                 //not correct.
 
                                 //Note: The UpdateQuantity is called with 0 for qty, this way it will recalculate the qty based on the numbers of line items and then update the ship qty for the record.
-                                UpdateQuantity(m_lParentId, 0, ((MemberInfo)(this.GetType())).Name);
+                                UpdateQuantity(m_lParentId, 0, this.GetType().Name);
                             }
                         }
 
@@ -746,7 +745,7 @@ namespace DorraTix
 
 					oRequest.m_sSelection  = "Sum(ContainerDetailTO.Quantity),ContainerDetailTO.Id";
 					oRequest.m_sFilterXml = "<c><n>ContainerDetailTO.ParentId</n><op>eq</op><v>" + i_lParentId + "</v></c>";
-					dQuantity = Convert.ToDouble(m_oDataController.GetQuantity(oRequest));
+					dQuantity = m_oDataController.GetQuantity(oRequest);
 
 					// Containers with children whose order lines differ from their own go through
 					// UpdateContainer. Other containers go through UpdateContainerQuantity, with a
@@ -788,7 +787,7 @@ namespace DorraTix
 				//Find the summation of quantities from child records
 				oRequest.m_sSelection  = "Sum(ContainerDetailTO.Quantity),ContainerDetailTO.Id";
 				oRequest.m_sFilterXml = "<c><n>ContainerDetailTO.ParentId</n><op>eq</op><v>" + i_lParentId + "</v></c>";
-				dQuantity = Convert.ToDouble(m_oDataController.GetQuantity(oRequest));
+				dQuantity = m_oDataController.GetQuantity(oRequest);
 
 				//Update the Order detail table with the calculated quantity
 				if (iCount > 0)
@@ -894,14 +893,11 @@ namespace DorraTix
 		{
 			try
 			{
-				int iMax = 0;
 				ListRequest oRequest = new ListRequest();
 				oRequest.m_sSelection = "max(" + i_sFieldName + ")";
 				oRequest.m_sFilterXml = i_sCondition;
 
-				iMax = Convert.ToInt32(m_oDataController.GetCount(oRequest));
-
-				return iMax;
+				return Convert.ToInt32(m_oDataController.GetCount(oRequest));
 			}
 			catch
 			{
@@ -1132,9 +1128,7 @@ namespace DorraTix
 
 		public string GetCurrentLoggedOnUser()
 		{
-			WindowsIdentity oCurrentUser = WindowsIdentity.GetCurrent();
-
-			return oCurrentUser.Name;
+			return WindowsIdentity.GetCurrent().Name;
 		}
 
 		/// <summary>
@@ -1144,24 +1138,24 @@ namespace DorraTix
 		{
 			switch(Convert.ToInt32(i_oRow["OrderStatus"]))
 			{
-				case 5:
+				case OrdStatus.Created:
 					i_oRow["RecordStatus"] = I18N.getString("lblCreated");
 					break;
 
-				case 10:
+				case OrdStatus.InProcess:
 					i_oRow["RecordStatus"] = I18N.getString("lblInProcess");
 					break;
 
-				case 15:
+				case OrdStatus.ClosedNotSynced:
 					i_oRow["RecordStatus"] = I18N.getString("lblClosedNotSynced");
 					break;
 
-				case 20:
+				case OrdStatus.Closed:
 					i_oRow["RecordStatus"] = I18N.getString("lblClosed");
 					break;
 
 				default:
-					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined"); ;
+					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined");
 					break;
 			}
 		}
@@ -1173,20 +1167,20 @@ namespace DorraTix
 		{
 			switch(Convert.ToInt32(i_oRow["LineStatus"]))
 			{
-				case 5:
+				case OrderLineStatus.Created:
 					i_oRow["RecordStatus"] = I18N.getString("lblCreated");
 					break;
 
-				case 10:
+				case OrderLineStatus.InProcess:
 					i_oRow["RecordStatus"] = I18N.getString("lblInProcess");
 					break;
 
-				case 15:
+				case OrderLineStatus.Closed:
 					i_oRow["RecordStatus"] = I18N.getString("lblClosed");
 					break;
 
 				default:
-					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined"); ;
+					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined");
 					break;
 			}
 		}
@@ -1200,28 +1194,28 @@ namespace DorraTix
 
 			switch(Convert.ToInt32(i_oRow["Status"]))
 			{
-				case 5:
+				case ContainerDetailStatus.Created:
 					i_oRow["RecordStatus"] = I18N.getString("lblCreated");
 					break;
 
-				case 10:
+				case ContainerDetailStatus.Commissioned:
 					i_oRow["RecordStatus"] = I18N.getString("lblCommissioned");
 					break;
 
-				case 15:
+				case ContainerDetailStatus.Printed:
 					i_oRow["RecordStatus"] = I18N.getString("lblPrinted");
 					break;
 
-				case 20:
+				case ContainerDetailStatus.Verified:
 					i_oRow["RecordStatus"] = I18N.getString("lblVerified");
 					break;
 
-				case 25:
+				case ContainerDetailStatus.Closed:
 					i_oRow["RecordStatus"] = I18N.getString("lblClosed");
 					break;
 
 				default:
-					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined"); ;
+					i_oRow["RecordStatus"] = I18N.getString("lblNotDefined");
 					break;
 			}
 		}
@@ -1255,11 +1249,11 @@ namespace DorraTix
 		/// Returns false when two values are equal after trimming, comparing case-sensitively. It
 		/// returns true when all values are distinct, and also when the array is empty.
 		/// </summary>
-		public bool FindDuplicateValues(String[] i_oValues)
+		public bool AreValuesUnique(String[] i_asValues)
 		{
 			System.Collections.Hashtable oHashTable = new System.Collections.Hashtable();
 
-			System.Collections.IEnumerator oEnum = i_oValues.GetEnumerator();
+			System.Collections.IEnumerator oEnum = i_asValues.GetEnumerator();
 
 			try
 			{

@@ -128,7 +128,7 @@ namespace DorraTix
 					// a pack size of 12 leaves a remainder of 1 and sets the flag. A pack size of
 					// 0 gives NaN, which also sets it.
 					if(OrderLineId != -1)
-						if(Convert.ToDouble(Convert.ToDouble(i_oDr["Quantity"]))%m_iPackSize !=0)
+						if(Convert.ToDouble(i_oDr["Quantity"])%m_iPackSize !=0)
 							m_bQtyNotEqlsPackSize = true;
 					//2-Inserted
 					if(i_oDr.RowState == System.Data.DataRowState.Added)
@@ -155,8 +155,8 @@ namespace DorraTix
 				{
 					//validate if order has been closed
 					int iCurrentOrderStatus			= RefreshOrderStatus(OrderId);
-					if(iCurrentOrderStatus == 15   ||
-						iCurrentOrderStatus == 20)
+					if(iCurrentOrderStatus == OrdStatus.ClosedNotSynced   ||
+						iCurrentOrderStatus == OrdStatus.Closed)
 					{
 						
 						System.Windows.Forms.MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"),
@@ -169,17 +169,17 @@ namespace DorraTix
 					// GetChanges returns a copy, so the ParentId, OrderLineId and ContainerType
 					// values set below land only in m_oChangedDs.
 					m_oChangedDs = m_oGridData.GetChanges();
-					for(int iCount=0;iCount<m_oChangedDs.Tables[0].Rows.Count;++iCount)
-						if(m_oChangedDs.Tables[0].Rows[iCount].RowState != System.Data.DataRowState.Deleted )
+					for(int iRow=0;iRow<m_oChangedDs.Tables[0].Rows.Count;++iRow)
+						if(m_oChangedDs.Tables[0].Rows[iRow].RowState != System.Data.DataRowState.Deleted )
 						{
-							if(m_oChangedDs.Tables[0].Rows[iCount].IsNull("Quantity"))
+							if(m_oChangedDs.Tables[0].Rows[iRow].IsNull("Quantity"))
 							{
 								System.Windows.Forms.MessageBox.Show(I18N.getString("lblMissingCaseFlds"), I18N.getString("lblDorraTix"),
 									System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 								m_oChangedDs = null;
 								return false;
 							}
-							if(Convert.ToDouble(m_oChangedDs.Tables[0].Rows[iCount]["Quantity"]) <0)
+							if(Convert.ToDouble(m_oChangedDs.Tables[0].Rows[iRow]["Quantity"]) <0)
 							{
 								System.Windows.Forms.MessageBox.Show(I18N.getString("lblNoNegativeQty"), I18N.getString("lblDorraTix"),
 									System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
@@ -187,26 +187,26 @@ namespace DorraTix
 								return false;
 							}
 							if(OrderLineId != -1)
-								if(Convert.ToDouble(m_oChangedDs.Tables[0].Rows[iCount]["Quantity"])%m_iPackSize !=0)
+								if(Convert.ToDouble(m_oChangedDs.Tables[0].Rows[iRow]["Quantity"])%m_iPackSize !=0)
 									m_bQtyNotEqlsPackSize = true;
-							if(m_oChangedDs.Tables[0].Rows[iCount].IsNull("ParentId"))
+							if(m_oChangedDs.Tables[0].Rows[iRow].IsNull("ParentId"))
 							{
-								m_oChangedDs.Tables[0].Rows[iCount]["ParentId"] = ParentId;
+								m_oChangedDs.Tables[0].Rows[iRow]["ParentId"] = ParentId;
 							}
-							if(m_oChangedDs.Tables[0].Rows[iCount].RowState == System.Data.DataRowState.Added)
+							if(m_oChangedDs.Tables[0].Rows[iRow].RowState == System.Data.DataRowState.Added)
 							{
                                 // OrderLineId is left untouched when cases are added at order
                                 // level without an order detail selection.
                                 if (ViewController.OrderDetailObject != null)
-								    m_oChangedDs.Tables[0].Rows[iCount]["OrderLineId"] = OrderLineId;
+								    m_oChangedDs.Tables[0].Rows[iRow]["OrderLineId"] = OrderLineId;
                                 //since cases can be added in Header level and PalletDetail level
                                 //in both the cases container detail object is not null(PalletDetail is populated 
                                 //with the selected row of grid i.e bill of material or sales order
                                 //so in those two cases we need to retain the OrderLineID
                                 else if (!ViewController.ContainerDetailObject.ShowAtOrderLevel)
-                                    m_oChangedDs.Tables[0].Rows[iCount]["OrderLineId"] = OrderLineId;
-								m_oChangedDs.Tables[0].Rows[iCount]["ContainerType"] = 10;
-								InsertCommon(m_oChangedDs.Tables[0].Rows[iCount],true,"Status");
+                                    m_oChangedDs.Tables[0].Rows[iRow]["OrderLineId"] = OrderLineId;
+								m_oChangedDs.Tables[0].Rows[iRow]["ContainerType"] = 10;
+								InsertCommon(m_oChangedDs.Tables[0].Rows[iRow],true,"Status");
 							}
 						}
 					// The flag is checked after the loop, so the user gets one warning for all

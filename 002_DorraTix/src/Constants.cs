@@ -56,7 +56,7 @@ namespace DorraTix
 		public enum OrderStatus
 		{
 			InProgress = 10,
-			// Inferred: Commission refuses it beside InProgress; the next order status after it.
+			// Commission refuses it beside InProgress; the next order status after it.
 			Commissioned = 15
 		}
 

@@ -71,7 +71,7 @@ namespace DorraTix
                     // Statuses 15 and 20 are treated as closed. All pending grid edits are
                     // rejected and nothing is saved.
                     int iStatus = RefreshOrderStatus(OrderId);
-                    if (iStatus == 15 || iStatus == 20)
+                    if (iStatus == OrdStatus.ClosedNotSynced || iStatus == OrdStatus.Closed)
                     {
                         MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                         m_oGridData.RejectChanges();
@@ -180,7 +180,7 @@ namespace DorraTix
                     {
                         // Here the flag is only set, never reset. It stays set until the batch
                         // Validate's finally clears it.
-                        if (Convert.ToDouble(Convert.ToDouble(i_oDr["Quantity"])) % m_iPackSize != 0)
+                        if (Convert.ToDouble(i_oDr["Quantity"]) % m_iPackSize != 0)
                             m_bQtyNotEqlsPackSize = true;
                     }
                     

@@ -44,7 +44,7 @@ namespace DorraTix
 		/// <param name="i_oExc">Exception object</param>		
 		public static bool LogException(Exception i_oExc)
 		{
-			StreamWriter s_wErrorLog = null; 
+			StreamWriter oErrorLog = null; 
 			try
 			{
 				
@@ -60,12 +60,12 @@ namespace DorraTix
 					}					
 				}
 				// Opened in append mode, so each exception adds a block to the existing file.
-				s_wErrorLog = new StreamWriter(sErrorLogFileName,true);	
-				s_wErrorLog.WriteLine(I18N.getString("lblDate")+ " " + DateTime.Now.ToShortDateString());
-				s_wErrorLog.WriteLine(I18N.getString("lblTime")+ " " + DateTime.Now.ToLongTimeString()); 
-				s_wErrorLog.WriteLine(I18N.getString("lblSource")+ " " + i_oExc.Source.ToString().Trim()); 
-				s_wErrorLog.WriteLine(I18N.getString("lblMethod")+ " " + i_oExc.TargetSite.Name.ToString()); 
-				s_wErrorLog.WriteLine(I18N.getString("lblHost")+ " " + Dns.GetHostName().ToString()); 
+				oErrorLog = new StreamWriter(sErrorLogFileName,true);	
+				oErrorLog.WriteLine(I18N.getString("lblDate")+ " " + DateTime.Now.ToShortDateString());
+				oErrorLog.WriteLine(I18N.getString("lblTime")+ " " + DateTime.Now.ToLongTimeString()); 
+				oErrorLog.WriteLine(I18N.getString("lblSource")+ " " + i_oExc.Source.ToString().Trim()); 
+				oErrorLog.WriteLine(I18N.getString("lblMethod")+ " " + i_oExc.TargetSite.Name.ToString()); 
+				oErrorLog.WriteLine(I18N.getString("lblHost")+ " " + Dns.GetHostName().ToString()); 
 
 				string strDesc = null;
 				// Type names are compared exactly, so subclasses of WebException or SoapException
@@ -79,17 +79,17 @@ namespace DorraTix
 						I18N.getString("lblWSNotFound2") + 
 						"  ";
 				}			
-				s_wErrorLog.WriteLine(I18N.getString("lblError")+ " " +
+				oErrorLog.WriteLine(I18N.getString("lblError")+ " " +
 					strDesc +
 					i_oExc.Message.ToString().Trim()); 
 				if(i_oExc.GetType().Name == "SoapException" && ((SoapException)i_oExc).Detail != null) 
-					s_wErrorLog.WriteLine(((SoapException)i_oExc).Detail.InnerText.ToString().Trim());
-				s_wErrorLog.WriteLine(I18N.getString("lblStackTrace")+ " " + i_oExc.StackTrace.ToString().Trim()); 
-				s_wErrorLog.WriteLine(I18N.getString("lblErrorLogBreak")); 
+					oErrorLog.WriteLine(((SoapException)i_oExc).Detail.InnerText.ToString().Trim());
+				oErrorLog.WriteLine(I18N.getString("lblStackTrace")+ " " + i_oExc.StackTrace.ToString().Trim()); 
+				oErrorLog.WriteLine(I18N.getString("lblErrorLogBreak")); 
 				// On any failure the user gets a message box instead and false is returned; the
 				// writer is closed in finally either way.
-				s_wErrorLog.Flush(); 
-				s_wErrorLog.Close(); 
+				oErrorLog.Flush(); 
+				oErrorLog.Close(); 
 				return true;
 				
 			}
@@ -101,8 +101,8 @@ namespace DorraTix
 			}
 			finally
 			{
-				if(s_wErrorLog != null)
-					s_wErrorLog.Close();
+				if(oErrorLog != null)
+					oErrorLog.Close();
 			}
 		}
 		#endregion Public methods

@@ -211,22 +211,22 @@ namespace DorraTix
 		{
 			DataSet dsOrderNumber = null;
 			string sVals = null;
-			string sSelectCntlt = "Select OrderNumber from RFIDOrderHeader where OrderNumber in";
+			string sSelectSql = "Select OrderNumber from RFIDOrderHeader where OrderNumber in";
 			try
 			{
 				// Null names mean nothing was added, so there is nothing to check.
 				if(i_sParamNames != null)
 				{
-					string[] sTemp = i_sParamValues.Split(',');
+					string[] asValues = i_sParamValues.Split(',');
 					// Repeats within the batch itself are rejected before the database is queried.
-					if(FindDuplicateValues(i_sParamValues.Split(',')) == false)
+					if(AreValuesUnique(i_sParamValues.Split(',')) == false)
 					{
 						MessageBox.Show(I18N.getString("lblSameOrdrNumForManyRecs")+
 							I18N.getString("lblPerformActionAgain"),I18N.getString("lblDorraTix"),
 							MessageBoxButtons.OK,MessageBoxIcon.Information);
 						return false;
 					}
-					int iLength = sTemp.Length;
+					int iLength = asValues.Length;
 					// One placeholder per value, e.g. three values give "(?,?,?)".
 					for(int i=0;i<iLength;i++)
 					{
@@ -236,8 +236,8 @@ namespace DorraTix
 							sVals = sVals+",?";
 					}
 					sVals = sVals + ")";
-					string sSqlCntlt = " and backendinstanceid = "+BaseType.m_lHostId;
-					dsOrderNumber = m_oDataController.GetDataBySQL(sSelectCntlt+sVals+sSqlCntlt,i_sParamNames,i_sParamValues);
+					string sHostCondition = " and backendinstanceid = "+BaseType.m_lHostId;
+					dsOrderNumber = m_oDataController.GetDataBySQL(sSelectSql+sVals+sHostCondition,i_sParamNames,i_sParamValues);
 					
 					// Any row returned is an order number already stored for this host; all of
 					// them are listed in one message.

@@ -37,7 +37,7 @@ namespace DorraTix
       {
          try
          {
-            long lCount = 0;
+            long lMaxLineNumber = 0;
             ListRequest oRequest;
 
             oRequest = new ListRequest();
@@ -45,13 +45,13 @@ namespace DorraTix
            
             oRequest.m_sFilterXml = "<c><n>RFIDOrderLineTO.OrderID</n><op>eq</op><v>" + this.OrderId + "</v></c>";
 
-            lCount = m_oDataController.GetCount( oRequest );
+            lMaxLineNumber = m_oDataController.GetCount( oRequest );
 
             // Callers get null rather than "0", so they must test for null before parsing.
-            if ( lCount == 0 )
+            if ( lMaxLineNumber == 0 )
                return null;
             else
-               return lCount.ToString();
+               return lMaxLineNumber.ToString();
          }
          catch
          {
@@ -205,13 +205,13 @@ namespace DorraTix
          {
             if ( i_sParamNames != null)
             {
-               string [] sOrderLine = i_sParamValues.Split(',');
+               string [] asLineNumbers = i_sParamValues.Split(',');
                // Slot 0 holds the order id and not a line number, so it is replaced before the
                // line numbers are compared. The original string still carries the order id for the
                // query.
-               sOrderLine[0]="*";
+               asLineNumbers[0]="*";
 
-               if (!this.FindDuplicateValues(sOrderLine))
+               if (!this.AreValuesUnique(asLineNumbers))
                {
                   MessageBox.Show(I18N.getString("lblSameOrdrLnForManyRecs") + I18N.getString("lblPerformActionAgain"),
                      I18N.getString("lblDorraTix"),
@@ -219,7 +219,7 @@ namespace DorraTix
                      MessageBoxIcon.Information);
                   return false;
                }//end of if
-               int nLength = sOrderLine.Length;
+               int nLength = asLineNumbers.Length;
 
                // There is one placeholder per line number. The loop starts at 1 because slot 0
                // binds to "OrderId = ?". For example, "7,10,20" produces "(?,?)".

@@ -266,7 +266,7 @@ namespace DorraTix
 					}
 					// This overload only sets the flag; it never asks the user and never clears
 					// it, so the caller must read and reset m_bQtyNotEqlsPackSize.
-					if(this.OrderLineId != -1 && Convert.ToDouble(Convert.ToDouble(i_oDr["Quantity"])) % m_iPackSize != 0)
+					if(this.OrderLineId != -1 && Convert.ToDouble(i_oDr["Quantity"]) % m_iPackSize != 0)
 						m_bQtyNotEqlsPackSize = true;					   
 																	
 					// Unlike the full Validate, OrderLineId is not stamped on added rows here.

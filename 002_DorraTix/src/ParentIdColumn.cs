@@ -23,7 +23,7 @@ namespace DorraTix
          {
             // These conditions must match StatusBasedClrdTxtBxClm.Paint, or this column will be
             // coloured differently from the rest of the row.
-            if (((DataGrid)this.DataGridTableStyle.DataGrid).Name == "dgOrderLine")
+            if (this.DataGridTableStyle.DataGrid.Name == "dgOrderLine")
             {
                if (this.DataGridTableStyle.DataGrid.IsSelected(rowNum))
                {

@@ -23,7 +23,7 @@ namespace DorraTix
          string instantText,
          bool cellIsVisible)
       {
-         if (((DataGrid)this.DataGridTableStyle.DataGrid).Name == "dgOrderLine")
+         if (this.DataGridTableStyle.DataGrid.Name == "dgOrderLine")
             if (this.DataGridTableStyle.DataGrid.IsSelected(rowNum))
             {
             }
@@ -97,7 +97,7 @@ namespace DorraTix
          try
          {
             
-            if (((DataGrid)this.DataGridTableStyle.DataGrid).Name == "dgOrderLine")
+            if (this.DataGridTableStyle.DataGrid.Name == "dgOrderLine")
             {
                if (this.DataGridTableStyle.DataGrid.IsSelected(rowNum))
                {
