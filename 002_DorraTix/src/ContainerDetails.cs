@@ -523,8 +523,7 @@ namespace DorraTix
 				btnEachNext.Image=System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath+System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+System.IO.Path.DirectorySeparatorChar+"next-en.GIF");
 				btnEachLast.Image=System.Drawing.Image.FromFile(System.Windows.Forms.Application.StartupPath+System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+System.IO.Path.DirectorySeparatorChar+"last-en.GIF");
 
-				System.Drawing.Icon windowIcon=new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath+System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+System.IO.Path.DirectorySeparatorChar+"RFID-16.ico");
-				this.Icon=windowIcon;
+				this.Icon=new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath+System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+System.IO.Path.DirectorySeparatorChar+"RFID-16.ico");
 
 				// Plural labels are built by appending lblS to the singular.
 				lblCase.Text = I18N.getString("lblCase")+I18N.getString("lblS");
@@ -803,17 +802,17 @@ namespace DorraTix
 			{
 				if(dgHdr.TableStyles.Count>0)
 					dgHdr.TableStyles.Clear();
-				DataGridTableStyle dgCtStl = new DataGridTableStyle();
+				DataGridTableStyle oTableStyle = new DataGridTableStyle();
 		
-				dgCtStl.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
-				dgCtStl.AllowSorting = false; 
-				dgCtStl.GridLineColor = Color.LightGray;
+				oTableStyle.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
+				oTableStyle.AllowSorting = false; 
+				oTableStyle.GridLineColor = Color.LightGray;
 
 	 
 				// MappingName must equal the DataTable's TableName, or the DataGrid ignores this
 				// style and shows default columns. All three grids rely on the table being named
 				// ContainerDetail.
-				dgCtStl.MappingName = "ContainerDetail"; 
+				oTableStyle.MappingName = "ContainerDetail"; 
 			
 				DataGridColumnStyle IdColumn = new DataGridColoredTextBoxColumn(); 
 				IdColumn.HeaderText = I18N.getString("lblId"); 
@@ -822,7 +821,7 @@ namespace DorraTix
 				IdColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)IdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				IdColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(IdColumn); 
+				oTableStyle.GridColumnStyles.Add(IdColumn); 
 
 				DataGridColumnStyle BackendContainerIdColumn = new DataGridColoredTextBoxColumn(); 
 				BackendContainerIdColumn.HeaderText = I18N.getString("lblCONTAINERID"); 
@@ -831,7 +830,7 @@ namespace DorraTix
 				BackendContainerIdColumn.Width = 125; 
 				((DataGridColoredTextBoxColumn)BackendContainerIdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				BackendContainerIdColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(BackendContainerIdColumn);
+				oTableStyle.GridColumnStyles.Add(BackendContainerIdColumn);
 
 				DataGridColumnStyle HumanReadableTagNumColumn = new DataGridColoredTextBoxColumn(); 
 				HumanReadableTagNumColumn.HeaderText = I18N.getString("lblEPCCONTAINERID"); 
@@ -840,7 +839,7 @@ namespace DorraTix
 				HumanReadableTagNumColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)HumanReadableTagNumColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				HumanReadableTagNumColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(HumanReadableTagNumColumn); 
+				oTableStyle.GridColumnStyles.Add(HumanReadableTagNumColumn); 
 
 				DataGridColumnStyle QtyColumn = new DataGridColoredTextBoxColumn(); 
 				QtyColumn.HeaderText = I18N.getString("lblQUANTITY"); 
@@ -848,7 +847,7 @@ namespace DorraTix
 				QtyColumn.Width = 75; 
 				((DataGridColoredTextBoxColumn)QtyColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				QtyColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(QtyColumn); 
+				oTableStyle.GridColumnStyles.Add(QtyColumn); 
 
 				if(!PalletLevel)
 				{
@@ -861,7 +860,7 @@ namespace DorraTix
 					PrtIdColumn.TextBox.Enabled = false;
 					PrtIdColumn.TextBox.ContextMenu = contextMenu1;
 					PrtIdColumn.Alignment = HorizontalAlignment.Right;
-					dgCtStl.GridColumnStyles.Add(PrtIdColumn);										
+					oTableStyle.GridColumnStyles.Add(PrtIdColumn);										
 				}
 
 				DataGridColumnStyle StsColumn = new DataGridColoredTextBoxColumn(); 
@@ -871,9 +870,9 @@ namespace DorraTix
 				StsColumn.ReadOnly = true;
 				((DataGridColoredTextBoxColumn)StsColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				StsColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(StsColumn);
+				oTableStyle.GridColumnStyles.Add(StsColumn);
 
-				dgHdr.TableStyles.Add(dgCtStl);
+				dgHdr.TableStyles.Add(oTableStyle);
 
 			}
 			catch
@@ -1130,8 +1129,8 @@ namespace DorraTix
 					// The grid is read-only at order level, for order status 15 or 20, and when
 					// there is no order line (-1).
 					if(ShowAtOrderLevel || 
-						OrderStatus == 15 || 
-						OrderStatus == 20 || 
+						OrderStatus == OrdStatus.ClosedNotSynced || 
+						OrderStatus == OrdStatus.Closed || 
 						m_oCsDtl.OrderLineId == -1)
 					{
 						dgCase.ReadOnly = true;
@@ -1145,7 +1144,7 @@ namespace DorraTix
 					dgCase.DataSource = m_oCaseView ;
 					// New rows can be added only on the last page of an order that is not
 					// external.
-					if(m_oCsDtl.IsLastPage && !m_bExternalOrder && !m_bExternalOrder && !dgCase.ReadOnly)
+					if(m_oCsDtl.IsLastPage && !m_bExternalOrder && !dgCase.ReadOnly)
 						((DataView)dgCase.DataSource).AllowNew = true;	
 					else
 						((DataView)dgCase.DataSource).AllowNew = false;	
@@ -1189,16 +1188,16 @@ namespace DorraTix
 			{
 				if(dgCase.TableStyles.Count>0)
 					dgCase.TableStyles.Clear();
-				DataGridTableStyle dgCtStl = new DataGridTableStyle();
+				DataGridTableStyle oTableStyle = new DataGridTableStyle();
 		
-				dgCtStl.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
-				dgCtStl.AllowSorting = false; 
-				dgCtStl.GridLineColor = Color.DarkGray;
+				oTableStyle.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
+				oTableStyle.AllowSorting = false; 
+				oTableStyle.GridLineColor = Color.DarkGray;
 
 	 
 				// This must match the DataTable name, as in the header grid, or the style is not
 				// applied.
-				dgCtStl.MappingName = "ContainerDetail"; 
+				oTableStyle.MappingName = "ContainerDetail"; 
 			
 				DataGridColumnStyle IdColumn = new DataGridColoredTextBoxColumn(); 
 				IdColumn.HeaderText = I18N.getString("lblId"); 
@@ -1207,7 +1206,7 @@ namespace DorraTix
 				IdColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)IdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				IdColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(IdColumn); 
+				oTableStyle.GridColumnStyles.Add(IdColumn); 
 
 				DataGridColumnStyle BackendContainerIdColumn = new DataGridColoredTextBoxColumn(); 
 				BackendContainerIdColumn.NullText = "";
@@ -1216,7 +1215,7 @@ namespace DorraTix
 				BackendContainerIdColumn.Width = 125; 
 				((DataGridColoredTextBoxColumn)BackendContainerIdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				BackendContainerIdColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(BackendContainerIdColumn);
+				oTableStyle.GridColumnStyles.Add(BackendContainerIdColumn);
 
 				DataGridColumnStyle HumanReadableTagNumColumn = new DataGridColoredTextBoxColumn(); 
 				HumanReadableTagNumColumn.HeaderText = I18N.getString("lblEPCCONTAINERID"); 
@@ -1225,7 +1224,7 @@ namespace DorraTix
 				HumanReadableTagNumColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)HumanReadableTagNumColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				HumanReadableTagNumColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(HumanReadableTagNumColumn); 
+				oTableStyle.GridColumnStyles.Add(HumanReadableTagNumColumn); 
 
 				DataGridColumnStyle QtyColumn = new StatusBasedClrdTxtBxClm(); 
 				QtyColumn.HeaderText = I18N.getString("lblQUANTITY"); 
@@ -1234,7 +1233,7 @@ namespace DorraTix
 				QtyColumn.Width = 75; 
 				QtyColumn.Alignment = HorizontalAlignment.Right;
 				((DataGridTextBoxColumn)QtyColumn).TextBox.KeyPress +=new KeyPressEventHandler(FloatTextBox_KeyPress);
-				dgCtStl.GridColumnStyles.Add(QtyColumn); 
+				oTableStyle.GridColumnStyles.Add(QtyColumn); 
 
 				// ParentId must stay the fifth column (index 4). contextMenu1_Popup and
 				// mnuPalletZoom_Click only act on column 4.
@@ -1252,7 +1251,7 @@ namespace DorraTix
 				PrtIdColumn.TextBox.KeyDown +=new KeyEventHandler(ZoomTextBox_KeyDown);				
 				PrtIdColumn.TextBox.ContextMenu = contextMenu1;
 				PrtIdColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(PrtIdColumn);										
+				oTableStyle.GridColumnStyles.Add(PrtIdColumn);										
 
 
 				DataGridColumnStyle StsColumn = new DataGridColoredTextBoxColumn(); 
@@ -1262,9 +1261,9 @@ namespace DorraTix
 				StsColumn.NullText = I18N.getString("lblNotSaved");
 				StsColumn.Alignment = HorizontalAlignment.Left;
 				((DataGridColoredTextBoxColumn)StsColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
-				dgCtStl.GridColumnStyles.Add(StsColumn);
+				oTableStyle.GridColumnStyles.Add(StsColumn);
  
-				dgCase.TableStyles.Add(dgCtStl);
+				dgCase.TableStyles.Add(oTableStyle);
 
 			}
 			catch
@@ -1532,8 +1531,8 @@ namespace DorraTix
 				// The read-only conditions match the case grid: order level, order status 15 or
 				// 20, or no order line (-1).
 				if(ShowAtOrderLevel||
-					OrderStatus == 15 || 
-					OrderStatus == 20 || 
+					OrderStatus == OrdStatus.ClosedNotSynced || 
+					OrderStatus == OrdStatus.Closed || 
 					m_oEchDtl.OrderLineId == -1)
 				{
 					dgEach.ReadOnly = true;
@@ -1589,14 +1588,14 @@ namespace DorraTix
 			{
 				if(dgEach.TableStyles.Count>0)
 					dgEach.TableStyles.Clear();
-				DataGridTableStyle dgCtStl = new DataGridTableStyle();
+				DataGridTableStyle oTableStyle = new DataGridTableStyle();
 		
-				dgCtStl.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
-				dgCtStl.AllowSorting = false; 
-				dgCtStl.GridLineColor = Color.DarkGray;
+				oTableStyle.HeaderBackColor=System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
+				oTableStyle.AllowSorting = false; 
+				oTableStyle.GridLineColor = Color.DarkGray;
 				
 				// This must match the DataTable name, or the style is not applied.
-				dgCtStl.MappingName = "ContainerDetail"; 
+				oTableStyle.MappingName = "ContainerDetail"; 
 			
 				DataGridColumnStyle IdColumn = new DataGridColoredTextBoxColumn(); 
 				IdColumn.HeaderText = I18N.getString("lblId"); 
@@ -1605,7 +1604,7 @@ namespace DorraTix
 				IdColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)IdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				IdColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(IdColumn); 
+				oTableStyle.GridColumnStyles.Add(IdColumn); 
 
 				DataGridColumnStyle BackendContainerIdColumn = new DataGridColoredTextBoxColumn(); 
 				BackendContainerIdColumn.HeaderText = I18N.getString("lblCONTAINERID"); 
@@ -1614,7 +1613,7 @@ namespace DorraTix
 				BackendContainerIdColumn.Width = 125; 
 				BackendContainerIdColumn.Alignment = HorizontalAlignment.Left;
 				((DataGridColoredTextBoxColumn)BackendContainerIdColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
-				dgCtStl.GridColumnStyles.Add(BackendContainerIdColumn);
+				oTableStyle.GridColumnStyles.Add(BackendContainerIdColumn);
 
 				DataGridColumnStyle HumanReadableTagNumColumn = new DataGridColoredTextBoxColumn(); 
 				HumanReadableTagNumColumn.HeaderText = I18N.getString("lblEPCCONTAINERID"); 
@@ -1624,7 +1623,7 @@ namespace DorraTix
 				HumanReadableTagNumColumn.NullText = "";
 				((DataGridColoredTextBoxColumn)HumanReadableTagNumColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				HumanReadableTagNumColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(HumanReadableTagNumColumn); 
+				oTableStyle.GridColumnStyles.Add(HumanReadableTagNumColumn); 
 
 				DataGridColumnStyle QtyColumn = new StatusBasedClrdTxtBxClm(); 
 				QtyColumn.HeaderText = I18N.getString("lblQUANTITY"); 
@@ -1633,7 +1632,7 @@ namespace DorraTix
 				QtyColumn.Width = 75; 
 				((DataGridTextBoxColumn)QtyColumn).TextBox.KeyPress +=new KeyPressEventHandler(FloatTextBox_KeyPress);
 				QtyColumn.Alignment = HorizontalAlignment.Right;
-				dgCtStl.GridColumnStyles.Add(QtyColumn); 
+				oTableStyle.GridColumnStyles.Add(QtyColumn); 
 
 				// At pallet level ParentId is again index 4, which matches the checks in
 				// contextMenu1_Popup and mnuPalletZoom_Click. At case level this column is absent
@@ -1650,7 +1649,7 @@ namespace DorraTix
 					((StatusBasedClrdTxtBxClm)PrtIdColumn).TextBox.KeyDown +=new KeyEventHandler(ZoomTextBox_KeyDown);				
 					((DataGridTextBoxColumn)PrtIdColumn).TextBox.ContextMenu = contextMenu1;
 					PrtIdColumn.Alignment = HorizontalAlignment.Right;
-					dgCtStl.GridColumnStyles.Add(PrtIdColumn);										
+					oTableStyle.GridColumnStyles.Add(PrtIdColumn);										
 				}
 
 				DataGridColumnStyle StsColumn = new DataGridColoredTextBoxColumn(); 
@@ -1660,9 +1659,9 @@ namespace DorraTix
 				StsColumn.NullText = I18N.getString("lblNotSaved");
 				((DataGridColoredTextBoxColumn)StsColumn).TextBox.KeyPress +=new KeyPressEventHandler(DisabledTextBox_KeyPress);
 				StsColumn.Alignment = HorizontalAlignment.Left;
-				dgCtStl.GridColumnStyles.Add(StsColumn);
+				oTableStyle.GridColumnStyles.Add(StsColumn);
  
-				dgEach.TableStyles.Add(dgCtStl);
+				dgEach.TableStyles.Add(oTableStyle);
 
 			}
 			catch
@@ -1769,27 +1768,27 @@ namespace DorraTix
 				{
 					// A second DorraTix window opens modally on the chosen case, carrying this
 					// window's order settings. The case Id is used as both CaseId and ParentId.
-					DorraTix dorvodorObj = new DorraTix();
-					dorvodorObj.ShowOrderGrid();
-					dorvodorObj.ContainerDetailView = true;
-					dorvodorObj.PalletLevel = false;
-					dorvodorObj.CaseId = Convert.ToInt64(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentRowIndex]["Id"]);
-					dorvodorObj.PackSize = m_oCsDtl.m_iPackSize;
-					dorvodorObj.ParentId = Convert.ToInt64(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentRowIndex]["Id"]);
-					dorvodorObj.SyncWithHost = ViewController.SyncWithHost;
-					dorvodorObj.RFIDOrder = ViewController.RFIDOrder;
-					dorvodorObj.BackendInstanceId = ViewController.BackendInstanceId;
-					dorvodorObj.ShowAtOrderLevel = ViewController.ShowAtOrderLevel;
-					dorvodorObj.m_bExternalOrder = ViewController.m_bExternalOrder;
-					dorvodorObj.FormBorderStyle = FormBorderStyle.FixedDialog;
-					dorvodorObj.StartPosition = FormStartPosition.CenterParent;
-					dorvodorObj.ShowDialog();
+					DorraTix oDorraTix = new DorraTix();
+					oDorraTix.ShowOrderGrid();
+					oDorraTix.ContainerDetailView = true;
+					oDorraTix.PalletLevel = false;
+					oDorraTix.CaseId = Convert.ToInt64(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentRowIndex]["Id"]);
+					oDorraTix.PackSize = m_oCsDtl.m_iPackSize;
+					oDorraTix.ParentId = Convert.ToInt64(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentRowIndex]["Id"]);
+					oDorraTix.SyncWithHost = ViewController.SyncWithHost;
+					oDorraTix.RFIDOrder = ViewController.RFIDOrder;
+					oDorraTix.BackendInstanceId = ViewController.BackendInstanceId;
+					oDorraTix.ShowAtOrderLevel = ViewController.ShowAtOrderLevel;
+					oDorraTix.m_bExternalOrder = ViewController.m_bExternalOrder;
+					oDorraTix.FormBorderStyle = FormBorderStyle.FixedDialog;
+					oDorraTix.StartPosition = FormStartPosition.CenterParent;
+					oDorraTix.ShowDialog();
 					// The nested window's detail form is disposed if still open, then this view
 					// reloads so changes made inside appear here.
-					if(!dorvodorObj.ContainerDetailObject.IsDisposed)
-						dorvodorObj.ContainerDetailObject.Dispose();
-					dorvodorObj.ContainerDetailObject = null;
-					dorvodorObj = null;
+					if(!oDorraTix.ContainerDetailObject.IsDisposed)
+						oDorraTix.ContainerDetailObject.Dispose();
+					oDorraTix.ContainerDetailObject = null;
+					oDorraTix = null;
 					RefreshCurrentView(false);
 				}
 			}
@@ -1835,7 +1834,7 @@ namespace DorraTix
 				// The order status is read back from the service at the moment of deleting, not
 				// taken from OrderStatus. Status 15 or 20 makes the grid read-only and discards
 				// every unsaved change on the page.
-				if(iOrderStsRet==15 || iOrderStsRet==20)
+				if(iOrderStsRet==OrdStatus.ClosedNotSynced || iOrderStsRet==OrdStatus.Closed)
 				{
 					MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					dgEach.ReadOnly = true;
@@ -1857,7 +1856,7 @@ namespace DorraTix
 								// be deleted. Any other saved row is skipped and reported once at
 								// the end. Rows whose FromBackend is null are skipped without a
 								// report.
-								if(!Convert.ToBoolean(dvEachSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvEachSelected.Table.Rows[i]["Status"]) == 5)
+								if(!Convert.ToBoolean(dvEachSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvEachSelected.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 								{	
 									dlId.Add(dvEachSelected.Table.Rows[i]["Id"]);
 								}
@@ -1890,16 +1889,16 @@ namespace DorraTix
 				// page as it was.
 				if(blkId.Count > 0 || dlId.Count > 0)
 				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblDeleteEach"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-					if(iRetVal != DialogResult.Yes)
+					DialogResult oDlgRst;
+					oDlgRst = MessageBox.Show(I18N.getString("lblDeleteEach"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+					if(oDlgRst != DialogResult.Yes)
 						return;
 				}
 				if(m_oEchDtl.m_bQtyNotEqlsPackSize)
 				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-					if(iRetVal == DialogResult.No)
+					DialogResult oDlgRst;
+					oDlgRst = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+					if(oDlgRst == DialogResult.No)
 						return;
 				}
 				dvEachSelected.AllowDelete = true;
@@ -1997,7 +1996,7 @@ namespace DorraTix
 				int iOrderStsRet = m_oCsDtl.RefreshOrderStatus(m_oCsDtl.OrderId);				
 				// The status is fetched fresh from the service. Status 15 or 20 locks the grid and
 				// rejects all pending changes in the case data set.
-				if(iOrderStsRet==15 || iOrderStsRet==20)
+				if(iOrderStsRet==OrdStatus.ClosedNotSynced || iOrderStsRet==OrdStatus.Closed)
 				{
 					MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					dgCase.ReadOnly = true;
@@ -2017,7 +2016,7 @@ namespace DorraTix
 							{
 								// Same rule as for eaches: only local rows with Status 5 are
 								// deleted. The others set the flag for the closing notice.
-								if(!Convert.ToBoolean(dvCaseSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvCaseSelected.Table.Rows[i]["Status"]) == 5)
+								if(!Convert.ToBoolean(dvCaseSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvCaseSelected.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 								{	
 									dlId.Add(dvCaseSelected.Table.Rows[i]["Id"]);
 								}
@@ -2047,16 +2046,16 @@ namespace DorraTix
 				// both leave the page as it was.
 				if(blkId.Count>0 || dlId.Count>0)
 				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblDeleteCase"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-					if(iRetVal != DialogResult.Yes)
+					DialogResult oDlgRst;
+					oDlgRst = MessageBox.Show(I18N.getString("lblDeleteCase"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+					if(oDlgRst != DialogResult.Yes)
 						return;
 				}
 				if(m_oCsDtl.m_bQtyNotEqlsPackSize)
 				{
-					DialogResult iRetVal;
-					iRetVal = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
-					if(iRetVal == DialogResult.No)
+					DialogResult oDlgRst;
+					oDlgRst = MessageBox.Show(I18N.getString("lblQtyNotEqualsPackSize") + I18N.getString("lblContinueAnyway"), I18N.getString("lblDorraTix"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+					if(oDlgRst == DialogResult.No)
 						return;
 				}
 				dvCaseSelected.AllowDelete = true;
@@ -2159,8 +2158,7 @@ namespace DorraTix
 					DisableEnableBtns("Case", "Last");
 					// Column 3 is Quantity. The cursor goes to row DataSetCount+1, so entry starts
 					// in the quantity cell.
-					DataGridCell currentCell = new DataGridCell(m_oCsDtl.DataSetCount+1, 3);  
-					dgCase.CurrentCell = currentCell;
+					dgCase.CurrentCell = new DataGridCell(m_oCsDtl.DataSetCount+1, 3);
 				}
 			}
 			catch
@@ -2184,8 +2182,7 @@ namespace DorraTix
 					DisplayEachGrid();
 					DisableEnableBtns("Each", "Last");
 					// Column 3 is Quantity, so entry on the new row starts in the quantity cell.
-					DataGridCell currentCell = new DataGridCell(m_oEchDtl.DataSetCount+1, 3);  
-					dgEach.CurrentCell = currentCell;
+					dgEach.CurrentCell = new DataGridCell(m_oEchDtl.DataSetCount+1, 3);
 
 				}
 			}
@@ -2202,15 +2199,15 @@ namespace DorraTix
 				//Open a new row
 				if(m_oCsDtl.IsLastPage && (dgCase.CurrentRowIndex >m_oCsDtl.DataSetCount && dgCase.CurrentRowIndex > (m_oCsDtl.m_iPageSize-1)))
 				{
-					DataView dtable = (DataView) dgCase.DataSource;
+					DataView dvCase = (DataView) dgCase.DataSource;
 					// More rows than a page means the grid has already added a blank line for the
 					// new entry. That row is dropped before saving so it is not sent.
-					if(dtable.Table.Rows.Count > m_oCsDtl.m_iPageSize)
+					if(dvCase.Table.Rows.Count > m_oCsDtl.m_iPageSize)
 					{
 						// The handler is detached while that row is deleted, because the delete
 						// moves the current cell and would raise this event again inside itself.
 						this.dgCase.CurrentCellChanged -= new System.EventHandler(this.dgCase_CurrentCellChanged);
-						dtable.Table.Rows[dtable.Table.Rows.Count-1].Delete();
+						dvCase.Table.Rows[dvCase.Table.Rows.Count-1].Delete();
 						this.dgCase.CurrentCellChanged += new System.EventHandler(this.dgCase_CurrentCellChanged);
 					}		
 					if(m_oCsDtl.ViewController.ValidateData("CaseDetail"))
@@ -2253,15 +2250,15 @@ namespace DorraTix
 				//Open a new row
 				if(m_oEchDtl.IsLastPage && (dgEach.CurrentRowIndex > m_oEchDtl.DataSetCount && dgEach.CurrentRowIndex > (m_oEchDtl.m_iPageSize-1)))
 				{
-					DataView dtable = (DataView) dgEach.DataSource;
+					DataView dvEach = (DataView) dgEach.DataSource;
 					// More rows than a page means the grid has already added a blank line. It is
 					// dropped before saving.
-					if(dtable.Table.Rows.Count > m_oEchDtl.m_iPageSize)
+					if(dvEach.Table.Rows.Count > m_oEchDtl.m_iPageSize)
 					{
 						// The handler is detached during the delete, since moving the current cell
 						// would otherwise re-enter it.
 						this.dgEach.CurrentCellChanged -= new System.EventHandler(this.dgEach_CurrentCellChanged);
-						dtable.Table.Rows[dtable.Table.Rows.Count-1].Delete();
+						dvEach.Table.Rows[dvEach.Table.Rows.Count-1].Delete();
 						this.dgEach.CurrentCellChanged += new System.EventHandler(this.dgEach_CurrentCellChanged);
 					}		
 					if(m_oEchDtl.ViewController.ValidateData("EachDetail"))
@@ -2343,47 +2340,47 @@ namespace DorraTix
 					// rows, Next and Last are disabled. With exactly 20 rows they stay enabled,
 					// even if nothing follows.
 					case "First":
-						((Button)i_oButton[0]).Enabled = false;
-						((Button)i_oButton[1]).Enabled = false;
+						i_oButton[0].Enabled = false;
+						i_oButton[1].Enabled = false;
 						//If we have less records than the page size then disable
 						//The next and last buttons
 						if(i_oObject.GetDataSet().Tables[0].Rows.Count<i_oObject.m_iPageSize)
 						{
-							((Button)i_oButton[2]).Enabled = false;
-							((Button)i_oButton[3]).Enabled = false;
+							i_oButton[2].Enabled = false;
+							i_oButton[3].Enabled = false;
 						}
 						else
 						{
-							((Button)i_oButton[2]).Enabled = true;
-							((Button)i_oButton[3]).Enabled = true;
+							i_oButton[2].Enabled = true;
+							i_oButton[3].Enabled = true;
 						}
 						break;
 					// Prev leaves First and Prev as they were and only re-enables Next and Last.
 					case "Prev":
-						((Button)i_oButton[2]).Enabled = true;
-						((Button)i_oButton[3]).Enabled = true;
+						i_oButton[2].Enabled = true;
+						i_oButton[3].Enabled = true;
 						break;
 					case "Next":
-						((Button)i_oButton[1]).Enabled = true;
-						((Button)i_oButton[0]).Enabled = true;
+						i_oButton[1].Enabled = true;
+						i_oButton[0].Enabled = true;
 						//If we have less records than the page size then disable
 						//The next and last buttons
 						if(i_oObject.GetDataSet().Tables[0].Rows.Count<i_oObject.m_iPageSize)
 						{
-							((Button)i_oButton[2]).Enabled = false;
-							((Button)i_oButton[3]).Enabled = false;
+							i_oButton[2].Enabled = false;
+							i_oButton[3].Enabled = false;
 						}
 						else
 						{
-							((Button)i_oButton[2]).Enabled = true;
-							((Button)i_oButton[3]).Enabled = true;
+							i_oButton[2].Enabled = true;
+							i_oButton[3].Enabled = true;
 						}
 						break;
 					case "Last":
-						((Button)i_oButton[0]).Enabled = true;
-						((Button)i_oButton[1]).Enabled = true;
-						((Button)i_oButton[2]).Enabled = false;
-						((Button)i_oButton[3]).Enabled = false;
+						i_oButton[0].Enabled = true;
+						i_oButton[1].Enabled = true;
+						i_oButton[2].Enabled = false;
+						i_oButton[3].Enabled = false;
 						break;
 				}
 			}
@@ -2446,7 +2443,7 @@ namespace DorraTix
 		{
 			try
 			{
-				ArrayList rowId=new ArrayList();
+				ArrayList alRowIdx=new ArrayList();
 				int icnt = 0;
 				//Added for slight variation b/w currentrowindex and databased row count
 				if(i_oDG.CurrentRowIndex != i_oBT.GetDataSet().Tables[0].Rows.Count)
@@ -2460,7 +2457,7 @@ namespace DorraTix
 							icnt++;
 							if(!i_oBT.GetDataSet().Tables[0].Rows[i].IsNull("Id"))
 							{
-								rowId.Add(i);
+								alRowIdx.Add(i);
 							}
 							else
 							{
@@ -2469,7 +2466,7 @@ namespace DorraTix
 								if(i_bRaiseMessage)
 									MessageBox.Show(I18N.getString("lblUnsvdRecSlctd"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 								else
-									rowId.Add(i);
+									alRowIdx.Add(i);
 							}
 						}
 						else
@@ -2479,8 +2476,8 @@ namespace DorraTix
 						}
 					}
 				}
-				if(rowId.Count>0)
-					return rowId;
+				if(alRowIdx.Count>0)
+					return alRowIdx;
 				else
 					return null;
 			}
@@ -2715,7 +2712,7 @@ namespace DorraTix
 					//disable Zooming
 					if(m_oCsDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"] != System.DBNull.Value)
 					{
-						if(Convert.ToInt32(m_oCsDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"]) != 5)
+						if(Convert.ToInt32(m_oCsDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"]) != (int)global::DorraTix.Container.ContainerStatus.NEW)
 						{	
 							contextMenu1.MenuItems[0].Enabled=false;							
 							contextMenu1.MenuItems[1].Enabled=false;							
@@ -2724,8 +2721,7 @@ namespace DorraTix
 					}
 					if (oHti.Type == DataGrid.HitTestType.Cell)
 					{
-						int iCol = oHti.Column;
-						switch (iCol)
+						switch (oHti.Column)
 						{
 							// Column 4 is ParentId. Only there can a case be moved to another
 							// pallet.
@@ -2776,7 +2772,7 @@ namespace DorraTix
 					//disable Zooming
 					if(m_oEchDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"] != System.DBNull.Value)
 					{
-						if(Convert.ToInt32(m_oEchDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"]) != 5)
+						if(Convert.ToInt32(m_oEchDtl.GetDataSet().Tables[0].Rows[oHti.Row]["Status"]) != (int)global::DorraTix.Container.ContainerStatus.NEW)
 						{	
 							contextMenu1.MenuItems[0].Enabled=false;							
 							contextMenu1.MenuItems[1].Enabled=false;							
@@ -2785,8 +2781,7 @@ namespace DorraTix
 					}
 					if (oHti.Type == DataGrid.HitTestType.Cell)
 					{
-						int iCol = oHti.Column;
-						switch (iCol)
+						switch (oHti.Column)
 						{
 							// At pallet level column 4 is ParentId, where an each can be moved to
 							// another pallet.
@@ -2834,28 +2829,28 @@ namespace DorraTix
 					{
 						// Only rows not yet saved (null Status) or with Status 5 can be moved.
 						if(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["Status"] == System.DBNull.Value ||
-							Convert.ToInt32(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["Status"]) == 5)
+							Convert.ToInt32(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 						{
-							PalletDetail oCaseDetailZm = new PalletDetail();
+							PalletDetail oPalletDetail = new PalletDetail();
 
-							oCaseDetailZm.DataController = DataController;
+							oPalletDetail.DataController = DataController;
 							Zoom oZoom = new Zoom();
 							// PrePendFilter opens an <l> group joined by "and", and AppendFilter
 							// closes it with </l>, so the two strings only work as a pair. The
 							// added condition leaves out pallets with status 20.
-							oCaseDetailZm.AppendFilter = "<c><n>ContainerDetailTO.Status</n><op>ne</op><v>"+20+"</v></c></l>";
-							oCaseDetailZm.PrePendFilter = "<l><op>and</op>";
-							oCaseDetailZm.ShowAtOrderLevel=true;//Shows all the pallets that allows pallets that do not have cases
-							oCaseDetailZm.OrderId = m_oCsDtl.OrderId;
+							oPalletDetail.AppendFilter = "<c><n>ContainerDetailTO.Status</n><op>ne</op><v>"+20+"</v></c></l>";
+							oPalletDetail.PrePendFilter = "<l><op>and</op>";
+							oPalletDetail.ShowAtOrderLevel=true;//Shows all the pallets that allows pallets that do not have cases
+							oPalletDetail.OrderId = m_oCsDtl.OrderId;
 
 							oZoom.SetLabel(I18N.getString("lblId1")+" "+I18N.getString("lblColon"),I18N.getString("lblPallet")+I18N.getString("lblS"));
-							oZoom.ZoomObject = oCaseDetailZm;
+							oZoom.ZoomObject = oPalletDetail;
 							oZoom.ShowDialog();
 							// ParentId stays -1 when the lookup closes without a choice. Only a
 							// chosen pallet is written into the row.
-							if(oCaseDetailZm.ParentId != -1)
+							if(oPalletDetail.ParentId != -1)
 							{
-								m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["ParentId"] = oCaseDetailZm.ParentId;
+								m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["ParentId"] = oPalletDetail.ParentId;
 								// A row that fails validation keeps the new ParentId in the data
 								// set, unsaved.
 								if(m_oCsDtl.Validate())
@@ -2877,28 +2872,26 @@ namespace DorraTix
 					ViewController.RemoveFocusFromGrid(null,"ToolBar");
 					if(m_oEchDtl.GetDataSet().Tables[0].Rows.Count==0)
 						return;
-					if(m_oEchDtl.GetDataSet().Tables[0].Rows.Count==0)
-						return;
 					if(dgEach.CurrentCell.RowNumber <= m_oEchDtl.GetDataSet().Tables[0].Rows.Count-1)
 					{
 						if(m_oEchDtl.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["Status"] == System.DBNull.Value ||
-							Convert.ToInt32(m_oEchDtl.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["Status"]) == 5)
+							Convert.ToInt32(m_oEchDtl.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 						{
-							PalletDetail oEachDetailZm = new PalletDetail();
-							oEachDetailZm.DataController = DataController;
-							oEachDetailZm.ShowAtOrderLevel=true;
-							oEachDetailZm.AppendFilter = "<c><n>ContainerDetailTO.Status</n><op>ne</op><v>"+20+"</v></c></l>";
-							oEachDetailZm.PrePendFilter = "<l><op>and</op>";
-							oEachDetailZm.OrderId = m_oEchDtl.OrderId;
+							PalletDetail oPalletDetail = new PalletDetail();
+							oPalletDetail.DataController = DataController;
+							oPalletDetail.ShowAtOrderLevel=true;
+							oPalletDetail.AppendFilter = "<c><n>ContainerDetailTO.Status</n><op>ne</op><v>"+20+"</v></c></l>";
+							oPalletDetail.PrePendFilter = "<l><op>and</op>";
+							oPalletDetail.OrderId = m_oEchDtl.OrderId;
 							Zoom oZoom = new Zoom();
-							oZoom.ZoomObject = oEachDetailZm;						
+							oZoom.ZoomObject = oPalletDetail;						
 							oZoom.SetLabel(I18N.getString("lblId1")+" "+I18N.getString("lblColon"),I18N.getString("lblPallet")+I18N.getString("lblS"));
 							oZoom.ShowDialog();
 							// -1 means no pallet was picked in the lookup, and the row is left
 							// unchanged.
-							if(oEachDetailZm.ParentId != -1)
+							if(oPalletDetail.ParentId != -1)
 							{
-								m_oEchDtl.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["ParentId"] = oEachDetailZm.ParentId;
+								m_oEchDtl.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["ParentId"] = oPalletDetail.ParentId;
 								if(m_oEchDtl.Validate())
 								{
 									m_oEchDtl.Save();
