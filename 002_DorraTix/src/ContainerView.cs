@@ -268,9 +268,9 @@ namespace DorraTix
             this.dgPallet.Size = new System.Drawing.Size( 900, 251 );
             this.dgPallet.TabIndex = 0;
             this.dgPallet.Resize += new System.EventHandler( this.datagrid_Resize );
-            this.dgPallet.MouseDown += new System.Windows.Forms.MouseEventHandler( this.dgPallet_MouseDown );
-            this.dgPallet.DataSourceChanged += new System.EventHandler( this.dgPallet_DataSourceChanged );
-            this.dgPallet.DoubleClick += new System.EventHandler( this.dgCase_DoubleClick );
+            this.dgPallet.MouseDown += new System.Windows.Forms.MouseEventHandler( this.datagrid_MouseDown );
+            this.dgPallet.DataSourceChanged += new System.EventHandler( this.datagrid_DataSourceChanged );
+            this.dgPallet.DoubleClick += new System.EventHandler( this.datagrid_DoubleClick );
             // 
             // pnlPalletButtons
             // 
@@ -361,9 +361,9 @@ namespace DorraTix
             this.dgCase.Size = new System.Drawing.Size( 900, 243 );
             this.dgCase.TabIndex = 0;
             this.dgCase.Resize += new System.EventHandler( this.datagrid_Resize );
-            this.dgCase.MouseDown += new System.Windows.Forms.MouseEventHandler( this.dgPallet_MouseDown );
-            this.dgCase.DataSourceChanged += new System.EventHandler( this.dgPallet_DataSourceChanged );
-            this.dgCase.DoubleClick += new System.EventHandler( this.dgCase_DoubleClick );
+            this.dgCase.MouseDown += new System.Windows.Forms.MouseEventHandler( this.datagrid_MouseDown );
+            this.dgCase.DataSourceChanged += new System.EventHandler( this.datagrid_DataSourceChanged );
+            this.dgCase.DoubleClick += new System.EventHandler( this.datagrid_DoubleClick );
             // 
             // pnlCaseButtons
             // 
@@ -454,7 +454,7 @@ namespace DorraTix
             this.dgEach.Size = new System.Drawing.Size( 900, 243 );
             this.dgEach.TabIndex = 0;
             this.dgEach.Resize += new System.EventHandler( this.datagrid_Resize );
-            this.dgEach.DataSourceChanged += new System.EventHandler( this.dgPallet_DataSourceChanged );
+            this.dgEach.DataSourceChanged += new System.EventHandler( this.datagrid_DataSourceChanged );
             // 
             // pnlEachButtons
             // 
@@ -769,7 +769,7 @@ namespace DorraTix
             {
                 // A new AllContainers replaces the old one, so paging restarts at the first page.
                 // Errors are shown and logged here and never reach the caller.
-                m_oPallet = new AllContainers(5);
+                m_oPallet = new AllContainers((int)CONTAINERTYPE.PALLET);
                 m_oPallet.DataController = m_oDataController;
                 m_oPallet.GetFirstPage();
 
@@ -1013,8 +1013,8 @@ namespace DorraTix
                     // Commission needs an RFID order (RFIDOrder 1) whose Status is neither 20 nor
                     // 25. Only the first selected row is used. When the check fails, lId stays -1
                     // and the method returns after the message.
-                    if (Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) != 20
-                        && Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) != 25
+                    if (Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) != ContainerDetailStatus.Verified
+                        && Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) != ContainerDetailStatus.Closed
                         && Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["RFIDOrder"]) == 1)
                     {
                         lId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[iCurrentRow]["Id"]);
@@ -1148,8 +1148,8 @@ namespace DorraTix
                     int iCurrentRow = Convert.ToInt32(alSelectedRows[0]);
                     // Print accepts only RFID orders whose Status is 10 or 15, the same rule that
                     // gates Validate.
-                    if ((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == 10
-                        || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == 15)
+                    if ((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == ContainerDetailStatus.Commissioned
+                        || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == ContainerDetailStatus.Printed)
                         && (Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["RFIDOrder"]) == 1))
                     {
                         lId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Id"]);
@@ -1212,8 +1212,8 @@ namespace DorraTix
                 if ((alSelectedRows != null) && (alSelectedRows.Count > 0))
                 {
                     int iCurrentRow = Convert.ToInt32(alSelectedRows[0]);
-                    if ((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == 10
-                        || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == 15)
+                    if ((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == ContainerDetailStatus.Commissioned
+                        || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Status"]) == ContainerDetailStatus.Printed)
                         && (Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["RFIDOrder"]) == 1))
                     {
                         lContainerId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[iCurrentRow]["Id"]);
@@ -1348,11 +1348,9 @@ namespace DorraTix
                         }
                         else
                         {
-                            {
-                                MessageBox.Show(I18N.getString("lblSlctOneRec"),
-                                    I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                return new ArrayList();
-                            }
+                            MessageBox.Show(I18N.getString("lblSlctOneRec"),
+                                I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            return new ArrayList();
                         }
                     }
                 }
@@ -1923,8 +1921,7 @@ namespace DorraTix
                 this.btnEachPrev.Image = System.Drawing.Image.FromFile(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "prev-en.GIF");
                 this.btnEachNext.Image = System.Drawing.Image.FromFile(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "next-en.GIF");
                 this.btnEachLast.Image = System.Drawing.Image.FromFile(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "last-en.GIF");
-                System.Drawing.Icon oIcon = new System.Drawing.Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
-                this.Icon = oIcon;
+                this.Icon = new System.Drawing.Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
 
                 this.mainMenu1.MenuItems[1].Text = I18N.getString("lblHelp");
                 this.mainMenu1.MenuItems[1].MenuItems[0].Text = I18N.getString("lblHelp");
@@ -1969,93 +1966,93 @@ namespace DorraTix
                 if (dgCurrent.TableStyles.Count > 0)
                     dgCurrent.TableStyles.Clear();
 
-                DataGridTableStyle ts1 = new DataGridTableStyle();
+                DataGridTableStyle ts = new DataGridTableStyle();
 
-                ts1.HeaderBackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
+                ts.HeaderBackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ActiveBorder);
                 // Sorting stays off so grid row numbers keep matching Tables[0] row positions,
                 // which GetSlctdRows and the action methods rely on.
-                ts1.AllowSorting = false;
-                ts1.GridLineColor = System.Drawing.Color.DarkGray;
+                ts.AllowSorting = false;
+                ts.GridLineColor = System.Drawing.Color.DarkGray;
                 // The style applies only when this name matches the name of the table behind the
                 // bound view. Otherwise the grid shows its default columns.
-                ts1.MappingName = "ContainerDetail";
-                DataGridTextBoxColumn aColumn = new DataGridPartialColoredTextBoxColumn();
-                aColumn.HeaderText = I18N.getString("lblORDERNUMBER");
-                aColumn.MappingName = "ORDERNUMBER";
-                aColumn.Width = 125;
-                aColumn.NullText = "";
-                aColumn.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn);
+                ts.MappingName = "ContainerDetail";
+                DataGridTextBoxColumn orderNumberColumn = new DataGridPartialColoredTextBoxColumn();
+                orderNumberColumn.HeaderText = I18N.getString("lblORDERNUMBER");
+                orderNumberColumn.MappingName = "ORDERNUMBER";
+                orderNumberColumn.Width = 125;
+                orderNumberColumn.NullText = "";
+                orderNumberColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(orderNumberColumn);
 
-                DataGridTextBoxColumn aColumn4 = new DataGridPartialColoredTextBoxColumn();
-                aColumn4.HeaderText = I18N.getString("lblORDERLINENUMBER");
-                aColumn4.MappingName = "ORDERLINENUMBER";
-                aColumn4.Width = 75;
-                aColumn4.NullText = "";
-                aColumn4.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn4);
+                DataGridTextBoxColumn orderLineNumberColumn = new DataGridPartialColoredTextBoxColumn();
+                orderLineNumberColumn.HeaderText = I18N.getString("lblORDERLINENUMBER");
+                orderLineNumberColumn.MappingName = "ORDERLINENUMBER";
+                orderLineNumberColumn.Width = 75;
+                orderLineNumberColumn.NullText = "";
+                orderLineNumberColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(orderLineNumberColumn);
 
-                DataGridTextBoxColumn aColumn3 = new DataGridPartialColoredTextBoxColumn();
-                aColumn3.HeaderText = I18N.getString("lblId");
-                aColumn3.MappingName = "Id";
-                aColumn3.Width = 75;
-                aColumn3.NullText = "";
-                aColumn3.Alignment = HorizontalAlignment.Right;
-                ts1.GridColumnStyles.Add(aColumn3);
+                DataGridTextBoxColumn idColumn = new DataGridPartialColoredTextBoxColumn();
+                idColumn.HeaderText = I18N.getString("lblId");
+                idColumn.MappingName = "Id";
+                idColumn.Width = 75;
+                idColumn.NullText = "";
+                idColumn.Alignment = HorizontalAlignment.Right;
+                ts.GridColumnStyles.Add(idColumn);
 
-                DataGridTextBoxColumn aColumn2 = new DataGridPartialColoredTextBoxColumn();
-                aColumn2.HeaderText = I18N.getString("lblCONTAINERID");
-                aColumn2.MappingName = "BackendContainerId";
-                aColumn2.Width = 125;
-                aColumn2.NullText = "";
-                aColumn2.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn2);
+                DataGridTextBoxColumn containerIdColumn = new DataGridPartialColoredTextBoxColumn();
+                containerIdColumn.HeaderText = I18N.getString("lblCONTAINERID");
+                containerIdColumn.MappingName = "BackendContainerId";
+                containerIdColumn.Width = 125;
+                containerIdColumn.NullText = "";
+                containerIdColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(containerIdColumn);
 
-                DataGridTextBoxColumn aColumnAsgt = new DataGridPartialColoredTextBoxColumn();
-                aColumnAsgt.HeaderText = I18N.getString("lblEPCCONTAINERID");
-                aColumnAsgt.MappingName = "HumanReadableTag";
-                aColumnAsgt.Width = 125;
-                aColumnAsgt.NullText = "";
-                aColumnAsgt.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumnAsgt);
+                DataGridTextBoxColumn epcContainerIdColumn = new DataGridPartialColoredTextBoxColumn();
+                epcContainerIdColumn.HeaderText = I18N.getString("lblEPCCONTAINERID");
+                epcContainerIdColumn.MappingName = "HumanReadableTag";
+                epcContainerIdColumn.Width = 125;
+                epcContainerIdColumn.NullText = "";
+                epcContainerIdColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(epcContainerIdColumn);
 
 
-                DataGridTextBoxColumn aColumn1 = new DataGridPartialColoredTextBoxColumn();
-                aColumn1.HeaderText = I18N.getString("lblQUANTITY");
-                aColumn1.MappingName = "Quantity";
-                aColumn1.Width = 75;
-                aColumn1.NullText = "";
-                aColumn1.Alignment = HorizontalAlignment.Right;
-                ts1.GridColumnStyles.Add(aColumn1);
+                DataGridTextBoxColumn quantityColumn = new DataGridPartialColoredTextBoxColumn();
+                quantityColumn.HeaderText = I18N.getString("lblQUANTITY");
+                quantityColumn.MappingName = "Quantity";
+                quantityColumn.Width = 75;
+                quantityColumn.NullText = "";
+                quantityColumn.Alignment = HorizontalAlignment.Right;
+                ts.GridColumnStyles.Add(quantityColumn);
 
-                DataGridColumnStyle aColumn5 = new DataGridPartialColoredTextBoxColumn();
-                aColumn5.HeaderText = I18N.getString("lblCOMPANYNAME");
-                aColumn5.MappingName = "COMPANYName";
-                aColumn5.Width = 100;
-                aColumn5.NullText = "";
-                aColumn5.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn5);
+                DataGridColumnStyle companyNameColumn = new DataGridPartialColoredTextBoxColumn();
+                companyNameColumn.HeaderText = I18N.getString("lblCOMPANYNAME");
+                companyNameColumn.MappingName = "COMPANYName";
+                companyNameColumn.Width = 100;
+                companyNameColumn.NullText = "";
+                companyNameColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(companyNameColumn);
 
-                DataGridColumnStyle aColumn6 = new DataGridPartialColoredTextBoxColumn();
-                aColumn6.HeaderText = I18N.getString("lblPRODUCTNAME");
-                aColumn6.MappingName = "PRODUCTname";
-                aColumn6.NullText = "";
-                aColumn6.Width = 100;
-                aColumn6.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn6);
+                DataGridColumnStyle productNameColumn = new DataGridPartialColoredTextBoxColumn();
+                productNameColumn.HeaderText = I18N.getString("lblPRODUCTNAME");
+                productNameColumn.MappingName = "PRODUCTname";
+                productNameColumn.NullText = "";
+                productNameColumn.Width = 100;
+                productNameColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(productNameColumn);
 
                 // This is the last column, the one datagrid_Resize stretches or shrinks to fill
                 // the grid.
-                DataGridColumnStyle aColumn7 = new DataGridColoredTextBoxColumn();
-                aColumn7.HeaderText = I18N.getString("lblLINESTATUS");
-                aColumn7.Width = 75;
-                aColumn7.MappingName = "RecordSTATUS";
+                DataGridColumnStyle lineStatusColumn = new DataGridColoredTextBoxColumn();
+                lineStatusColumn.HeaderText = I18N.getString("lblLINESTATUS");
+                lineStatusColumn.Width = 75;
+                lineStatusColumn.MappingName = "RecordSTATUS";
                 // A null status shows the lblNotSaved text instead of a blank cell.
-                aColumn7.NullText = I18N.getString("lblNotSaved");
-                aColumn7.Alignment = HorizontalAlignment.Left;
-                ts1.GridColumnStyles.Add(aColumn7);
+                lineStatusColumn.NullText = I18N.getString("lblNotSaved");
+                lineStatusColumn.Alignment = HorizontalAlignment.Left;
+                ts.GridColumnStyles.Add(lineStatusColumn);
 
-                dgCurrent.TableStyles.Add(ts1);
+                dgCurrent.TableStyles.Add(ts);
             }
             catch
             {
@@ -2067,7 +2064,7 @@ namespace DorraTix
 
         #region Events
 
-        private void dgPallet_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void datagrid_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             m_oClickPoint = new Point(e.X, e.Y);
         }
@@ -2076,7 +2073,7 @@ namespace DorraTix
         /// Styles go to the active tab's grid while the resize uses the sender. These are the same
         /// grid because data is only loaded into the selected tab's grid.
         /// </summary>
-        private void dgPallet_DataSourceChanged(object sender, System.EventArgs e)
+        private void datagrid_DataSourceChanged(object sender, System.EventArgs e)
         {
             try
             {
@@ -2113,7 +2110,7 @@ namespace DorraTix
                 if (dg != null)
                 {
                     int iGridColumnsWidth;
-                    if ((iGridColumnsWidth = GetCsDtlGridColumnWidth(dg)) != -1)
+                    if ((iGridColumnsWidth = GetGridColumnWidth(dg)) != -1)
                     {
                         int iCurrentDGWidth = dg.ClientSize.Width;
 
@@ -2155,20 +2152,20 @@ namespace DorraTix
             }
         }
 
-        private int GetCsDtlGridColumnWidth(DataGrid i_oSender)
+        private int GetGridColumnWidth(DataGrid i_oGrid)
         {
             try
             {
                 // -1 tells datagrid_Resize that no styled columns exist yet, so no width is
                 // changed.
-                if (i_oSender.TableStyles.Count <= 0)
+                if (i_oGrid.TableStyles.Count <= 0)
                     return -1;
 
-                if (i_oSender.TableStyles[0].GridColumnStyles.Count == 0)
+                if (i_oGrid.TableStyles[0].GridColumnStyles.Count == 0)
                     return -1;
 
                 int iWidth = 0;
-                foreach (DataGridColumnStyle column in i_oSender.TableStyles[0].GridColumnStyles)
+                foreach (DataGridColumnStyle column in i_oGrid.TableStyles[0].GridColumnStyles)
                     iWidth += column.Width;
 
                 return iWidth + OFFSET_GRID;
@@ -2192,7 +2189,7 @@ namespace DorraTix
         /// <summary>
         /// Wired to the pallet and case grids only; the each grid has no double-click handler.
         /// </summary>
-        private void dgCase_DoubleClick(object sender, System.EventArgs e)
+        private void datagrid_DoubleClick(object sender, System.EventArgs e)
         {
             try
             {
@@ -2311,7 +2308,7 @@ namespace DorraTix
         private void btnFindOrdr_Click(object sender, System.EventArgs e)
         {
             string sPageAction = null;
-            string sPageActionOld = null;
+            string sLevelName = null;
             DataGrid dgCurrent = null;
             BaseType oBT = null;
             try
@@ -2335,16 +2332,16 @@ namespace DorraTix
                 switch (this.tabControlCntVw.SelectedIndex)
                 {
                     case 0: DisplayPallet();
-                        sPageActionOld = "Pallet";
+                        sLevelName = "Pallet";
                         break;
                     case 1: DisplayCase();
-                        sPageActionOld = "Case";
+                        sLevelName = "Case";
                         break;
                     case 2: DisplayEach();
-                        sPageActionOld = "Each";
+                        sLevelName = "Each";
                         break;
                 }
-                DisableEnableBtns(sPageActionOld, sPageAction);
+                DisableEnableBtns(sLevelName, sPageAction);
             }
             catch (System.Web.Services.Protocols.SoapException sex)
             {

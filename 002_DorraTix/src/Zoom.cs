@@ -215,7 +215,7 @@ namespace DorraTix
 			this.btnCancel.Location = new System.Drawing.Point(184, 392);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.TabIndex = 2;
-			this.btnCancel.Click += new System.EventHandler(this.button3_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// dataGrid1
 			// 
@@ -628,7 +628,7 @@ namespace DorraTix
 			}
 		}
 
-		private void button3_Click(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
