@@ -21,7 +21,7 @@ namespace TalneVio
         }
 
         public void EncodeTag(string i_sEncodingType, long i_lQuantity, string i_sCompanyPrefix, int i_iCompanyPrefixIndex,
-            string i_sItemReference, string i_sSerialNumber, int i_lContainerType)
+            string i_sItemReference, string i_sSerialNumber, int i_iContainerType)
         {
             SgtinFilter sgtFilter = SgtinFilter.Item;
             SsccFilter ssccFilter = SsccFilter.FullTag;
@@ -33,7 +33,7 @@ namespace TalneVio
             {
                 case "SGTIN96": case "SGTIN64":
                     // Container types other than 5, 10 and 15 keep the Item filter set above.
-                    switch (i_lContainerType)
+                    switch (i_iContainerType)
                     {
                         case 5:
                             sgtFilter = SgtinFilter.Item;
@@ -70,54 +70,54 @@ namespace TalneVio
         {
             long lSerialNumber = Convert.ToInt64(i_sSerialNumber);
 
-            Sgtin96BitTag csgtTag = null;
+            Sgtin96BitTag oSgtinTag = null;
             long iCheckDigit;
-            string strSSCC;
+            string sGtin;
             // The first digit of the item reference goes in front of the company prefix and the
             // rest follows it. For example, item reference "012345" and prefix "0614141" give "0"
             // + "0614141" + "12345".
-            strSSCC = i_sItemReference.Substring(0, 1) + i_sCompanyPrefix + i_sItemReference.Substring(1);
+            sGtin = i_sItemReference.Substring(0, 1) + i_sCompanyPrefix + i_sItemReference.Substring(1);
             // Only the serial number changes inside the loop, so the check digit is computed once.
             // It covers the prefix and item reference only.
-            iCheckDigit = GetCheckDigit(strSSCC);
+            iCheckDigit = GetCheckDigit(sGtin);
             for (var i = 0; i < i_lQuantity; i++)
             {
-                csgtTag = new Sgtin96BitTag(iFilter, i_sCompanyPrefix, i_sItemReference, lSerialNumber + i);
-                m_asHexadecimalTag[i] = csgtTag.ToHex();
+                oSgtinTag = new Sgtin96BitTag(iFilter, i_sCompanyPrefix, i_sItemReference, lSerialNumber + i);
+                m_asHexadecimalTag[i] = oSgtinTag.ToHex();
                 // The serial number comes after the check digit and takes no part in it.
-                m_asHumanReadableTag[i] = strSSCC + iCheckDigit.ToString() + Convert.ToString(lSerialNumber + i);
-                csgtTag = null;
+                m_asHumanReadableTag[i] = sGtin + iCheckDigit.ToString() + Convert.ToString(lSerialNumber + i);
+                oSgtinTag = null;
             }
         }
         private void CreateSGTIN64Tags(long i_lQuantity, int i_iCompanyPrefixIndex, string i_sCompanyPrefix, string i_sItemReference, string i_sSerialNumber, SgtinFilter iFilter)
         {
             long lSerialNumber = Convert.ToInt64(i_sSerialNumber);
             long iCheckDigit;
-            string sSSCC;
-            Sgtin64BitTag csgtTag = null;
+            string sGtin;
+            Sgtin64BitTag oSgtinTag = null;
 
-            sSSCC = i_sItemReference.Substring(0, 1) + i_sCompanyPrefix + i_sItemReference.Substring(1);
-            iCheckDigit = GetCheckDigit(sSSCC);
+            sGtin = i_sItemReference.Substring(0, 1) + i_sCompanyPrefix + i_sItemReference.Substring(1);
+            iCheckDigit = GetCheckDigit(sGtin);
             for (var i = 0; i < i_lQuantity; i++)
             {
                 // The 64-bit tag takes the company prefix index. The human-readable text still
                 // uses the prefix string.
-                csgtTag = new Sgtin64BitTag(iFilter, i_iCompanyPrefixIndex, i_sItemReference, lSerialNumber + i);
-                m_asHexadecimalTag[i] = csgtTag.ToHex();
-                m_asHumanReadableTag[i] = sSSCC + iCheckDigit.ToString() + Convert.ToString(lSerialNumber + i);
-                csgtTag = null;
+                oSgtinTag = new Sgtin64BitTag(iFilter, i_iCompanyPrefixIndex, i_sItemReference, lSerialNumber + i);
+                m_asHexadecimalTag[i] = oSgtinTag.ToHex();
+                m_asHumanReadableTag[i] = sGtin + iCheckDigit.ToString() + Convert.ToString(lSerialNumber + i);
+                oSgtinTag = null;
             }
         }
         private void CreateSSCC96Tags(long i_lQuantity, string i_sCompanyPrefix, string i_sSerialNumber,
             SsccFilter iFilter)
         {
 
-            Sscc96BitTag ccscTag = null;
+            Sscc96BitTag oSsccTag = null;
 
             for (var i = 0; i < i_lQuantity; i++)
             {
-                ccscTag = new Sscc96BitTag(iFilter, i_sCompanyPrefix, i_sSerialNumber);
-                m_asHexadecimalTag[i] = ccscTag.ToHex();
+                oSsccTag = new Sscc96BitTag(iFilter, i_sCompanyPrefix, i_sSerialNumber);
+                m_asHexadecimalTag[i] = oSsccTag.ToHex();
 
                 // The serial reference changes on each pass, so the check digit must be recomputed
                 // here.
@@ -129,18 +129,18 @@ namespace TalneVio
                 // fixed width in the tag and the text.
                 i_sSerialNumber = GetNextSerialReference(i_sSerialNumber, 1);
 
-                ccscTag = null;
+                oSsccTag = null;
             }
         }
         private void CreateSSCC64Tags(long i_lQuantity, int i_iCompanyPrefixIndex, string i_sCompanyPrefix, string i_sSerialNumber, SsccFilter iFilter)
         {
 
-            Sscc64BitTag ccscTag = null;
+            Sscc64BitTag oSsccTag = null;
 
             for (var i = 0; i < i_lQuantity; i++)
             {
-                ccscTag = new Sscc64BitTag(iFilter, i_iCompanyPrefixIndex, i_sSerialNumber);
-                m_asHexadecimalTag[i] = ccscTag.ToHex();
+                oSsccTag = new Sscc64BitTag(iFilter, i_iCompanyPrefixIndex, i_sSerialNumber);
+                m_asHexadecimalTag[i] = oSsccTag.ToHex();
 
                 var strSSCC = i_sSerialNumber.Substring(0, 1) + i_sCompanyPrefix + i_sSerialNumber.Substring(1);
                 var iCheckDigit = GetCheckDigit(strSSCC);
@@ -148,7 +148,7 @@ namespace TalneVio
                 m_asHumanReadableTag[i] = strSSCC + iCheckDigit.ToString();
                 i_sSerialNumber = GetNextSerialReference(i_sSerialNumber, 1);
 
-                ccscTag = null;
+                oSsccTag = null;
             }
         }
 
@@ -159,7 +159,7 @@ namespace TalneVio
         /// </summary>
         private string GetNextSerialReference(string i_sSerialReference, long i_lQuantity)
         {
-            var iDifferentInZones = 0;
+            var iMissingZeros = 0;
             string strNextReference = "";
             long lNextReference = 0;
 
@@ -167,11 +167,11 @@ namespace TalneVio
             lNextReference = lNextReference + i_lQuantity;
             strNextReference = lNextReference.ToString();
 
-            iDifferentInZones = strNextReference.Length;
-            if (iDifferentInZones < i_sSerialReference.Length)
+            iMissingZeros = strNextReference.Length;
+            if (iMissingZeros < i_sSerialReference.Length)
             {
-                iDifferentInZones = i_sSerialReference.Length - iDifferentInZones;
-                for (int o = 0; o < iDifferentInZones; o++)
+                iMissingZeros = i_sSerialReference.Length - iMissingZeros;
+                for (int i = 0; i < iMissingZeros; i++)
                     strNextReference = "0" + strNextReference;
             }
             return (strNextReference);

@@ -102,8 +102,7 @@ namespace DorraTix
 		{
 			// The icon file must exist under the startup folder; if it is missing, the Icon
 			// constructor throws and the dialog fails to load.
-			Icon oIcon = new Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
-			this.Icon = oIcon;
+			this.Icon = new Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
 			this.Text = I18N.getString("lblAboutUs");
 			this.btnOk.Text = I18N.getString("lblOk");
 			this.lblInfo.Text = I18N.getString("lblAboutUsContent");

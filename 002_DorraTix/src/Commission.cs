@@ -249,10 +249,9 @@ namespace DorraTix
 		{
 			try
 			{	
-				Icon ico			= new Icon(
+				this.Icon			= new Icon(
 										    Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + 
 											Path.DirectorySeparatorChar  +"RFID-16.ico");
-				this.Icon			= ico;
 
 				groupBox2.Text		= I18N.getString("lblEncodingType");
 				this.Text			= I18N.getString("lblCommission");

@@ -300,15 +300,15 @@ namespace DorraTix
 
         private void btnExplode_Click(object sender, System.EventArgs e)
         {
-            bool bExplosionLevel = false;
+            bool bByOrderLine = false;
             try
             {
-                // If neither Order nor Line is checked, bExplosionLevel stays false and the split
+                // If neither Order nor Line is checked, bByOrderLine stays false and the split
                 // is requested at order level.
                 if (this.optOrder.Checked)
                 {
                     if (this.OrderId != -1)
-                        bExplosionLevel = false;
+                        bByOrderLine = false;
                     else
                     {
                         MessageBox.Show("You have not selected any Order");
@@ -318,7 +318,7 @@ namespace DorraTix
                 else if (this.optLine.Checked)
                 {
                     if (this.OrderLineId != -1)
-                        bExplosionLevel = true;
+                        bByOrderLine = true;
                     else
                     {
                         MessageBox.Show("You have not selected any Order Line");
@@ -328,7 +328,7 @@ namespace DorraTix
 
                 // ExplosionType and Explode rethrow, so service and connection errors from the
                 // split are reported by the catches below.
-                this.ExplosionType(bExplosionLevel);
+                this.ExplosionType(bByOrderLine);
             }
             catch (SoapException se1)
             {
@@ -349,7 +349,7 @@ namespace DorraTix
                 ErrorLogger.LogException(ex);
             }
         }
-        private void ExplosionType(bool i_bExplosionLevel)
+        private void ExplosionType(bool i_bByOrderLine)
         {
             try
             {
@@ -377,7 +377,7 @@ namespace DorraTix
                     iExplosionType = 8;
 
                 if (iExplosionType != -1)
-                    Explode(i_bExplosionLevel, iExplosionType);
+                    Explode(i_bByOrderLine, iExplosionType);
                 else
                     MessageBox.Show(I18N.getString("lblSelectExplodeOption"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -387,7 +387,7 @@ namespace DorraTix
                 throw;
             }
         }
-        private void Explode(bool i_bExplosionLevel,int i_iExplosionType)
+        private void Explode(bool i_bByOrderLine,int i_iExplosionType)
         {
             try
             {
@@ -398,7 +398,7 @@ namespace DorraTix
                 // DataController must be set before the dialog is used. OrderId and OrderLineId
                 // are both sent whichever level is chosen.
                 strReturn = DataController.Explode(OrderId, OrderLineId,
-                        i_bExplosionLevel, i_iExplosionType);
+                        i_bByOrderLine, i_iExplosionType);
                 this.Cursor = Cursors.Default;
                 // A null return is the only success signal. Success is set before the form closes
                 // so the caller can read it afterwards.
@@ -470,12 +470,10 @@ namespace DorraTix
         {
             try
             {
-                System.Drawing.Icon Icon;
                 // The icon is loaded before any text. A missing icon file throws here, Load
                 // reports it, and the captions stay at their designer defaults.
-                Icon = new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar +
+                this.Icon = new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar +
                    "RFID-Icons" + System.IO.Path.DirectorySeparatorChar + "RFID-16.ico");
-                this.Icon = Icon;
 
                 this.Text = I18N.getString("lblExplode");
                 this.lblLevelsBy.Text = I18N.getString("lblLevelsBy");

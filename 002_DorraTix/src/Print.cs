@@ -64,13 +64,11 @@ namespace DorraTix
 		/// </summary>     
 		public DataSet GetPrinters()
 		{
-			DataSet oDs = null;
 			ListRequest oRequest = new ListRequest();
 			// No filter or order is set, so the request asks for every printer with only its Id
 			// and name.
 			oRequest.m_sSelection = "PrinterTO.Id,PrinterTO.PrinterName";
-			oDs = m_oDataController.GetData(oRequest);			
-			return oDs;
+			return m_oDataController.GetData(oRequest);
 		}
 			
 		/// <summary>
@@ -78,11 +76,9 @@ namespace DorraTix
 		/// </summary>     
 		public DataSet GetTemplates()
 		{
-			DataSet oDs = null;
 			ListRequest oRequest = new ListRequest();
 			oRequest.m_sSelection = "LabelTemplateTO.Id,LabelTemplateTO.Name";
-			oDs = m_oDataController.GetData(oRequest);			
-			return oDs;
+			return m_oDataController.GetData(oRequest);
 		}
 						
 		#endregion

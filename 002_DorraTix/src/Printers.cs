@@ -246,50 +246,50 @@ namespace DorraTix
         /// <summary>
         /// Summary description for CreatePrinterXml.
         /// </summary>
-        private string CreatePrinterXml(string[] i_sIds)
+        private string CreatePrinterXml(string[] i_asIds)
         {
             // Builds the print request XML. Index 0 is the printer and index 1 the template, so
             // fewer than two entries throws. The array length decides which key attributes are
             // written.
-            int i_iArrLength = 0;
+            int iArrLength = 0;
             System.Text.StringBuilder oSb = new System.Text.StringBuilder();
             System.Text.StringBuilder oPrinterXmlString = new System.Text.StringBuilder();
             oPrinterXmlString.Append("<Print><PrinterName>");
-            oPrinterXmlString.Append(i_sIds[0]); //PrinterName
+            oPrinterXmlString.Append(i_asIds[0]); //PrinterName
             oPrinterXmlString.Append("</PrinterName>");
             oPrinterXmlString.Append("<TemplateName>");
-            oPrinterXmlString.Append(i_sIds[1]); //TemplateName
+            oPrinterXmlString.Append(i_asIds[1]); //TemplateName
             oPrinterXmlString.Append("</TemplateName>");
             oPrinterXmlString.Append("<Keys ");
-            i_iArrLength = i_sIds.Length;
+            iArrLength = i_asIds.Length;
             // A length of 3, 4 or 5 adds OrderId, then OrderLineId, then ContainerId, in that
             // order. Any other length leaves Keys with no attributes. For example, {"P1","T1","7"}
             // gives <Print><PrinterName>P1</PrinterName><TemplateName>T1</TemplateName><Keys
             // OrderId="7"></Keys></Print>.
-            switch (i_iArrLength)
+            switch (iArrLength)
             {
                 case 3:
                     oPrinterXmlString.Append("OrderId=\"");
-                    oPrinterXmlString.Append(i_sIds[2]); //OrderID
+                    oPrinterXmlString.Append(i_asIds[2]); //OrderID
                     oPrinterXmlString.Append("\"");
                     break;
                 case 4:
                     oPrinterXmlString.Append("OrderId=\"");
-                    oPrinterXmlString.Append(i_sIds[2]); //OrderID
+                    oPrinterXmlString.Append(i_asIds[2]); //OrderID
                     oPrinterXmlString.Append("\"");
                     oPrinterXmlString.Append(" OrderLineId=\"");
-                    oPrinterXmlString.Append(i_sIds[3]); //OrderLineID
+                    oPrinterXmlString.Append(i_asIds[3]); //OrderLineID
                     oPrinterXmlString.Append("\"");
                     break;
                 case 5:
                     oPrinterXmlString.Append("OrderId=\"");
-                    oPrinterXmlString.Append(i_sIds[2]); //OrderID
+                    oPrinterXmlString.Append(i_asIds[2]); //OrderID
                     oPrinterXmlString.Append("\"");
                     oPrinterXmlString.Append(" OrderLineId=\"");
-                    oPrinterXmlString.Append(i_sIds[3]); //OrderLineID
+                    oPrinterXmlString.Append(i_asIds[3]); //OrderLineID
                     oPrinterXmlString.Append("\"");
                     oPrinterXmlString.Append(" ContainerId=\"");
-                    oPrinterXmlString.Append(i_sIds[4]); //ContainerID
+                    oPrinterXmlString.Append(i_asIds[4]); //ContainerID
                     oPrinterXmlString.Append("\"");
                     break;
             }
@@ -393,9 +393,7 @@ namespace DorraTix
             {
                 // The icon is read from the RFID-Icons folder under the startup path. A missing
                 // file throws here, and that exception is handled by Printers_Load.
-                Icon oIcon = new Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
-                this.Icon = oIcon;
-                this.Icon = oIcon;
+                this.Icon = new Icon(Application.StartupPath + Path.DirectorySeparatorChar + "RFID-Icons" + Path.DirectorySeparatorChar + "RFID-16.ico");
                 // These texts replace the designer's texts. The title and the Ok button both use
                 // the lblPrint text.
                 this.Text = I18N.getString("lblPrint");

@@ -85,7 +85,7 @@ namespace DorraTix
 			this.btnIds.Name = "btnIds";
 			this.btnIds.TabIndex = 1;
 			this.btnIds.Text = "&Ok";
-			this.btnIds.Click += new System.EventHandler(this.button1_Click);
+			this.btnIds.Click += new System.EventHandler(this.btnIds_Click);
 			// 
 			// comboBox1
 			// 
@@ -110,7 +110,7 @@ namespace DorraTix
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.TabIndex = 4;
 			this.btnCancel.Text = "cncl";
-			this.btnCancel.Click += new System.EventHandler(this.button1_Click_1);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// SetHost
 			// 
@@ -145,7 +145,7 @@ namespace DorraTix
 			}
 			catch(System.Web.Services.Protocols.SoapException err)
 			{
-				MessageBox.Show(err.Detail.InnerText.ToString(),I18N.getString("lblDorraTix"),
+				MessageBox.Show(err.Detail.InnerText,I18N.getString("lblDorraTix"),
 					MessageBoxButtons.OK,MessageBoxIcon.Error);
 				ErrorLogger.LogException(err);
 			}
@@ -171,9 +171,8 @@ namespace DorraTix
 		{
 			try
 			{
-				Icon icon = new Icon(System.Windows.Forms.Application.StartupPath+
+				this.Icon = new Icon(System.Windows.Forms.Application.StartupPath+
 					Path.DirectorySeparatorChar+"RFID-Icons"+Path.DirectorySeparatorChar+"RFID-16.ico");
-				this.Icon = icon;
 			
 				// setting labels for culture
 				this.btnIds.Text = I18N.getString("lblOk");
@@ -207,7 +206,7 @@ namespace DorraTix
 					for(int i=0;i<dsResults.Tables[0].Rows.Count;i++)
 					{
 						// Items read "Id - Name", or just the Id when the name is null.
-						// button1_Click reads the Id back from the text before the first '-'.
+						// btnIds_Click reads the Id back from the text before the first '-'.
 						if(dsResults.Tables[0].Rows[i]["InstanceName"] != System.DBNull.Value)
 							comboBox1.Items.Add
 								(dsResults.Tables[0].Rows[i][0].ToString()+" - "+dsResults.Tables[0].Rows[i]["InstanceName"].ToString());
@@ -222,7 +221,7 @@ namespace DorraTix
 			}
 			catch(System.Web.Services.Protocols.SoapException err)
 			{
-				MessageBox.Show(err.Detail.InnerText.ToString(),I18N.getString("lblDorraTix"),
+				MessageBox.Show(err.Detail.InnerText,I18N.getString("lblDorraTix"),
 					MessageBoxButtons.OK,MessageBoxIcon.Error);
 				ErrorLogger.LogException(err);
 			}
@@ -242,7 +241,7 @@ namespace DorraTix
 			}
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnIds_Click(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -257,9 +256,9 @@ namespace DorraTix
 					string sSelectedStr = comboBox1.SelectedItem.ToString(); 
 					// Only the first part is used, e.g. "12 - Main-Site" gives "12"; hyphens in
 					// the name do not matter.
-					string [] sParts = sSelectedStr.Split('-');
+					string [] asParts = sSelectedStr.Split('-');
 					
-					string sHostId = sParts[0].Trim();
+					string sHostId = asParts[0].Trim();
 
 					// The caller uses the new host at once; the saved config applies it on the
 					// next start.
@@ -274,11 +273,11 @@ namespace DorraTix
 					int index = 0;
 					XmlAttributeCollection attrColl;
  
-					foreach(XmlNode mp_node in list)
+					foreach(XmlNode xmlNode in list)
 					{
-						if(mp_node.NodeType == XmlNodeType.Element)
+						if(xmlNode.NodeType == XmlNodeType.Element)
 						{
-							attrColl = mp_node.Attributes;
+							attrColl = xmlNode.Attributes;
 							// Relies on attribute order: the key is the first attribute and the
 							// value the second. The key match ignores case.
 							if(attrColl[0].Value.ToLower() == "backendinstanceid")
@@ -298,7 +297,7 @@ namespace DorraTix
 			}
 			catch(System.Web.Services.Protocols.SoapException err)
 			{
-				MessageBox.Show(err.Detail.InnerText.ToString(),I18N.getString("lblDorraTix"),
+				MessageBox.Show(err.Detail.InnerText,I18N.getString("lblDorraTix"),
 					MessageBoxButtons.OK,MessageBoxIcon.Error);
 				ErrorLogger.LogException(err);
 			}
@@ -318,7 +317,7 @@ namespace DorraTix
 			}
 		}
 
-		private void button1_Click_1(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			// Cancel ends the whole application, not just this dialog.
 			System.Windows.Forms.Application.Exit();

@@ -303,7 +303,7 @@ namespace DorraTix
 		//Getting the host id from the database in a dataset
 		public void DisplayHostIds(string i_sCurrentHostId)
 		{
-			int iCounter=0;
+			int iSelectedIndex=0;
 			DorraTixWebService.RenroRel ssaPltzrWebSrv = null;
 			
 			try
@@ -321,16 +321,16 @@ namespace DorraTix
 				// this dialog is used only after a restart.
 				ssaPltzrWebSrv.Url = System.Configuration.ConfigurationSettings.AppSettings["renrorel"];
 
-				dataSet = (DataSet)ssaPltzrWebSrv.GetData(ssaListRequest);
+				dataSet = ssaPltzrWebSrv.GetData(ssaListRequest);
 				//if the data is att all retrieved then it is displayed
 				if(dataSet.Tables[0].Rows.Count > 0)
 				{
 					for (int iRowCount=0;iRowCount<dataSet.Tables[0].Rows.Count;iRowCount++)
 					{
 						// Items are added in row order, so the row index is also the combo index.
-						// When no Id matches, iCounter stays 0 and the first entry is selected.
+						// When no Id matches, iSelectedIndex stays 0 and the first entry is selected.
 						if(Convert.ToInt64(dataSet.Tables[0].Rows[iRowCount]["Id"])==m_lCurrentHostId)
-							iCounter = iRowCount;
+							iSelectedIndex = iRowCount;
 						// Column 0 is the Id, per the selection order. Entries read "Id -
 						// InstanceName" or just "Id", and btnOk_Click takes the text before the
 						// first '-' as the id.
@@ -340,7 +340,7 @@ namespace DorraTix
 						else
 							cmbHostId.Items.Add(dataSet.Tables[0].Rows[iRowCount][0].ToString());
 					}
-					cmbHostId.SelectedIndex = iCounter;
+					cmbHostId.SelectedIndex = iSelectedIndex;
 				}
 			}
 			catch(System.Web.Services.Protocols.SoapException soapException)
@@ -371,8 +371,7 @@ namespace DorraTix
 			try
 			{
 				//Setting the icon on the form control
-				System.Drawing.Icon f2cIcon = new Icon(Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "RFID-Icons" + System.IO.Path.DirectorySeparatorChar + "RFID-16.ico");
-				this.Icon = f2cIcon;
+				this.Icon = new Icon(Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "RFID-Icons" + System.IO.Path.DirectorySeparatorChar + "RFID-16.ico");
 				//Settting the Heading/lables of the form along with the textboxes
 				this.Text = I18N.getString("lblSettings");
 				lblPltzeSrvcHost.Text = I18N.getString("lblPalletizerServiceHost");

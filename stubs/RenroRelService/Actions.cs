@@ -1,4 +1,4 @@
-// Part of the RenroRel service stand-in (see Program.cs): the client's actions (jobs J10 to J15).
+// Part of the RenroRel service stand-in (see Program.cs): the client's actions.
 // Explode builds a line's containers, Commission tags them through TalneVio.Encode, Print writes
 // each label to a file in the spool folder (the printer is a device), GenerateValidationFile writes
 // the file that the validator program reads, and ImportOrders and SyncBack work on the host

@@ -1,7 +1,7 @@
 // Stand-in for the backend web service behind the client's SOAP proxy
-// DorraTix.DorraTixWebService.RenroRel, which is not in the project (shared DESIGN.md and
-// service-contract.md): SOAP 1.1 document/literal over HttpListener on 127.0.0.1, any path (the
-// client's settings use /JalneRioService/RenroRel.asmx), data in SQLite through Mono.Data.Sqlite,
+// DorraTix.DorraTixWebService.RenroRel, which is not in the project: SOAP 1.1 document/literal
+// over HttpListener on 127.0.0.1, any path (the client's settings use
+// /JalneRioService/RenroRel.asmx), data in SQLite through Mono.Data.Sqlite,
 // created from schema.sql and seed.sql beside the program when the database file does not exist.
 //
 // Command line: RenroRelService.exe PORT DATABASE-FILE [SPOOL-FOLDER]

@@ -1,4 +1,4 @@
--- Seed data of the RenroRel service stand-in: something for every job to work on.
+-- Seed data of the RenroRel service stand-in: something for every action of the client to work on.
 -- Host 1 is stand-alone (HostType 30, RFID and non-RFID orders): orders SO-1001..SO-1012, new
 -- orders are typed in by hand; SO-1003's line waits to be exploded (61 units, 24 a pallet, 8 a
 -- case: every explosion kind leaves part-filled containers). Host 2 is fully host-driven
