@@ -123,8 +123,8 @@ namespace DorraTix
 				DataSet oDs = null;
 				oDs = m_oOrderLine.GetDataSet();		
                 // Order status 15 or 20 makes the line grid read-only even in stand-alone mode.
-                if (OrderStatus == 15 ||
-                    OrderStatus == 20)
+                if (OrderStatus == OrdStatus.ClosedNotSynced ||
+                    OrderStatus == OrdStatus.Closed)
 					dgOrderLine.ReadOnly = true;
 				else
 					dgOrderLine.ReadOnly = false;
@@ -252,8 +252,8 @@ namespace DorraTix
 					m_oPalletDetail.ViewController.EnblDisblValdtBtn(false);
 				// The grid is read-only at order level, for order status 15 or 20, or when no line
 				// is chosen (OrderLineId -1).
-				if (ShowAtOrderLevel || OrderStatus == 15 ||
-					OrderStatus == 20 || OrderLineId == -1)
+				if (ShowAtOrderLevel || OrderStatus == OrdStatus.ClosedNotSynced ||
+					OrderStatus == OrdStatus.Closed || OrderLineId == -1)
 					dgPallet.ReadOnly = true;
 				else
 				{
@@ -454,8 +454,8 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oCaseDetail.GetDataSet();		
-                if (ShowAtOrderLevel || OrderStatus == 15 ||
-                    OrderStatus == 20 || OrderLineId == -1)
+                if (ShowAtOrderLevel || OrderStatus == OrdStatus.ClosedNotSynced ||
+                    OrderStatus == OrdStatus.Closed || OrderLineId == -1)
 					dgCase.ReadOnly = true;
 				else
 				{
@@ -545,8 +545,8 @@ namespace DorraTix
 			{
 				DataSet oDs = null;
 				oDs = m_oEachDetail.GetDataSet();		
-                if (ShowAtOrderLevel || OrderStatus == 15 ||
-                    OrderStatus == 20 || OrderLineId == -1)
+                if (ShowAtOrderLevel || OrderStatus == OrdStatus.ClosedNotSynced ||
+                    OrderStatus == OrdStatus.Closed || OrderLineId == -1)
 	                dgEach.ReadOnly = true;
 				else
 				{

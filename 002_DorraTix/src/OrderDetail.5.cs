@@ -34,7 +34,7 @@ namespace DorraTix
                         int ileftwidth;
                         if (dgOrderLine.TableStyles[0].GridColumnStyles.Count > 0)
                         {
-                          ileftwidth = (dgOrderLine.TableStyles[0].GridColumnStyles[dgOrderLine.TableStyles[0].GridColumnStyles.Count - 1].Width + iclientwidth) - iWidth; ;
+                          ileftwidth = (dgOrderLine.TableStyles[0].GridColumnStyles[dgOrderLine.TableStyles[0].GridColumnStyles.Count - 1].Width + iclientwidth) - iWidth;
                           // A width under 67 would squeeze the status column. The column keeps its
                           // width instead, and in this grid the repaint is skipped too.
                           if (ileftwidth < 67)
@@ -311,13 +311,13 @@ namespace DorraTix
         /// unsaved rows. Unlike RefreshCurrentView, the tab is checked even when the tab control is
         /// hidden. A null detail object or data set counts as no changes.
         /// </summary>
-        public bool CheckDetailsForChanges(bool i_OrderLine)
+        public bool CheckDetailsForChanges(bool i_bOrderLine)
         {
           try
           {
             // Focus is taken off the grid before any HasChanges test.
-            ViewController.RemoveFocusFromGrid((object)null,(String)"ToolBar");
-            if (i_OrderLine&&m_oOrderLine.GetDataSet() != null)
+            ViewController.RemoveFocusFromGrid(null,"ToolBar");
+            if (i_bOrderLine&&m_oOrderLine.GetDataSet() != null)
               if (m_oOrderLine.GetDataSet().HasChanges())
                 return true;
             

@@ -229,11 +229,11 @@ namespace DorraTix
 			{
 				// SaveDetail runs before the tab switch. The previous tab index is recorded even
 				// when the save fails, and then the new grid is not initialised.
-				bool blnExit = true;
-				blnExit = SaveDetail();
+				bool blnSaved = true;
+				blnSaved = SaveDetail();
 
 				m_iPrevTabIndex = tabControl1.SelectedIndex;
-				if(!blnExit)
+				if(!blnSaved)
 					return;
 
 				
@@ -322,7 +322,7 @@ namespace DorraTix
 				if (this.dgPallet.CurrentRowIndex >= 0)
 					this.dgPallet.CurrentRowIndex = this.dgPallet.CurrentRowIndex;
 
-				int iOrderStatus = m_oPalletDetail.RefreshOrderStatus((long)m_oPalletDetail.OrderId);
+				int iOrderStatus = m_oPalletDetail.RefreshOrderStatus(m_oPalletDetail.OrderId);
 				// A COMPLETED or FAILED order is closed. The grid turns read-only and any local
 				// edits are thrown away.
 				if (iOrderStatus == (int)Order.RFIDOrderStatus.COMPLETED || iOrderStatus == (int)Order.RFIDOrderStatus.FAILED)
@@ -334,7 +334,7 @@ namespace DorraTix
 				}
 				bool blnFromBackend = false;
 				bool blnValid = false;
-				long iPalletId;
+				long lPalletId;
 				ArrayList alpalletsid = new ArrayList();
 				ArrayList alpalletrow = new ArrayList();
 
@@ -423,11 +423,11 @@ namespace DorraTix
 				{
 					foreach ( object iid in alpalletsid)
 					{
-						iPalletId = Convert.ToInt64(iid);
+						lPalletId = Convert.ToInt64(iid);
 						// DataView.Find needs the view sorted on the key column. The sort is
 						// cleared afterwards so the grid returns to its normal order.
 						dvPallet.Sort = "Id";
-						dvPallet.Delete(dvPallet.Find(iPalletId));
+						dvPallet.Delete(dvPallet.Find(lPalletId));
 					}
 					dvPallet.Sort = null;
 				}
@@ -437,7 +437,7 @@ namespace DorraTix
 					// Each string is a prefix that DeleteChildRowsAndUpdate completes with a
 					// deleted Id. For pallets, the first string also removes the children of the
 					// pallet's direct children.
-					string[] alDependenChildTab = new string[]{"Delete From ContainerDetail where ContainerDetail.ParentId in (select id from Containerdetail where containertype=10 and parentid=","Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
+					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where ContainerDetail.ParentId in (select id from Containerdetail where containertype=10 and parentid=","Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
 					blnValid=false;
 					if(m_oPalletDetail.GetDataSet().HasChanges())
 					{
@@ -448,7 +448,7 @@ namespace DorraTix
 						}
 						// Only the changed rows and the deleted Ids go to the server. The local
 						// DataSet is then accepted so the same deletes are not sent again.
-						m_oPalletDetail.DataController.DeleteChildRowsAndUpdate(m_oPalletDetail.GetDataSet().GetChanges(),deletedPalletIds,alDependenChildTab);
+						m_oPalletDetail.DataController.DeleteChildRowsAndUpdate(m_oPalletDetail.GetDataSet().GetChanges(),deletedPalletIds,asChildDeleteQueries);
 						m_oPalletDetail.Action = "Delete";
 
 						m_oPalletDetail.GetDataSet().AcceptChanges();
@@ -498,7 +498,7 @@ namespace DorraTix
 				if (this.dgCase.CurrentRowIndex >= 0)
 					this.dgCase.CurrentRowIndex = this.dgCase.CurrentRowIndex;
 
-				int iOrderStatus = m_oCaseDetail.RefreshOrderStatus((long)m_oCaseDetail.OrderId);
+				int iOrderStatus = m_oCaseDetail.RefreshOrderStatus(m_oCaseDetail.OrderId);
 				if (iOrderStatus == (int)Order.RFIDOrderStatus.COMPLETED || iOrderStatus == (int)Order.RFIDOrderStatus.FAILED)
 				{
 					MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -510,7 +510,7 @@ namespace DorraTix
 
 				bool blnFromBackend = false;
 				bool blnValid = false;
-				long iCaseId;
+				long lCaseId;
 				ArrayList alcaseid = new ArrayList();
 				ArrayList alcaserow = new ArrayList();
 
@@ -589,9 +589,9 @@ namespace DorraTix
 				{
 					foreach ( object iid in alcaseid)
 					{
-						iCaseId = Convert.ToInt64(iid);
+						lCaseId = Convert.ToInt64(iid);
 						dvCase.Sort = "Id";
-						dvCase.Delete(dvCase.Find(iCaseId));
+						dvCase.Delete(dvCase.Find(lCaseId));
 					}
 					dvCase.Sort = null;
 				}
@@ -599,7 +599,7 @@ namespace DorraTix
 				if (blnValid || alcaseid.Count > 0)
 				{
 					blnValid = false;
-					string[] alDependenChildTab = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
+					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
 					if (m_oCaseDetail.GetDataSet().HasChanges())
 					{
 						long[] deletedCaseIds = new long[alcaseid.Count];
@@ -607,7 +607,7 @@ namespace DorraTix
 						{
 							deletedCaseIds[iIndex] = Convert.ToInt64(alcaseid[iIndex]);
 						}
-						m_oCaseDetail.DataController.DeleteChildRowsAndUpdate(m_oCaseDetail.GetDataSet().GetChanges(),deletedCaseIds,alDependenChildTab);
+						m_oCaseDetail.DataController.DeleteChildRowsAndUpdate(m_oCaseDetail.GetDataSet().GetChanges(),deletedCaseIds,asChildDeleteQueries);
 						m_oCaseDetail.IsLastPage = false;
 
 						m_oCaseDetail.GetDataSet().AcceptChanges();
@@ -650,7 +650,7 @@ namespace DorraTix
 				if (this.dgEach.CurrentRowIndex >= 0)
 					this.dgEach.CurrentRowIndex = this.dgEach.CurrentRowIndex;
 
-				int iOrderStatus = m_oEachDetail.RefreshOrderStatus((long)m_oEachDetail.OrderId);
+				int iOrderStatus = m_oEachDetail.RefreshOrderStatus(m_oEachDetail.OrderId);
 				if (iOrderStatus == (int)Order.RFIDOrderStatus.COMPLETED || iOrderStatus == (int)Order.RFIDOrderStatus.FAILED)
 				{
 					MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -662,7 +662,7 @@ namespace DorraTix
 
 				bool blnFromBackend = false;
 				bool blnValid = false;
-				long iEachId;
+				long lEachId;
 				ArrayList aleachid = new ArrayList();
 				ArrayList aleachrow = new ArrayList();
 
@@ -738,9 +738,9 @@ namespace DorraTix
 				{
 					foreach ( object iid in aleachid)
 					{
-						iEachId = Convert.ToInt64(iid);
+						lEachId = Convert.ToInt64(iid);
 						dvEach.Sort = "Id";
-						dvEach.Delete(dvEach.Find(iEachId));
+						dvEach.Delete(dvEach.Find(lEachId));
 					}
 					dvEach.Sort = null;
 				}
@@ -748,7 +748,7 @@ namespace DorraTix
 				if (blnValid || aleachid.Count > 0)
 				{
 					blnValid = false;
-					string[] alDependenChildTab = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
+					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
 					if (m_oEachDetail.GetDataSet().HasChanges())
 					{
 						long[] deletedEachIds = new long[aleachid.Count];
@@ -756,7 +756,7 @@ namespace DorraTix
 						{
 							deletedEachIds[iIndex] = Convert.ToInt64(aleachid[iIndex]);
 						}
-						m_oEachDetail.DataController.DeleteChildRowsAndUpdate(m_oEachDetail.GetDataSet().GetChanges(),deletedEachIds,alDependenChildTab);
+						m_oEachDetail.DataController.DeleteChildRowsAndUpdate(m_oEachDetail.GetDataSet().GetChanges(),deletedEachIds,asChildDeleteQueries);
 						m_oEachDetail.Action = "Delete";
 
 						m_oEachDetail.GetDataSet().AcceptChanges();
@@ -801,7 +801,7 @@ namespace DorraTix
 				if (this.dgOrderLine.CurrentRowIndex >= 0)
 					this.dgOrderLine.CurrentRowIndex = this.dgOrderLine.CurrentRowIndex;
 
-				int iOrderStatus = m_oOrderLine.RefreshOrderStatus((long)m_oOrderLine.OrderId);
+				int iOrderStatus = m_oOrderLine.RefreshOrderStatus(m_oOrderLine.OrderId);
 				if (iOrderStatus == (int)Order.RFIDOrderStatus.COMPLETED || iOrderStatus == (int)Order.RFIDOrderStatus.FAILED)
 				{
 					MessageBox.Show(I18N.getString("lblOrderClosed"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -812,7 +812,7 @@ namespace DorraTix
 				
 				bool blnFromBackend = false;
 				bool blnValid = false;
-				long iOrderLnId;
+				long lOrderLnId;
 				ArrayList alorderlnid = new ArrayList();
 				ArrayList alorderlnrow = new ArrayList();
 				
@@ -883,9 +883,9 @@ namespace DorraTix
 				{
 					foreach ( object iid in alorderlnid)
 					{
-						iOrderLnId = Convert.ToInt64(iid);
+						lOrderLnId = Convert.ToInt64(iid);
 						dvOrderLine.Sort = "Id";
-						dvOrderLine.Delete(dvOrderLine.Find(iOrderLnId));
+						dvOrderLine.Delete(dvOrderLine.Find(lOrderLnId));
 					}
 					dvOrderLine.Sort = null;
 				}
@@ -895,7 +895,7 @@ namespace DorraTix
 					blnValid = false;
 					// Order lines are deleted by OrderLineId, which also removes every container
 					// recorded under those lines.
-					string[] alDependenChildTab = new string[]{"Delete From ContainerDetail where (ContainerDetail.OrderLineId = ","Select * from RFIDOrderLine where 0=1"};
+					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.OrderLineId = ","Select * from RFIDOrderLine where 0=1"};
 
 					if (m_oOrderLine.GetDataSet().HasChanges())
 					{
@@ -904,7 +904,7 @@ namespace DorraTix
 						{
 							deletedOrderLineIds[iIndex] = Convert.ToInt64(alorderlnid[iIndex]);
 						}
-						m_oOrderLine.DataController.DeleteChildRowsAndUpdate(m_oOrderLine.GetDataSet().GetChanges(),deletedOrderLineIds,alDependenChildTab);
+						m_oOrderLine.DataController.DeleteChildRowsAndUpdate(m_oOrderLine.GetDataSet().GetChanges(),deletedOrderLineIds,asChildDeleteQueries);
 						m_oOrderLine.IsLastPage = false;
 
 						m_oOrderLine.GetDataSet().AcceptChanges();

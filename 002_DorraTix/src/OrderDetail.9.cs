@@ -70,7 +70,7 @@ namespace DorraTix
                     // A null LineStatus skips this check. A status of 10 or 15 disables both items
                     // whatever the column.
                     if (this.m_oOrderLine.GetDataSet().Tables[0].Rows[this.dgOrderLine.CurrentCell.RowNumber]["LineStatus"] != System.DBNull.Value)
-                        if ((Convert.ToInt32(this.m_oOrderLine.GetDataSet().Tables[0].Rows[this.dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == 10) || (Convert.ToInt32(this.m_oOrderLine.GetDataSet().Tables[0].Rows[this.dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == 15))
+                        if ((Convert.ToInt32(this.m_oOrderLine.GetDataSet().Tables[0].Rows[this.dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == OrderLineStatus.InProcess) || (Convert.ToInt32(this.m_oOrderLine.GetDataSet().Tables[0].Rows[this.dgOrderLine.CurrentCell.RowNumber]["LineStatus"]) == OrderLineStatus.Closed))
                         {
                             this.contextMenu1.MenuItems[0].Enabled = false;
                             this.contextMenu1.MenuItems[1].Enabled = false;
@@ -164,7 +164,7 @@ namespace DorraTix
                         // Only a null Status or Status 5 keeps the items enabled. This matches the
                         // check in mnuPalletZoom_Click.
                         if (this.m_oCaseDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"] != System.DBNull.Value)
-                            if (Convert.ToInt32(this.m_oCaseDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"]) != 5)
+                            if (Convert.ToInt32(this.m_oCaseDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"]) != (int)global::DorraTix.Container.ContainerStatus.NEW)
                             {
                                 contextMenu1.MenuItems[2].Enabled = false;
                                 contextMenu1.MenuItems[3].Enabled = false;
@@ -246,7 +246,7 @@ namespace DorraTix
                         // Same rule as the case grid: only a null Status or Status 5 allows the
                         // move.
                         if (this.m_oEachDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"] != System.DBNull.Value)
-                            if (Convert.ToInt32(this.m_oEachDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"]) != 5)
+                            if (Convert.ToInt32(this.m_oEachDetail.GetDataSet().Tables[0].Rows[hti.Row]["Status"]) != (int)global::DorraTix.Container.ContainerStatus.NEW)
                             {
                                 contextMenu1.MenuItems[2].Enabled = false;
                                 contextMenu1.MenuItems[3].Enabled = false;
@@ -321,7 +321,7 @@ namespace DorraTix
                     if (dgCase.CurrentCell.RowNumber <= m_oCaseDetail.GetDataSet().Tables[0].Rows.Count - 1)
                     {
                         // Only rows with a null Status or Status 5 may be moved.
-                        if (this.m_oCaseDetail.GetDataSet().Tables[0].Rows[this.dgCase.CurrentCell.RowNumber]["Status"] == System.DBNull.Value || Convert.ToInt32(this.m_oCaseDetail.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["Status"]) == 5)
+                        if (this.m_oCaseDetail.GetDataSet().Tables[0].Rows[this.dgCase.CurrentCell.RowNumber]["Status"] == System.DBNull.Value || Convert.ToInt32(this.m_oCaseDetail.GetDataSet().Tables[0].Rows[dgCase.CurrentCell.RowNumber]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
                         {
                             {
                                 PalletDetail oPalletDetail = new PalletDetail();
@@ -373,7 +373,7 @@ namespace DorraTix
                         return;
                     if (dgEach.CurrentCell.RowNumber <= m_oEachDetail.GetDataSet().Tables[0].Rows.Count - 1)
                     {
-                        if (this.m_oEachDetail.GetDataSet().Tables[0].Rows[this.dgEach.CurrentCell.RowNumber]["Status"] == System.DBNull.Value || Convert.ToInt32(this.m_oEachDetail.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["Status"]) == 5)
+                        if (this.m_oEachDetail.GetDataSet().Tables[0].Rows[this.dgEach.CurrentCell.RowNumber]["Status"] == System.DBNull.Value || Convert.ToInt32(this.m_oEachDetail.GetDataSet().Tables[0].Rows[dgEach.CurrentCell.RowNumber]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
                         {
 
                             {
@@ -776,13 +776,13 @@ namespace DorraTix
                     if (m_bdgOrderLineMouseDown)
                     {
                         bool bSelected = false;
-                        int i_iRowNumber = dgOrderLine.CurrentRowIndex;
+                        int iRowNumber = dgOrderLine.CurrentRowIndex;
                         if (dgOrderLine.IsSelected(dgOrderLine.CurrentRowIndex))
                             bSelected = true;
-                        dgOrderLine.BeginEdit(dgOrderLine.TableStyles[0].GridColumnStyles[0], i_iRowNumber);
-                        dgOrderLine.EndEdit(dgOrderLine.TableStyles[0].GridColumnStyles[0], i_iRowNumber, false);
+                        dgOrderLine.BeginEdit(dgOrderLine.TableStyles[0].GridColumnStyles[0], iRowNumber);
+                        dgOrderLine.EndEdit(dgOrderLine.TableStyles[0].GridColumnStyles[0], iRowNumber, false);
                         if (bSelected == true)
-                            dgOrderLine.Select(i_iRowNumber);
+                            dgOrderLine.Select(iRowNumber);
                     }
                 }
             }

@@ -83,7 +83,7 @@ namespace DorraTix
 		private string m_sAppendFilter = null;
 		private bool m_bRaiseContextMenu;
 		private bool m_bCtrlKeyPressed = false;
-		private long m_lOrderLine;
+		private long m_lOrderLineId;
 		private System.Windows.Forms.ContextMenu contextMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem mnuCompany;
@@ -142,8 +142,8 @@ namespace DorraTix
 
 		public long OrderLineId
 		{
-			get{return m_lOrderLine;}
-			set{m_lOrderLine = value;}
+			get{return m_lOrderLineId;}
+			set{m_lOrderLineId = value;}
 		}
 
 		/// <summary>
