@@ -11,7 +11,7 @@ using Xunit;
 namespace DorraTix.Tests
 {
 	/// <summary>
-	/// The actions (J10 to J15) over the service stand-in, called as the client's dialogs call the
+	/// The actions over the service stand-in, called as the client's dialogs call the
 	/// proxy and read back through the client's classes; then the actions' rules.
 	/// </summary>
 	public class ActionTests : IDisposable
@@ -58,7 +58,7 @@ namespace DorraTix.Tests
 		#endregion
 
 		[Fact]
-		public void J10_ImportOrdersTakesTheHostsWaitingOrdersOnce()
+		public void ImportOrdersTakesTheHostsWaitingOrdersOnce()
 		{
 			Assert.True(Proxy.ImportOrders(ServiceFixture.HOST_DRIVEN_HOST));
 			Assert.False(Proxy.ImportOrders(ServiceFixture.HOST_DRIVEN_HOST));
@@ -80,7 +80,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J11_ExplodingALineIntoPalletsHoldingCasesFillsThemFromItsCounts()
+		public void ExplodingALineIntoPalletsHoldingCasesFillsThemFromItsCounts()
 		{
 			Assert.Null(Proxy.Explode(ORDER, LINE, true, 2));
 
@@ -105,7 +105,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J12_CommissioningALineTagsItsContainersThroughEncode()
+		public void CommissioningALineTagsItsContainersThroughEncode()
 		{
 			ExplodeAndCommission();
 
@@ -122,7 +122,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J13_PrintingALineSpoolsALabelForEachContainer()
+		public void PrintingALineSpoolsALabelForEachContainer()
 		{
 			ExplodeAndCommission();
 			DataRow oPrinter = m_oService.Client(new Print()).GetPrinters().Tables[0].Rows[0];
@@ -140,7 +140,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J14_ACommissionedPalletsValidationFileListsItsTagsAndItsCases()
+		public void ACommissionedPalletsValidationFileListsItsTagsAndItsCases()
 		{
 			Assert.Null(Proxy.Explode(ORDER, LINE, true, 2));
 			long lPallet = (long)Containers(5)[0]["Id"];
@@ -168,7 +168,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J15_SyncBackHandsTheOrderToTheHostAndClosesIt()
+		public void SyncBackHandsTheOrderToTheHostAndClosesIt()
 		{
 			Assert.Equal("lblOperationSuccess", Proxy.SyncBack(13, -1, ServiceFixture.HOST_DRIVEN_HOST));
 

@@ -32,7 +32,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J11_TheExplodeDialogSendsTheKindChosenAndClosesOnSuccess()
+		public void TheExplodeDialogSendsTheKindChosenAndClosesOnSuccess()
 		{
 			using (ServiceFixture oService = new ServiceFixture())
 			using (ExplodeOptions oDialog = new ExplodeOptions { OrderId = ORDER, OrderLineId = LINE, DataController = oService.m_oProxy })
@@ -58,7 +58,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J13_ThePrintersDialogListsThePrintersAndTemplates()
+		public void ThePrintersDialogListsThePrintersAndTemplates()
 		{
 			using (ServiceFixture oService = new ServiceFixture())
 			using (Printers oDialog = new Printers { DataController = oService.m_oProxy, OrderId = ORDER })
@@ -74,7 +74,7 @@ namespace DorraTix.Tests
 		/// timer closes, as the user would); the toolbar, as .NET's, leaves the focus on the grid.
 		/// </summary>
 		[Fact]
-		public void J13_PrintingACommissionedOrderFromTheMenuOpensThePrintersDialog()
+		public void PrintingACommissionedOrderFromTheMenuOpensThePrintersDialog()
 		{
 			using (ServiceFixture oService = ProgramsService())
 			using (DorraTix oWindow = new DorraTix())
@@ -131,7 +131,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J22_TheContainerWindowShowsAPalletAndItsCases()
+		public void TheContainerWindowShowsAPalletAndItsCases()
 		{
 			using (ProgramsService())
 			using (DorraTix oWindow = ContainerWindow(true, 1))
@@ -144,7 +144,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J22_TheCaseWindowsEachGridKeepsItsSizeOverARefresh()
+		public void TheCaseWindowsEachGridKeepsItsSizeOverARefresh()
 		{
 			using (ProgramsService())
 			using (DorraTix oWindow = ContainerWindow(false, 4))
@@ -157,7 +157,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J22_AnEachMovedToAnotherPalletLeavesTheGrid()
+		public void AnEachMovedToAnotherPalletLeavesTheGrid()
 		{
 			using (ServiceFixture oService = ProgramsService())
 			{
@@ -197,7 +197,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J22_AnUnsavedCaseStaysWhenItsDeleteIsAnsweredNo()
+		public void AnUnsavedCaseStaysWhenItsDeleteIsAnsweredNo()
 		{
 			using (ProgramsService())
 			using (DorraTix oWindow = ContainerWindow(true, 1))

@@ -34,7 +34,7 @@ namespace DorraTix.Tests
 		#endregion
 
 		[Fact]
-		public void J4_AnOpenedOrderListsItsLinesAndTheirContainers()
+		public void AnOpenedOrderListsItsLinesAndTheirContainers()
 		{
 			OrderLine oLines = m_oService.Client(new OrderLine { OrderId = 1 });
 			oLines.GetFirstPage();
@@ -56,7 +56,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J6_ANewOrderIsSavedForTheHost()
+		public void ANewOrderIsSavedForTheHost()
 		{
 			Order oOrder = m_oService.Client(new Order());
 			oOrder.GetFirstPage();
@@ -81,7 +81,7 @@ namespace DorraTix.Tests
 		[Theory]
 		[InlineData(1, 1)]	// a case of the pallet's own line: UpdateContainerQuantity
 		[InlineData(2, -1)]	// a case of another line: UpdateContainer takes the pallet off its line
-		public void J6_ACaseSavedUnderAPalletRollsItsQuantityUp(long i_lCaseLine, long i_lPalletLine)
+		public void ACaseSavedUnderAPalletRollsItsQuantityUp(long i_lCaseLine, long i_lPalletLine)
 		{
 			CaseDetail oCases = m_oService.Client(new CaseDetail());
 			oCases.ViewController = ServiceFixture.ViewController(true);
@@ -112,7 +112,7 @@ namespace DorraTix.Tests
 		[Theory]
 		[InlineData(7, System.Windows.Forms.DialogResult.No)]	// not whole packs of 12, and the user answers No
 		[InlineData(-12, System.Windows.Forms.DialogResult.OK)]	// a negative quantity
-		public void J6_ARefusedPalletSaveUndoneIsNotStoredByTheNextSave(double i_dQuantity, System.Windows.Forms.DialogResult i_eAnswer)
+		public void ARefusedPalletSaveUndoneIsNotStoredByTheNextSave(double i_dQuantity, System.Windows.Forms.DialogResult i_eAnswer)
 		{
 			PalletDetail oPallets = m_oService.Client(new PalletDetail());
 			oPallets.ViewController = ServiceFixture.ViewController(false);
@@ -134,7 +134,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J6_TheDuplicateOrderNumberCheckFindsTheHostsOwnNumbers()
+		public void TheDuplicateOrderNumberCheckFindsTheHostsOwnNumbers()
 		{
 			// Order.CheckDuplicateOrderNum's query for two new order numbers.
 			DataSet oDs = m_oService.m_oProxy.GetDataBySQL(
@@ -144,7 +144,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J8_DeletingAnOrderTakesItsLinesAndContainers()
+		public void DeletingAnOrderTakesItsLinesAndContainers()
 		{
 			Order oOrder = m_oService.Client(new Order());
 			oOrder.GetFirstPage();

@@ -18,7 +18,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J24_EncodesTwoPointOfSaleItemsAsSgtin96()
+		public void EncodesTwoPointOfSaleItemsAsSgtin96()
 		{
 			var oEncode = Run("SGTIN96", 2, "812345", "6789", 5);
 			Assert.Equal(new[] { "3034257BF7194E4000001A85", "3034257BF7194E4000001A86" }, oEncode.HexaDecimalTags);

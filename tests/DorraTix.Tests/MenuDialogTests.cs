@@ -11,7 +11,7 @@ using Xunit;
 namespace DorraTix.Tests
 {
 	/// <summary>
-	/// The jobs of the Actions, Help and File menus that open their own windows (J16 to J20), driven
+	/// The jobs of the Actions, Help and File menus that open their own windows, driven
 	/// through those windows as a user drives them, on the port that the renrorel setting names.
 	/// </summary>
 	public class MenuDialogTests : IDisposable
@@ -52,7 +52,7 @@ namespace DorraTix.Tests
 		#endregion
 
 		[Fact]
-		public void J16_AllContainersPagesAndFindsEachLevelAndOpensAPalletsContainerWindow()
+		public void AllContainersPagesAndFindsEachLevelAndOpensAPalletsContainerWindow()
 		{
 			// SO-1002's line becomes 16 cases (Ids 11 to 26) beside SO-1001's loose case 4.
 			Assert.Null(m_oService.m_oProxy.Explode(2, 3, true, 4));
@@ -89,7 +89,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J16_TheCasesLastButtonReportsAServiceThatIsGone()
+		public void TheCasesLastButtonReportsAServiceThatIsGone()
 		{
 			Assert.Null(m_oService.m_oProxy.Explode(2, 3, true, 4));
 			using (ContainerView oView = new ContainerView())
@@ -104,7 +104,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J16_AnEmptyAllContainersGridTakesTheFocus()
+		public void AnEmptyAllContainersGridTakesTheFocus()
 		{
 			using (ContainerView oView = new ContainerView())
 			{
@@ -120,7 +120,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J17_SettingsAndSetHostWriteTheServiceAddressAndTheHostIntoTheProgramsConfig()
+		public void SettingsAndSetHostWriteTheServiceAddressAndTheHostIntoTheProgramsConfig()
 		{
 			byte[] abConfig = File.ReadAllBytes(ConfigFile);
 			try
@@ -163,7 +163,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J17_SettingsWithNoHostListedStillSavesTheServiceAddress()
+		public void SettingsWithNoHostListedStillSavesTheServiceAddress()
 		{
 			m_oService.m_oProxy.GetDataBySQL("delete from BackendInstance");
 			byte[] abConfig = File.ReadAllBytes(ConfigFile);
@@ -187,7 +187,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J17_SettingsWithNoServiceHostWritesNothingAndStaysOpen()
+		public void SettingsWithNoServiceHostWritesNothingAndStaysOpen()
 		{
 			byte[] abConfig = File.ReadAllBytes(ConfigFile);
 			try
@@ -209,7 +209,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J18_TheHelpFileBesideTheProgramIsACompiledHelpFileOfTheJobsPage()
+		public void TheHelpFileBesideTheProgramIsACompiledHelpFileOfTheJobsPage()
 		{
 			byte[] abHelp = File.ReadAllBytes(Path.Combine(Application.StartupPath, "rfid.chm"));
 			Assert.Equal("ITSF", Encoding.ASCII.GetString(abHelp, 0, 4));
@@ -217,7 +217,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J19_AboutShowsTheProgramsDescription()
+		public void AboutShowsTheProgramsDescription()
 		{
 			using (AboutUs oAbout = new AboutUs())
 			{
@@ -228,7 +228,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J20_FileExitWithNothingUnsavedClosesTheWindow()
+		public void FileExitWithNothingUnsavedClosesTheWindow()
 		{
 			using (DorraTix oWindow = new DorraTix())
 			{

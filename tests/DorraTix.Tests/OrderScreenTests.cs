@@ -10,7 +10,7 @@ using Xunit;
 namespace DorraTix.Tests
 {
 	/// <summary>
-	/// The order screen driven as a user reaches it (J2-J9, J21, J23), on paths that end in data:
+	/// The order screen driven as a user reaches it, on paths that end in data:
 	/// the main window on the port the program's renrorel setting names (page size 5).
 	/// </summary>
 	public class OrderScreenTests : IDisposable
@@ -58,7 +58,7 @@ namespace DorraTix.Tests
 			return Enumerable.Range(i_iFrom, i_iTo - i_iFrom + 1).Select(i => "SO-" + i).ToArray();
 		}
 
-		/// <summary>Opens the order on a row of the page as its row header does (J4).</summary>
+		/// <summary>Opens the order on a row of the page as its row header does.</summary>
 		private OrderDetail Open(int i_iRow)
 		{
 			m_dgOrders.CurrentRowIndex = i_iRow;
@@ -70,7 +70,7 @@ namespace DorraTix.Tests
 		#endregion
 
 		[Fact]
-		public void J2_ThePageButtonsPageTheOrdersAndTheGridStillTakesARow()
+		public void ThePageButtonsPageTheOrdersAndTheGridStillTakesARow()
 		{
 			Click(m_oWindow, "btnOrderNext");
 			Assert.Equal(Orders(1006, 1010), Column(m_dgOrders, "OrderNumber"));
@@ -88,7 +88,7 @@ namespace DorraTix.Tests
 		[Theory]
 		[InlineData("SO-1008", 1008)]
 		[InlineData("SO-1008&", 1009)]	// an ampersand travels escaped in the filter
-		public void J3_FindShowsTheOrdersFromTheTypedNumberOn(string i_sTyped, int i_iFirst)
+		public void FindShowsTheOrdersFromTheTypedNumberOn(string i_sTyped, int i_iFirst)
 		{
 			m_oWindow.Controls.Find("txtFindOrdr", true)[0].Text = i_sTyped;
 			using (ServiceFixture.Answer(DialogResult.OK))
@@ -97,7 +97,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J4_ARowHeaderOpensTheOrderWithItsLines()
+		public void ARowHeaderOpensTheOrderWithItsLines()
 		{
 			OrderDetail oDetail = Open(0);
 			Assert.Equal("Order : SO-1001", oDetail.Text);
@@ -106,7 +106,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J5_J6_J7_ANewOrderIsSavedAndAnEditUndone()
+		public void ANewOrderIsSavedAndAnEditUndone()
 		{
 			Order oOrder = (Order)Field(m_oWindow, "m_oOrder");
 			// A toolbar click must leave the focus in the grid the dispatcher acts on.
@@ -128,7 +128,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J9_RefreshShowsWhatChangedElsewhere()
+		public void RefreshShowsWhatChangedElsewhere()
 		{
 			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "RFIDOrderHeaderTO.*", m_sFilterXml = "<c><n>RFIDOrderHeaderTO.Id</n><op>eq</op><v>3</v></c>" });
 			oDs.Tables[0].Rows[0]["OrderStatus"] = 10;
@@ -138,7 +138,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J21_TheCasesTabFilteredByTheWholeOrderShowsEveryCase()
+		public void TheCasesTabFilteredByTheWholeOrderShowsEveryCase()
 		{
 			OrderDetail oDetail = Open(0);
 			((TabControl)oDetail.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
@@ -148,7 +148,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J21_ThePalletGridBackAtLineLevelHasItsNewRowLine()
+		public void ThePalletGridBackAtLineLevelHasItsNewRowLine()
 		{
 			OrderDetail oDetail = Open(0);
 			Grid(oDetail, "dgOrderLine").Select(0);
@@ -166,7 +166,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J21_AFullLastPageOfLinesStillOpensForNewLinesAfterAReloadThatFailed()
+		public void AFullLastPageOfLinesStillOpensForNewLinesAfterAReloadThatFailed()
 		{
 			// SO-1001's two lines and three more fill a page of five.
 			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "RFIDOrderLineTO.*", m_sFilterXml = "<c><n>RFIDOrderLineTO.Id</n><op>eq</op><v>0</v></c>" });
@@ -197,7 +197,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J21_AClickOnASavedLinesNumberChangesNothing()
+		public void AClickOnASavedLinesNumberChangesNothing()
 		{
 			DataGrid dgLines = Grid(Open(0), "dgOrderLine");
 			DataGridTextBoxColumn oNumber = (DataGridTextBoxColumn)dgLines.TableStyles[0].GridColumnStyles["OrderLineNumber"];
@@ -211,7 +211,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J23_TheCompanyPickerPagesAndFindsNamesWithAnAmpersand()
+		public void TheCompanyPickerPagesAndFindsNamesWithAnAmpersand()
 		{
 			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "CompanyTO.*", m_sFilterXml = "<c><n>CompanyTO.Id</n><op>eq</op><v>0</v></c>" });
 			for (int i = 10; i < 30; i++)
@@ -233,7 +233,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J23_APickAfterAColumnHeaderSortsTheGridTakesTheRowShown()
+		public void APickAfterAColumnHeaderSortsTheGridTakesTheRowShown()
 		{
 			Product oProduct = m_oService.Client(new Product());
 			oProduct.CompanyId = 1;
@@ -253,7 +253,7 @@ namespace DorraTix.Tests
 		}
 
 		[Fact]
-		public void J23_TheProductPickerPagesAndPicksByARowHeader()
+		public void TheProductPickerPagesAndPicksByARowHeader()
 		{
 			DataSet oDs = m_oService.m_oProxy.GetData(new ListRequest { m_sSelection = "ProductTO.*", m_sFilterXml = "<c><n>ProductTO.Id</n><op>eq</op><v>0</v></c>" });
 			for (int i = 10; i < 35; i++)

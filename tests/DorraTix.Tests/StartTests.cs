@@ -10,7 +10,7 @@ namespace DorraTix.Tests
 	public class StartTests
 	{
 		[Fact]
-		public void J1_TheMainWindowOpensOnTheOrderPageOfTheConfiguredHost()
+		public void TheMainWindowOpensOnTheOrderPageOfTheConfiguredHost()
 		{
 			using (new ServiceFixture(new Uri(ConfigurationSettings.AppSettings["renrorel"]).Port))
 			using (DorraTix oWindow = new DorraTix())
