@@ -1769,7 +1769,7 @@ namespace DorraTix
 					// A second DorraTix window opens modally on the chosen case, carrying this
 					// window's order settings. The case Id is used as both CaseId and ParentId.
 					DorraTix oDorraTix = new DorraTix();
-					oDorraTix.ShowOrderGrid();
+					oDorraTix.HideOrderGrid();
 					oDorraTix.ContainerDetailView = true;
 					oDorraTix.PalletLevel = false;
 					oDorraTix.CaseId = Convert.ToInt64(m_oCsDtl.GetDataSet().Tables[0].Rows[dgCase.CurrentRowIndex]["Id"]);

@@ -2206,7 +2206,7 @@ namespace DorraTix
                 {
 
                     DorraTix zenreVo = new DorraTix();
-                    zenreVo.ShowOrderGrid();
+                    zenreVo.HideOrderGrid();
                     zenreVo.ContainerDetailView = true;
                     zenreVo.m_bOnlyContainers = true;
                     zenreVo.RFIDOrder = Convert.ToBoolean(oBT.GetDataSet().Tables[0].Rows[dgCurrent.CurrentRowIndex]["RFIDOrder"]);

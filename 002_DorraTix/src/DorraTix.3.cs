@@ -39,7 +39,7 @@ namespace DorraTix
 				imageList1.Images.Add(Image.FromFile(System.Windows.Forms.Application.StartupPath + System.IO.Path.DirectorySeparatorChar+"RFID-Icons"+ System.IO.Path.DirectorySeparatorChar +"ImportOrders.GIF"));
 				
 				this.toolBar1.ImageList = imageList1; 
-				// Button indexes skip 0, 5, 7, 11 and 13, which are presumably separators; the
+				// Button indexes skip 0, 5, 7, 11 and 13, which are separators; the
 				// image index set here is what toolBar1_ButtonClick dispatches on.
 				this.toolBar1.Buttons[1].ImageIndex=0;
 				this.toolBar1.Buttons[2].ImageIndex=9;
@@ -353,13 +353,13 @@ namespace DorraTix
 				((DataView)dgOrders.DataSource).AllowDelete = false;
 				// Host types 10 and 20 supply orders from the backend: manual entry is blocked and
 				// import is enabled. Type 30 disables import.
-				if(m_oOrder.m_iHostType == 10 || m_oOrder.m_iHostType == 20)
+				if(m_oOrder.m_iHostType == HostType.FullyHostDriven || m_oOrder.m_iHostType == HostType.PartialHostDriven)
 				{
 					((DataView)dgOrders.DataSource).AllowNew = false;
 					toolBar1.Buttons[6].Enabled = true;
 					mnuImportOrders.Enabled = true;
 				}
-				else if(m_oOrder.m_iHostType == 30)
+				else if(m_oOrder.m_iHostType == HostType.StandAlone)
 				{
 					toolBar1.Buttons[6].Enabled = false;
 					mnuImportOrders.Enabled = false;
@@ -413,21 +413,21 @@ namespace DorraTix
 				{
 					// The second host-type-10 branch can never run because the first branch
 					// already matches 10.
-					if(m_oOrder.m_iHostType == 10)
+					if(m_oOrder.m_iHostType == HostType.FullyHostDriven)
 					{
 						m_oOrderDetail.m_bExternalOrder = true;
 						m_oOrderDetail.m_bStandAlone    = false;
 					}					
-					else if(m_oOrder.m_iHostType == 10)
+					else if(m_oOrder.m_iHostType == HostType.FullyHostDriven)
 						m_oOrderDetail.m_bStandAlone    = false;
-					else if(m_oOrder.m_iHostType == 30)
+					else if(m_oOrder.m_iHostType == HostType.StandAlone)
 						m_oOrderDetail.m_bStandAlone    = true;
 				}					
 
 				if(m_oOrder.GetDataSet().Tables["RFIDOrderHeader"].Rows[dgOrders.CurrentRowIndex]["OrderStatus"] != System.DBNull.Value)
 					OrderStatus = System.Convert.ToInt32(m_oOrder.GetDataSet().Tables["RFIDOrderHeader"].Rows[dgOrders.CurrentRowIndex]["OrderStatus"]);
 				else
-					OrderStatus = 5;
+					OrderStatus = OrdStatus.Created;
 
 				m_oOrderDetail.ShowAtOrderLevel = true;
 				m_oOrderDetail.DataController = m_oDataController;

@@ -52,9 +52,6 @@ namespace DorraTix
 			try
 			{
 				bool blnReturn =false;				
-				long m_lHostId = -1;
-
-				m_lHostId = this.m_lHostId ;				
 
 				if(m_lHostId != -1)
 				{
@@ -140,7 +137,7 @@ namespace DorraTix
 
 							// Only Status 10 or 15 on an RFID order allows validation. Every other
 							// status gets the same lblChkRFIDOrder message as a non-RFID order.
-							if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iRow]["Status"]) == 10 || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iRow]["Status"]) == 15)
+							if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iRow]["Status"]) == ContainerDetailStatus.Commissioned || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[iRow]["Status"]) == ContainerDetailStatus.Printed)
 							{
 								if(RFIDOrder)
 									lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[iRow]["Id"]);
@@ -462,31 +459,31 @@ namespace DorraTix
 		/// Returns null for an unknown grid name. Detail levels also return null when no order
 		/// detail is open. dgOrderLine dereferences m_oOrderDetail without a null check.
 		/// </summary>
-		public MyMethod GetDisplayMethod(string i_sLevel)
+		public GridDisplayMethod GetDisplayMethod(string i_sLevel)
 		{
-			MyMethod oMyMethod = null;
+			GridDisplayMethod oDisplayMethod = null;
 			switch(i_sLevel)
 			{
 				case "dgOrders":
-					oMyMethod = DisplayOrderGrid;
+					oDisplayMethod = DisplayOrderGrid;
 					break;
 				case "dgOrderLine":
-					oMyMethod = m_oOrderDetail.DisplayOrderLineGrid;
+					oDisplayMethod = m_oOrderDetail.DisplayOrderLineGrid;
 					break;
 				case "dgPallet":
 					if(m_oOrderDetail != null)
-						oMyMethod = m_oOrderDetail.DisplayPalletGrid;
+						oDisplayMethod = m_oOrderDetail.DisplayPalletGrid;
 					break;
 				case "dgCase":
 					if(m_oOrderDetail != null)
-						oMyMethod = m_oOrderDetail.DisplayCaseGrid;
+						oDisplayMethod = m_oOrderDetail.DisplayCaseGrid;
 					break;
 				case "dgEach":
 					if(m_oOrderDetail != null)
-						oMyMethod = m_oOrderDetail.DisplayEachGrid;
+						oDisplayMethod = m_oOrderDetail.DisplayEachGrid;
 					break;
 			}
-			return oMyMethod;
+			return oDisplayMethod;
 		}
 
 		/// <summary>
@@ -600,8 +597,8 @@ namespace DorraTix
                                     }
                                     // Container rows are refused when Status is 20 or 25. Any
                                     // other status passes as long as RFIDOrder is set.
-                                    if (Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iRow]["Status"]) != 20 &&
-                                        Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iRow]["Status"]) != 25 && RFIDOrder)
+                                    if (Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iRow]["Status"]) != ContainerDetailStatus.Verified &&
+                                        Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[iRow]["Status"]) != ContainerDetailStatus.Closed && RFIDOrder)
                                     {
                                         lOrderId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[iRow]["OrderId"]);
                                         lOrderLineId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[iRow]["OrderLineId"]);

@@ -25,9 +25,9 @@ namespace DorraTix
 		/// Sends one finished order back to the host. Only dgOrders is handled; any other grid
 		/// returns at once.
 		/// </summary>
-		public void Sync(System.Windows.Forms.DataGrid i_oGrid, BaseType i_oType)
+		public void Sync(System.Windows.Forms.DataGrid i_oGrid, BaseType i_oBt)
 		{
-			long lId = -1, lOrderId = -1, lContainerTransID = -1, lBackendInstanceId = -1;
+			long lId = -1, lOrderId = -1, lOrderLineId = -1, lBackendInstanceId = -1;
 			try
 			{
 				if(i_oGrid.Name == "dgOrders")
@@ -38,7 +38,7 @@ namespace DorraTix
 						if(alSelectedrows.Count > 0)
 						{
 							// An Added row has no server Id yet, so it cannot be synced.
-							if(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])].RowState  == DataRowState.Added)
+							if(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])].RowState  == DataRowState.Added)
 							{
 								MessageBox.Show(I18N.getString("lblChkStatus"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 								return;
@@ -47,13 +47,13 @@ namespace DorraTix
 							{
 								// Syncable orders are status 15, or status 5 when the order is not
 								// an RFID order; the order must also carry the SyncWithHost flag.
-								if(Convert.ToInt64(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["OrderStatus"]) == 15 
-									|| (Convert.ToInt32(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["OrderStatus"]) == 5 && Convert.ToBoolean(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["RFIDOrder"]) == false))
+								if(Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["OrderStatus"]) == OrdStatus.ClosedNotSynced 
+									|| (Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["OrderStatus"]) == OrdStatus.Created && Convert.ToBoolean(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["RFIDOrder"]) == false))
 								{
-									if(Convert.ToBoolean(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["SyncWithHost"]))
+									if(Convert.ToBoolean(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["SyncWithHost"]))
 									{
-										lId = Convert.ToInt64(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["Id"]);
-										lBackendInstanceId = Convert.ToInt64(i_oType.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["BackendInstanceId"]);
+										lId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["Id"]);
+										lBackendInstanceId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[Convert.ToInt32(alSelectedrows[0])]["BackendInstanceId"]);
 									}
 									else
 									{
@@ -80,12 +80,12 @@ namespace DorraTix
 				else
 					return;
 				
-				// lId stays -1 unless every check above passed; lContainerTransID is always sent
-				// as -1, so the whole order is synced rather than one container.
+				// lId stays -1 unless every check above passed; lOrderLineId is always sent
+				// as -1, so the whole order is synced rather than one line.
 				if(lId != -1)
 				{
 					string sStatusXml = null;
-					sStatusXml = m_oDataController.SyncBack(lId, lContainerTransID, lBackendInstanceId);
+					sStatusXml = m_oDataController.SyncBack(lId, lOrderLineId, lBackendInstanceId);
 					// The service reply is used as a resource key for the message text.
 					MessageBox.Show(I18N.getString(sStatusXml), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					RefreshCurrentView();
@@ -173,7 +173,7 @@ namespace DorraTix
 		/// Returns the row indexes selected in dgOrders, scanning every row of the order table in
 		/// order, so indexes come back ascending.
 		/// </summary>
-		private ArrayList GetNoOfRowsSelected(bool i_MultipleAllowed, bool i_bRaiseMessage)
+		private ArrayList GetNoOfRowsSelected(bool i_bMultipleAllowed, bool i_bRaiseMessage)
 		{
 			try
 			{
@@ -183,7 +183,7 @@ namespace DorraTix
 				if(dgOrders.CurrentRowIndex != m_oOrder.GetDataSet().Tables[0].Rows.Count)
 					dgOrders.CurrentRowIndex = dgOrders.CurrentRowIndex;
 				ArrayList alSelectedRows = new ArrayList();
-				int int_SelectedRow = 0;
+				int iSelectedCount = 0;
 				for(int loopcout=0 ; loopcout < m_oOrder.GetDataSet().Tables[0].Rows.Count; loopcout++)
 				{
 					if(dgOrders.IsSelected(loopcout) == true)
@@ -191,9 +191,9 @@ namespace DorraTix
 						// Only the first selected row is taken unless multiple rows are allowed; a
 						// second selected row in single mode shows a warning and returns an empty
 						// list, not null.
-						if(int_SelectedRow == 0 || i_MultipleAllowed == true)
+						if(iSelectedCount == 0 || i_bMultipleAllowed == true)
 						{
-							int_SelectedRow++;
+							iSelectedCount++;
 							// A row with a null Id has never been saved; with i_bRaiseMessage set
 							// it is reported and left out, otherwise it is still returned.
 							if(! m_oOrder.GetDataSet().Tables[0].Rows[loopcout].IsNull("Id") )
@@ -255,7 +255,7 @@ namespace DorraTix
 							}
 							else
 							{
-								if(Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[ selctrow]["OrderStatus"]) == 5)
+								if(Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[ selctrow]["OrderStatus"]) == OrdStatus.Created)
 									lOrderId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[ selctrow]["Id"]);
 								else
 								{
@@ -297,7 +297,7 @@ namespace DorraTix
 								}
 								else
 								{
-									if(Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[selctrow]["LineStatus"]) == 5)
+									if(Convert.ToInt32(i_oBt.GetDataSet().Tables[0].Rows[selctrow]["LineStatus"]) == OrderLineStatus.Created)
 									{
 										lOrderId = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[selctrow]["OrderId"]);
 										lOrderLineID = Convert.ToInt64(i_oBt.GetDataSet().Tables[0].Rows[selctrow]["Id"]);
@@ -541,12 +541,12 @@ namespace DorraTix
 							}
 							else
 							{
-								if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderStatus"]) == 10 && Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["RFIDOrder"]) == 1)
+								if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderStatus"]) == OrdStatus.InProcess && Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["RFIDOrder"]) == 1)
 								{
 									lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Id"]);
 									// The filter is sent as the service's XML condition format:
 									// OrderID equal to this order and container Status equal to 5.
-									if(CheckSubDetails(lOrderId, "<l><op>and</op><c><n>ContainerDetailTO.OrderID</n><op>eq</op><v>" + lOrderId + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == true)
+									if(CheckSubDetails(lOrderId, "<l><op>and</op><c><n>ContainerDetailTO.OrderID</n><op>eq</op><v>" + lOrderId + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + ContainerDetailStatus.Created + "</v></c></l>") == true)
 									{
 										MessageBox.Show(I18N.getString("lblChldrnNotCmsnd"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 										return;  
@@ -594,11 +594,11 @@ namespace DorraTix
 								}
 								else
 								{
-									if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["LineStatus"]) == 10 && RFIDOrder)
+									if(Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["LineStatus"]) == OrderLineStatus.InProcess && RFIDOrder)
 									{
 										lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderId"]);
 										lOrderLineID = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Id"]);
-										if(CheckSubDetails(lOrderLineID, "<l><op>and</op><c><n>ContainerDetailTO.OrderLineID</n><op>eq</op><v>" + lOrderLineID + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + 5 + "</v></c></l>") == true)
+										if(CheckSubDetails(lOrderLineID, "<l><op>and</op><c><n>ContainerDetailTO.OrderLineID</n><op>eq</op><v>" + lOrderLineID + "</v></c><c><n>ContainerDetailTO.Status</n><op>eq</op><v>" + ContainerDetailStatus.Created + "</v></c></l>") == true)
 										{
 											MessageBox.Show(I18N.getString("lblChldrnNotCmsnd"), I18N.getString("lblDorraTix"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 											return;  
@@ -637,7 +637,7 @@ namespace DorraTix
 								else
 								{
 									// Containers may be printed at status 10 or 15.
-									if((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Status"]) == 10 || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Status"]) == 15) && RFIDOrder)
+									if((Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Status"]) == ContainerDetailStatus.Commissioned || Convert.ToInt32(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["Status"]) == ContainerDetailStatus.Printed) && RFIDOrder)
 									{
 										lOrderId = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderId"]);
 										lOrderLineID = Convert.ToInt64(i_oBT.GetDataSet().Tables[0].Rows[selctrow]["OrderLineId"]);

@@ -132,7 +132,7 @@ namespace DorraTix
 				Guid gID;
 				DataSet oDs= null;
 				string sNewId;
-				long iNewId=-1;
+				long lNewId=-1;
 				sOrdrLnNum = null;
 				sExtOrderKey = null;
 				// Only the first row of the table is read and updated, so this assumes a single
@@ -173,14 +173,14 @@ namespace DorraTix
 						//Get the Inserted pallet Row with the Identity. Set that in the Order datasource, generate the last rowNumber
 						oDs = GetUnsavedSelectedCntnr(sNewId);
 					}
-					// iNewId stays -1 when the lookup returns nothing or the type name matches no
+					// lNewId stays -1 when the lookup returns nothing or the type name matches no
 					// branch. In that case the local Id is left untouched and changes are not
 					// accepted.
 					if ((oDs != null) && (oDs.Tables[0].Rows.Count>0))
-						iNewId =  System.Convert.ToInt64(oDs.Tables[0].Rows[0]["Id"]);
-					if (iNewId != -1)
+						lNewId =  System.Convert.ToInt64(oDs.Tables[0].Rows[0]["Id"]);
+					if (lNewId != -1)
 					{
-						oBt.GetDataSet().Tables[0].Rows[0]["Id"] = iNewId;
+						oBt.GetDataSet().Tables[0].Rows[0]["Id"] = lNewId;
 						// AcceptChanges marks the Id edit as unchanged, so a later Save does not
 						// send it as a modification.
 						oBt.GetDataSet().AcceptChanges();
@@ -415,64 +415,64 @@ namespace DorraTix
 
 			// The column order is fixed: order number, date, status, commission eaches, sync,
 			// RFID. Index 3 is referenced from dgOrders_CurrentCellChanged.
-			DataGridColumnStyle cs5 = new DataGridPartialColoredTextBoxColumn();
-			cs5.HeaderText = I18N.getString("lblORDERNUMBER");
-			cs5.MappingName = "ORDERNUMBER";
-			cs5.Width = 175;
-			cs5.NullText = "";
-			cs5.Alignment = HorizontalAlignment.Left;
-			((DataGridTextBoxColumn)cs5).TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
-			((DataGridTextBoxColumn)cs5).TextBox.MaxLength = 10;
-			oTableStyle.GridColumnStyles.Add(cs5);
+			DataGridColumnStyle orderNumberColumn = new DataGridPartialColoredTextBoxColumn();
+			orderNumberColumn.HeaderText = I18N.getString("lblORDERNUMBER");
+			orderNumberColumn.MappingName = "ORDERNUMBER";
+			orderNumberColumn.Width = 175;
+			orderNumberColumn.NullText = "";
+			orderNumberColumn.Alignment = HorizontalAlignment.Left;
+			((DataGridTextBoxColumn)orderNumberColumn).TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
+			((DataGridTextBoxColumn)orderNumberColumn).TextBox.MaxLength = OrderType.OrderNumberLength;
+			oTableStyle.GridColumnStyles.Add(orderNumberColumn);
 
-			DataGridColumnStyle cs8 = new DataGridColoredTextBoxColumn();
-			cs8.MappingName = "orderdate";
-			cs8.HeaderText =  I18N.getString("lblORDERDATE");
-			cs8.Width = 175;
+			DataGridColumnStyle orderDateColumn = new DataGridColoredTextBoxColumn();
+			orderDateColumn.MappingName = "orderdate";
+			orderDateColumn.HeaderText =  I18N.getString("lblORDERDATE");
+			orderDateColumn.Width = 175;
 			// The date is computed once when the styles are built, so a null date shows the date
 			// the grid was last bound, not the current one.
-			cs8.NullText = System.DateTime.Now.ToShortDateString();
-			cs8.Alignment = HorizontalAlignment.Left;
-			((DataGridColoredTextBoxColumn)cs8).TextBox.KeyPress += new KeyPressEventHandler(DisabledTextBox_KeyPress);
-			oTableStyle.GridColumnStyles.Add(cs8);
+			orderDateColumn.NullText = System.DateTime.Now.ToShortDateString();
+			orderDateColumn.Alignment = HorizontalAlignment.Left;
+			((DataGridColoredTextBoxColumn)orderDateColumn).TextBox.KeyPress += new KeyPressEventHandler(DisabledTextBox_KeyPress);
+			oTableStyle.GridColumnStyles.Add(orderDateColumn);
 
-			DataGridColumnStyle cs7 = new DataGridColoredTextBoxColumn();
-			cs7.HeaderText = I18N.getString("lblORDERSTATUS");
-			cs7.MappingName = "RecordSTATUS";
-			cs7.Width = 175;
-			cs7.NullText = I18N.getString("lblNotSaved");
-			((DataGridColoredTextBoxColumn)cs7).TextBox.KeyPress += new KeyPressEventHandler(DisabledTextBox_KeyPress);
-			cs7.Alignment = HorizontalAlignment.Left;
-			oTableStyle.GridColumnStyles.Add(cs7);
+			DataGridColumnStyle orderStatusColumn = new DataGridColoredTextBoxColumn();
+			orderStatusColumn.HeaderText = I18N.getString("lblORDERSTATUS");
+			orderStatusColumn.MappingName = "RecordSTATUS";
+			orderStatusColumn.Width = 175;
+			orderStatusColumn.NullText = I18N.getString("lblNotSaved");
+			((DataGridColoredTextBoxColumn)orderStatusColumn).TextBox.KeyPress += new KeyPressEventHandler(DisabledTextBox_KeyPress);
+			orderStatusColumn.Alignment = HorizontalAlignment.Left;
+			oTableStyle.GridColumnStyles.Add(orderStatusColumn);
 
-			DataGridColumnStyle cs6 = new DataGridPartialColoredBoolColumn();
-			cs6.HeaderText = I18N.getString("lblCOMMISSIONEACHES");
-			cs6.MappingName = "COMMISSIONEACHES";
-			cs6.Width = 125;
-			cs6.Alignment = HorizontalAlignment.Center;
-			((DataGridBoolColumn)cs6).AllowNull = false;
-			oTableStyle.GridColumnStyles.Add(cs6);
+			DataGridColumnStyle commissionEachesColumn = new DataGridPartialColoredBoolColumn();
+			commissionEachesColumn.HeaderText = I18N.getString("lblCOMMISSIONEACHES");
+			commissionEachesColumn.MappingName = "COMMISSIONEACHES";
+			commissionEachesColumn.Width = 125;
+			commissionEachesColumn.Alignment = HorizontalAlignment.Center;
+			((DataGridBoolColumn)commissionEachesColumn).AllowNull = false;
+			oTableStyle.GridColumnStyles.Add(commissionEachesColumn);
 
-			DataGridColumnStyle cs9 = new DataGridColoredBoolColumn();
-			cs9.HeaderText =  I18N.getString("lblSYNCWITHHOST");
-			cs9.MappingName = "SYNCWITHHOST";
-			((DataGridBoolColumn)cs9).AllowNull = true;
-			cs9.ReadOnly = true;
-			cs9.Width = 125;
-			cs9.NullText = "";
-			cs9.Alignment = HorizontalAlignment.Center;	
-			oTableStyle.GridColumnStyles.Add(cs9);
+			DataGridColumnStyle syncWithHostColumn = new DataGridColoredBoolColumn();
+			syncWithHostColumn.HeaderText =  I18N.getString("lblSYNCWITHHOST");
+			syncWithHostColumn.MappingName = "SYNCWITHHOST";
+			((DataGridBoolColumn)syncWithHostColumn).AllowNull = true;
+			syncWithHostColumn.ReadOnly = true;
+			syncWithHostColumn.Width = 125;
+			syncWithHostColumn.NullText = "";
+			syncWithHostColumn.Alignment = HorizontalAlignment.Center;	
+			oTableStyle.GridColumnStyles.Add(syncWithHostColumn);
 
-			DataGridColumnStyle cs10 = new DataGridColoredBoolColumn();
-			cs10.HeaderText =  I18N.getString("lblRFIDORDER");
-			cs10.MappingName = "RFIDORDER";
-			cs10.ReadOnly = true;
-			cs10.NullText = "";
-			cs10.Alignment = HorizontalAlignment.Center;
-			((DataGridBoolColumn)cs10).AllowNull = false;
+			DataGridColumnStyle rfidOrderColumn = new DataGridColoredBoolColumn();
+			rfidOrderColumn.HeaderText =  I18N.getString("lblRFIDORDER");
+			rfidOrderColumn.MappingName = "RFIDORDER";
+			rfidOrderColumn.ReadOnly = true;
+			rfidOrderColumn.NullText = "";
+			rfidOrderColumn.Alignment = HorizontalAlignment.Center;
+			((DataGridBoolColumn)rfidOrderColumn).AllowNull = false;
 			// No NullValue of false: Mono paints a value equal to NullValue as the grey null state,
 			// and on this read-only, non-null column .NET never uses it.
-			oTableStyle.GridColumnStyles.Add(cs10);
+			oTableStyle.GridColumnStyles.Add(rfidOrderColumn);
 
 			dgOrders.TableStyles.Add(oTableStyle);
 		}
@@ -539,7 +539,7 @@ namespace DorraTix
 							// When a vertical scrollbar is shown, its width is taken from the last
 							// column so no horizontal scrollbar appears.
 							if (IsScrollBarVisible(dgOrders))
-								this.dgOrders.TableStyles[0].GridColumnStyles[this.dgOrders.TableStyles[0].GridColumnStyles.Count-1].Width = clmnWidth - (int)SystemInformation.VerticalScrollBarWidth;
+								this.dgOrders.TableStyles[0].GridColumnStyles[this.dgOrders.TableStyles[0].GridColumnStyles.Count-1].Width = clmnWidth - SystemInformation.VerticalScrollBarWidth;
 							else
 								this.dgOrders.TableStyles[0].GridColumnStyles[this.dgOrders.TableStyles[0].GridColumnStyles.Count-1].Width = clmnWidth;
 						}
@@ -598,7 +598,7 @@ namespace DorraTix
 					&&(m_oOrder.GetDataSet().Tables[0].Rows[dgOrders.CurrentCell.RowNumber].RowState != DataRowState.Deleted)
 					&&(m_oOrder.GetDataSet().Tables[0].Rows[dgOrders.CurrentCell.RowNumber].RowState != DataRowState.Detached)
 					&&(m_oOrder.GetDataSet().Tables[0].Rows[dgOrders.CurrentCell.RowNumber]["OrderStatus"] != System.DBNull.Value)
-					&&(System.Convert.ToInt32(m_oOrder.GetDataSet().Tables[0].Rows[dgOrders.CurrentCell.RowNumber]["OrderStatus"])!=5))
+					&&(System.Convert.ToInt32(m_oOrder.GetDataSet().Tables[0].Rows[dgOrders.CurrentCell.RowNumber]["OrderStatus"])!=OrdStatus.Created))
 				{
 					// Column 3 is the commission-eaches bool column added in
 					// initializeOrderColumnHeaders, so reordering those columns changes which one

@@ -61,7 +61,7 @@ namespace DorraTix
                                 // Only orders that did not come from the backend and have
                                 // OrderStatus 5 are queued for deletion; any other selected saved
                                 // order only raises the backend warning shown later.
-                                if (!Convert.ToBoolean(dv.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dv.Table.Rows[i]["OrderStatus"]) == 5)
+                                if (!Convert.ToBoolean(dv.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dv.Table.Rows[i]["OrderStatus"]) == OrdStatus.Created)
                                 {
                                     delOrderIds.Add(dv.Table.Rows[i]["Id"]);
                                 }
@@ -246,10 +246,8 @@ namespace DorraTix
         /// <summary>
         /// Hides order grid
         /// </summary>
-        public void ShowOrderGrid()
+        public void HideOrderGrid()
         {
-            // Despite its name, this method hides the paging panel, grid, splitter and details
-            // panel.
             this.pnlOrderPaging.Hide();
             this.dgOrders.Hide();
             this.splitter1.Hide();
@@ -286,7 +284,7 @@ namespace DorraTix
 
             // Host type 10 turns off the order line toolbar button and menu item and turns on Sync
             // with Host; every other host type does the reverse.
-            if (this.m_oOrder.m_iHostType == 10)
+            if (this.m_oOrder.m_iHostType == HostType.FullyHostDriven)
             {
                 toolBar1.Buttons[8].Enabled = false;
                 mnuActions.MenuItems[1].Enabled = false;
@@ -339,7 +337,7 @@ namespace DorraTix
         {
             this.toolBar1.Buttons[8].Enabled = i_bStatus;
             this.mnuActions.MenuItems[1].Enabled = i_bStatus;
-            if (this.m_oOrder.m_iHostType == 10)
+            if (this.m_oOrder.m_iHostType == HostType.FullyHostDriven)
             {
                 this.toolBar1.Buttons[8].Enabled = false;
                 this.mnuActions.MenuItems[1].Enabled = false;
@@ -1055,8 +1053,7 @@ namespace DorraTix
                 // The sync key is XML-escaped before it is put in the filter, so characters such
                 // as < or & cannot break the filter.
                 oRequest.m_sFilterXml = "<c><n>RFIDOrderHeaderTO.ExternalOrderKey</n><op>eq</op><v>" + SecurityElement.Escape(i_sSyncKey) + "</v></c>";
-                DataSet dsResults = m_oDataController.GetData(oRequest);
-                return dsResults;
+                return m_oDataController.GetData(oRequest);
             }
             catch
             {
@@ -1079,8 +1076,7 @@ namespace DorraTix
                 oRequest.m_sSelection = "RFIDOrderLineTO.Id,RFIDOrderLineTO.OrderID";
                 // The line number is escaped, but the order id is a long and needs no escaping.
                 oRequest.m_sFilterXml = "<l><op>and</op><c><n>RFIDOrderLineTO.OrderLineNumber</n><op>eq</op><v>" + SecurityElement.Escape(i_sOrdrLineNum) + "</v></c><c><n>RFIDOrderLineTO.OrderID</n><op>eq</op><v>" + i_lOrderid + "</v></c></l>";
-                DataSet dsResults = m_oDataController.GetData(oRequest);
-                return dsResults;
+                return m_oDataController.GetData(oRequest);
             }
             catch
             {
@@ -1091,18 +1087,17 @@ namespace DorraTix
         /// <summary>
         /// This method will get all container detail records with given container id.
         /// </summary>
-        /// <param name="i_sTime">Container id for unsaved record.</param>
+        /// <param name="i_sContainerId">Container id for unsaved record.</param>
         /// <returns>Dataset of all container detail with same container id</returns>
-        public DataSet GetUnsavedSelectedCntnr(string i_sTime)
+        public DataSet GetUnsavedSelectedCntnr(string i_sContainerId)
         {
             try
             {
                 DorraTixWebService.ListRequest oRequest;
                 oRequest = new ListRequest();
                 oRequest.m_sSelection = "ContainerDetailTO.Id,ContainerDetailTO.OrderLineID,ContainerDetailTO.OrderID";
-                oRequest.m_sFilterXml = "<c><n>ContainerDetailTO.ContainerID</n><op>eq</op><v>" + SecurityElement.Escape(i_sTime) + "</v></c>";
-                DataSet dsResults = m_oDataController.GetData(oRequest);
-                return dsResults;
+                oRequest.m_sFilterXml = "<c><n>ContainerDetailTO.ContainerID</n><op>eq</op><v>" + SecurityElement.Escape(i_sContainerId) + "</v></c>";
+                return m_oDataController.GetData(oRequest);
             }
             catch
             {

@@ -151,11 +151,11 @@ namespace DorraTix
         /// <param name="e"></param>
         private void mnuUndo_Click(object sender, System.EventArgs e)
         {
-            ToolBarButtonClickEventArgs eFatherEvent = new ToolBarButtonClickEventArgs(new System.Windows.Forms.ToolBarButton());
+            ToolBarButtonClickEventArgs arg = new ToolBarButtonClickEventArgs(new System.Windows.Forms.ToolBarButton());
             // Image index 9 is the value toolBar1_ButtonClick uses to pick the undo action, so the
             // menu item and the toolbar button share one code path. The sender is passed as null.
-            eFatherEvent.Button.ImageIndex = 9;
-            toolBar1_ButtonClick(null, eFatherEvent);
+            arg.Button.ImageIndex = 9;
+            toolBar1_ButtonClick(null, arg);
         }
 
         /// <summary>
@@ -165,10 +165,10 @@ namespace DorraTix
         /// <param name="e"></param>
         private void mnuImportOrders_Click(object sender, System.EventArgs e)
         {
-            ToolBarButtonClickEventArgs eFatherEvent = new ToolBarButtonClickEventArgs(new System.Windows.Forms.ToolBarButton());
+            ToolBarButtonClickEventArgs arg = new ToolBarButtonClickEventArgs(new System.Windows.Forms.ToolBarButton());
             // Image index 10 routes to the import branch of toolBar1_ButtonClick in the same way.
-            eFatherEvent.Button.ImageIndex = 10;
-            toolBar1_ButtonClick(null, eFatherEvent);
+            arg.Button.ImageIndex = 10;
+            toolBar1_ButtonClick(null, arg);
         }
 
         #endregion
@@ -254,13 +254,13 @@ namespace DorraTix
         /// </summary>
         private void mnuAllContainers_Click(object sender, System.EventArgs e)
         {
-            ContainerView AllContainers;
-            AllContainers = new ContainerView();
-            AllContainers.StartPosition = FormStartPosition.CenterScreen;
-            AllContainers.ShowDialog();
+            ContainerView oContainerView;
+            oContainerView = new ContainerView();
+            oContainerView.StartPosition = FormStartPosition.CenterScreen;
+            oContainerView.ShowDialog();
             // ShowDialog blocks until the overview closes, so the refresh afterwards picks up any
             // changes made in it.
-            AllContainers = null;
+            oContainerView = null;
             RefreshCurrentView();
         }
 
@@ -517,7 +517,7 @@ namespace DorraTix
 
         #region Callbacks
 
-         public delegate void MyMethod();
+         public delegate void GridDisplayMethod();
 
         #endregion
 

@@ -22,7 +22,7 @@ namespace DorraTix {
             InitializeComponent();
             // This has to run after InitializeComponent, because the paging panel is created
             // there. It keeps the panel's designer height as it was before any later resizing.
-            m_InitialHeight = this.pnlOrderPaging.Height;
+            m_iInitialHeight = this.pnlOrderPaging.Height;
         }
         #endregion
 
@@ -89,15 +89,14 @@ namespace DorraTix {
 
         #region Enums
         /// <summary>
-        /// VOICECLAM's own value is not in the code; it is none of the HostType codes compared.
+        /// VOICECLAM is 0, none of the HostType codes compared.
         /// </summary>
         public enum e_HostType {
             HostType_VOICECLAM
         }
-        // Inferred from Constants.OrderType: RFID and non-RFID.
         public enum e_OrderType {
-            OrderType_PALLET = 10,
-            OrderType_NON_PALLET = 20
+            OrderType_PALLET = OrderType.RFID,
+            OrderType_NON_PALLET = OrderType.NonRFID
         }
         #endregion
 
@@ -158,7 +157,7 @@ namespace DorraTix {
         private Print m_oPrint = null;
         private Order m_oOrder = null;
         private OrderLine m_oOrderLine = null;
-        private int m_InitialHeight;
+        private int m_iInitialHeight;
         private System.Windows.Forms.ToolBarButton btnDelete;
 
         private long m_lOrderId = 0;	// to keep track of each order added/edited

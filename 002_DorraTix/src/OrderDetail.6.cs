@@ -604,7 +604,7 @@ namespace DorraTix
                 if (dgPallet.CurrentRowIndex <= m_oPalletDetail.DataSetCount)
                 {
                 	DorraTix oZenreVoBuilder = new DorraTix();
-                	oZenreVoBuilder.ShowOrderGrid();
+                	oZenreVoBuilder.HideOrderGrid();
                     oZenreVoBuilder.ContainerDetailView = true;
                     // The pallet's own Id serves as both PalletId and ParentId, so the dialog
                     // lists the containers packed under this pallet.

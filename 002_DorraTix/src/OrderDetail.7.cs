@@ -40,7 +40,7 @@ namespace DorraTix
                 // The dialog reads the case Id, order and order line straight from the row.
                 // ParentId takes the case Id, so the dialog's children hang under this case.
                 DorraTix oDorraTix = new DorraTix();
-				oDorraTix.ShowOrderGrid();
+				oDorraTix.HideOrderGrid();
 				oDorraTix.ContainerDetailView=true;    
              
 				oDorraTix.PalletLevel = false;

@@ -293,7 +293,7 @@ namespace DorraTix
 		/// allowed, every further selected row shows a message, but the loop keeps going and the
 		/// first row is still returned.
 		/// </summary>
-		public ArrayList GetNoOfCntnrsSlctd(bool i_MultipleAllowed, bool i_bRaiseMessage)
+		public ArrayList GetNoOfCntnrsSlctd(bool i_bMultipleAllowed, bool i_bRaiseMessage)
 		{
 			ArrayList slctdRows = new ArrayList();
 			int count = 0;
@@ -305,7 +305,7 @@ namespace DorraTix
 			{
 				if(oCurGrid.IsSelected(i))
 				{
-					if(count ==0 || i_MultipleAllowed)
+					if(count ==0 || i_bMultipleAllowed)
 					{
 						count++;
 						if(oGridObj.GetDataSet().Tables[0].Rows[i].IsNull("Id") == false || !i_bRaiseMessage)

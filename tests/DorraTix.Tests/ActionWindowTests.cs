@@ -114,7 +114,7 @@ namespace DorraTix.Tests
 		private static DorraTix ContainerWindow(bool i_bPalletLevel, long i_lId)
 		{
 			DorraTix oWindow = new DorraTix();
-			oWindow.ShowOrderGrid();
+			oWindow.HideOrderGrid();
 			oWindow.ContainerDetailView = true;
 			oWindow.PalletLevel = i_bPalletLevel;
 			if (i_bPalletLevel)

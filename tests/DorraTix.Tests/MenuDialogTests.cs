@@ -76,7 +76,7 @@ namespace DorraTix.Tests
 			// builds it, shows the pallet's cases.
 			using (DorraTix oWindow = new DorraTix())
 			{
-				oWindow.ShowOrderGrid();
+				oWindow.HideOrderGrid();
 				oWindow.ContainerDetailView = true;
 				oWindow.m_bOnlyContainers = true;
 				oWindow.RFIDOrder = true;
