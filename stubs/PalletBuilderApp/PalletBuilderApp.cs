@@ -1,6 +1,6 @@
 // Stand-in for the external validator program PalletBuilderApp.exe, which is not in the project:
 // after the service has written a validation file, DorraTix starts it by bare name with no
-// arguments (DorraTix.4.cs ValidatePallets, ContainerView.cs Validate). The real program checks a
+// arguments (DorraTix.RecordActions.cs ValidatePallets, ContainerView.cs Validate). The real program checks a
 // pallet's tags against that file; this one only shows the newest validation file in a window.
 // The folder: the client's validationfilepath setting in DorraTix.exe.config beside this program,
 // or, when that is empty, the service stand-in's default, DorraTix/validation in the user's local
