@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
-client=002_DorraTix/bin/Debug
+client=DorraTix/bin/Debug
 service=stubs/RenroRelService/bin/Debug
 
 [ -f "$client/DorraTix.exe" ] && [ -f "$client/PalletBuilderApp.exe" ] && [ -f "$service/RenroRelService.exe" ] || dotnet build DorraTix.sln

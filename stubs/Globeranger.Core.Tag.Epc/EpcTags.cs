@@ -1,5 +1,5 @@
 // Stand-in for the outside EPC tag library Globeranger.Core.Tag.Epc (namespace _1_27) that
-// 001_TalneVio/src/Encode.cs imports and that no package registry serves. It holds only the
+// TalneVio/src/Encode.cs imports and that no package registry serves. It holds only the
 // members Encode.cs calls. Each ToHex() gives the tag's GS1 EPC Tag Data Standard encoding as
 // upper-case hex; a value that does not fit its field throws.
 using System;
