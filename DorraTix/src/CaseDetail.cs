@@ -130,7 +130,7 @@ namespace DorraTix
 					if(OrderLineId != -1)
 						if(Convert.ToDouble(i_oDr["Quantity"])%m_iPackSize !=0)
 							m_bQtyNotEqlsPackSize = true;
-					//2-Inserted
+					// Inserted rows
 					if(i_oDr.RowState == System.Data.DataRowState.Added)
 					{
 						// New rows get the common insert fields, container type 10 and, if empty,

@@ -20,7 +20,7 @@ namespace DorraTix
 {
 	public partial class DorraTix : System.Windows.Forms.Form
 	{
-		#region "Added Portion"
+		#region Sync, Explode and Print
 		/// <summary>
 		/// Sends one finished order back to the host. Only dgOrders is handled; any other grid
 		/// returns at once.

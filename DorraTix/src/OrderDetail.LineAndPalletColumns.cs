@@ -116,10 +116,10 @@ namespace DorraTix
             firstcol.MappingName = "ORDERLINENUMBER";
             firstcol.Width = 100;
             firstcol.NullText = ""; 
-            ((DataGridPartialColoredTextBoxColumn)firstcol).TextBox.KeyPress += new KeyPressEventHandler(AlpahNumericTextBox_KeyPress);
+            firstcol.TextBox.KeyPress += new KeyPressEventHandler(AlpahNumericTextBox_KeyPress);
 
             firstcol.Alignment = HorizontalAlignment.Left;
-            ((DataGridPartialColoredTextBoxColumn)firstcol).TextBox.MaxLength = 10;
+            firstcol.TextBox.MaxLength = 10;
             TableStyle.GridColumnStyles.Add(firstcol);
 
 
