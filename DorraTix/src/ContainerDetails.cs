@@ -1843,22 +1843,22 @@ namespace DorraTix
 				}
 				System.Collections.ArrayList dlId=new System.Collections.ArrayList();
 				System.Collections.ArrayList blkId=new System.Collections.ArrayList();
-				DataView  dvEachSelected =(DataView)dgEach.DataSource;
-				for (int i=0;i<dvEachSelected.Table.Rows.Count;i++)
+				DataView  dvEach =(DataView)dgEach.DataSource;
+				for (int i=0;i<dvEach.Table.Rows.Count;i++)
 				{				
 					if (dgEach.IsSelected(i))
 					{
-						if(!dvEachSelected.Table.Rows[i].IsNull("Id"))
+						if(!dvEach.Table.Rows[i].IsNull("Id"))
 						{
-							if(dvEachSelected.Table.Rows[i]["FromBackend"] != System.DBNull.Value)
+							if(dvEach.Table.Rows[i]["FromBackend"] != System.DBNull.Value)
 							{
 								// Only rows entered locally (FromBackend false) with Status 5 may
 								// be deleted. Any other saved row is skipped and reported once at
 								// the end. Rows whose FromBackend is null are skipped without a
 								// report.
-								if(!Convert.ToBoolean(dvEachSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvEachSelected.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
+								if(!Convert.ToBoolean(dvEach.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvEach.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 								{	
-									dlId.Add(dvEachSelected.Table.Rows[i]["Id"]);
+									dlId.Add(dvEach.Table.Rows[i]["Id"]);
 								}
 								else
 								{
@@ -1877,7 +1877,7 @@ namespace DorraTix
 						// A selected row is deleted only when every unselected row on the page
 						// passes validation. One invalid unselected row ends the whole delete with
 						// nothing removed.
-						if(m_oEchDtl.Validate(dvEachSelected.Table.Rows[i]))
+						if(m_oEchDtl.Validate(dvEach.Table.Rows[i]))
 						{
 							continue;
 						}
@@ -1901,7 +1901,7 @@ namespace DorraTix
 					if(oDlgRst == DialogResult.No)
 						return;
 				}
-				dvEachSelected.AllowDelete = true;
+				dvEach.AllowDelete = true;
 								
 				int iNumBlankRowsDeleted=0;
 				IEnumerator enBlk = blkId.GetEnumerator();
@@ -1915,7 +1915,7 @@ namespace DorraTix
 						// Blank rows selected at indices 3 and 5 are removed as Rows[3] and then
 						// Rows[5-1].
 						intBlkRec = intBlkRec - iNumBlankRowsDeleted;
-						dvEachSelected.Table.Rows[intBlkRec].Delete();
+						dvEach.Table.Rows[intBlkRec].Delete();
 						iNumBlankRowsDeleted++;
 					}
 				}
@@ -1928,16 +1928,16 @@ namespace DorraTix
 				
 						//Delete row based on id;
 						DataRow[] cusRecs;
-						cusRecs = dvEachSelected.Table.Select("Id = "+lRec.ToString());											
+						cusRecs = dvEach.Table.Select("Id = "+lRec.ToString());											
 						// Saved rows are found by Id, not by their loop index, because the
 						// blank-row deletions above have already shifted indices. Find only works
 						// while the view is sorted on Id.
-						dvEachSelected.Sort = "Id";
-						int i = dvEachSelected.Find(lRec);
-						dvEachSelected.Delete(dvEachSelected.Find(lRec));
+						dvEach.Sort = "Id";
+						int i = dvEach.Find(lRec);
+						dvEach.Delete(dvEach.Find(lRec));
 					}
 					// Clearing the sort puts the grid back in table order for display.
-					dvEachSelected.Sort = null;
+					dvEach.Sort = null;
 				}
 				if(bBlankRows || dlId.Count>0)
 				{
@@ -2005,20 +2005,20 @@ namespace DorraTix
 				}
 				System.Collections.ArrayList dlId=new System.Collections.ArrayList();
 				System.Collections.ArrayList blkId=new System.Collections.ArrayList();
-				DataView  dvCaseSelected =(DataView)dgCase.DataSource;
-				for (int i=0;i<dvCaseSelected.Table.Rows.Count;i++)
+				DataView  dvCase =(DataView)dgCase.DataSource;
+				for (int i=0;i<dvCase.Table.Rows.Count;i++)
 				{				
 					if (dgCase.IsSelected(i))
 					{
-						if(!dvCaseSelected.Table.Rows[i].IsNull("Id"))
+						if(!dvCase.Table.Rows[i].IsNull("Id"))
 						{
-							if(dvCaseSelected.Table.Rows[i]["FromBackend"] != System.DBNull.Value)
+							if(dvCase.Table.Rows[i]["FromBackend"] != System.DBNull.Value)
 							{
 								// Same rule as for eaches: only local rows with Status 5 are
 								// deleted. The others set the flag for the closing notice.
-								if(!Convert.ToBoolean(dvCaseSelected.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvCaseSelected.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
+								if(!Convert.ToBoolean(dvCase.Table.Rows[i]["FromBackend"]) && Convert.ToInt32(dvCase.Table.Rows[i]["Status"]) == (int)global::DorraTix.Container.ContainerStatus.NEW)
 								{	
-									dlId.Add(dvCaseSelected.Table.Rows[i]["Id"]);
+									dlId.Add(dvCase.Table.Rows[i]["Id"]);
 								}
 								else
 									bRecordFromBackend = true;
@@ -2034,7 +2034,7 @@ namespace DorraTix
 					{
 						// A single unselected row that fails validation ends the delete before any
 						// row is removed.
-						if(m_oCsDtl.Validate(dvCaseSelected.Table.Rows[i]))
+						if(m_oCsDtl.Validate(dvCase.Table.Rows[i]))
 						{
 							continue;
 						}
@@ -2058,7 +2058,7 @@ namespace DorraTix
 					if(oDlgRst == DialogResult.No)
 						return;
 				}
-				dvCaseSelected.AllowDelete = true;
+				dvCase.AllowDelete = true;
 								
 				int iNumBlankRowsDeleted=0;
 				IEnumerator enBlk = blkId.GetEnumerator();
@@ -2071,7 +2071,7 @@ namespace DorraTix
 						// one, so selected blank rows at 3 and 5 are removed as Rows[3] and then
 						// Rows[4].
 						intBlkRec = intBlkRec - iNumBlankRowsDeleted;
-						dvCaseSelected.Table.Rows[intBlkRec].Delete();
+						dvCase.Table.Rows[intBlkRec].Delete();
 						iNumBlankRowsDeleted++;
 					}
 				}
@@ -2085,15 +2085,15 @@ namespace DorraTix
 				
 						//Delete row based on id;
 						DataRow[] cusRecs;
-						cusRecs = dvCaseSelected.Table.Select("Id = "+lRec.ToString());											
+						cusRecs = dvCase.Table.Select("Id = "+lRec.ToString());											
 						// Saved rows are looked up by Id because blank-row deletions may already
 						// have shifted indices. Find needs the view sorted on Id.
-						dvCaseSelected.Sort = "Id";
-						int i = dvCaseSelected.Find(lRec);
-						dvCaseSelected.Delete(dvCaseSelected.Find(lRec));
+						dvCase.Sort = "Id";
+						int i = dvCase.Find(lRec);
+						dvCase.Delete(dvCase.Find(lRec));
 					}
 					// Clearing the sort puts the grid back in table order for display.
-					dvCaseSelected.Sort = null;
+					dvCase.Sort = null;
 				}
 				//Only if there is any change start the delete
 				if(bBlankRows || dlId.Count>0)

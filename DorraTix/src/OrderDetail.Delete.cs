@@ -333,7 +333,7 @@ namespace DorraTix
 					return;
 				}
 				bool blnFromBackend = false;
-				bool blnValid = false;
+				bool blnUnsavedSelected = false;
 				long lPalletId;
 				ArrayList alpalletsid = new ArrayList();
 				ArrayList alpalletrow = new ArrayList();
@@ -364,7 +364,7 @@ namespace DorraTix
 						else
 						{
 							alpalletrow.Add(iRow);
-							blnValid = true;
+							blnUnsavedSelected = true;
 						}
 					}
 					else
@@ -432,13 +432,13 @@ namespace DorraTix
 					dvPallet.Sort = null;
 				}
 
-				if (blnValid || alpalletsid.Count > 0)
+				if (blnUnsavedSelected || alpalletsid.Count > 0)
 				{
 					// Each string is a prefix that DeleteChildRowsAndUpdate completes with a
 					// deleted Id. For pallets, the first string also removes the children of the
 					// pallet's direct children.
 					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where ContainerDetail.ParentId in (select id from Containerdetail where containertype=10 and parentid=","Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
-					blnValid=false;
+					blnUnsavedSelected=false;
 					if(m_oPalletDetail.GetDataSet().HasChanges())
 					{
 						long[] deletedPalletIds = new long[alpalletsid.Count];
@@ -509,7 +509,7 @@ namespace DorraTix
 
 
 				bool blnFromBackend = false;
-				bool blnValid = false;
+				bool blnUnsavedSelected = false;
 				long lCaseId;
 				ArrayList alcaseid = new ArrayList();
 				ArrayList alcaserow = new ArrayList();
@@ -539,7 +539,7 @@ namespace DorraTix
 						else
 						{
 							alcaserow.Add(iRow);
-							blnValid = true;
+							blnUnsavedSelected = true;
 						}
 					}
 					else
@@ -596,9 +596,9 @@ namespace DorraTix
 					dvCase.Sort = null;
 				}
 
-				if (blnValid || alcaseid.Count > 0)
+				if (blnUnsavedSelected || alcaseid.Count > 0)
 				{
-					blnValid = false;
+					blnUnsavedSelected = false;
 					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
 					if (m_oCaseDetail.GetDataSet().HasChanges())
 					{
@@ -661,7 +661,7 @@ namespace DorraTix
 
 
 				bool blnFromBackend = false;
-				bool blnValid = false;
+				bool blnUnsavedSelected = false;
 				long lEachId;
 				ArrayList aleachid = new ArrayList();
 				ArrayList aleachrow = new ArrayList();
@@ -688,7 +688,7 @@ namespace DorraTix
 						else
 						{
 							aleachrow.Add(iRow);
-							blnValid = true;
+							blnUnsavedSelected = true;
 						}
 					}
 					else
@@ -745,9 +745,9 @@ namespace DorraTix
 					dvEach.Sort = null;
 				}
 
-				if (blnValid || aleachid.Count > 0)
+				if (blnUnsavedSelected || aleachid.Count > 0)
 				{
-					blnValid = false;
+					blnUnsavedSelected = false;
 					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.ParentId=","Select * from ContainerDetail where 0=1"};
 					if (m_oEachDetail.GetDataSet().HasChanges())
 					{
@@ -811,7 +811,7 @@ namespace DorraTix
 				}
 				
 				bool blnFromBackend = false;
-				bool blnValid = false;
+				bool blnUnsavedSelected = false;
 				long lOrderLnId;
 				ArrayList alorderlnid = new ArrayList();
 				ArrayList alorderlnrow = new ArrayList();
@@ -839,7 +839,7 @@ namespace DorraTix
 						else
 						{
 							alorderlnrow.Add(iRow);
-							blnValid = true;
+							blnUnsavedSelected = true;
 						}
 					}
 					else
@@ -890,9 +890,9 @@ namespace DorraTix
 					dvOrderLine.Sort = null;
 				}
 
-				if (blnValid || alorderlnid.Count > 0)
+				if (blnUnsavedSelected || alorderlnid.Count > 0)
 				{
-					blnValid = false;
+					blnUnsavedSelected = false;
 					// Order lines are deleted by OrderLineId, which also removes every container
 					// recorded under those lines.
 					string[] asChildDeleteQueries = new string[]{"Delete From ContainerDetail where (ContainerDetail.OrderLineId = ","Select * from RFIDOrderLine where 0=1"};
